@@ -1,0 +1,13 @@
+using System;
+
+namespace xClientInterfaces
+{
+    public interface iCrashReportSettings : IDisposable
+    {
+        bool Enabled { get; }
+
+        bool OnlyWithWifi { get; }
+
+        bool SendAutomatically { get; }
+    }
+}

@@ -1,0 +1,80 @@
+/*
+ * Holds an 8-byte native block for a cryptomail address, whose first word op_MemberSelection
+ * returns as the address pointer. Dispose and the finalizer both pass a nonzero second word to
+ * Module1.ebc, delete the block and null ptr, so a later release does nothing.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using std;
+using xClientWithEmail;
+
+namespace xClientWithEmailAPI
+{
+	public sealed class CryptomailAddressHandle : IDisposable
+	{
+		private unsafe CryptomailAddressNative* ptr;
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			CryptomailAddressNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		private unsafe void ReleaseOnDispose()
+		{
+			CryptomailAddressNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		[SpecialName]
+		public unsafe iCryptomailAddress* op_MemberSelection()
+		{
+			// Reads the first word of the block directly and returns it as the address pointer.
+			return *(iCryptomailAddress**)ptr;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		~CryptomailAddressHandle()
+		{
+			Dispose(false);
+		}
+	}
+}

@@ -1,0 +1,126 @@
+/*
+ * Owns an 8-byte native block for an add executor. The constructor allocates it with both words
+ * zeroed, and the first word is read as the executor pointer. On Dispose or finalization a nonzero
+ * second word goes to Module1.ebc before the block is deleted and ptr is cleared.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using std;
+using xClientWithEmail;
+
+namespace xClientWithEmailAPI
+{
+	public sealed class ExecutorAddHandle : IDisposable
+	{
+		private unsafe ExecutorAddNative* ptr;
+
+		public unsafe ExecutorAddHandle()
+		{
+			ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new(8u);
+			if (created != null)
+			{
+				*(int*)created = 0;
+				*(int*)((byte*)created + 4) = 0;
+			}
+			ptr = created;
+		}
+
+		/// <summary>
+		/// Returns the raw block without giving up ownership; the handle still frees it on release.
+		/// </summary>
+		public unsafe ExecutorAddNative* getref()
+		{
+			return ptr;
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			ExecutorAddNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		private unsafe void ReleaseOnDispose()
+		{
+			ExecutorAddNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		[SpecialName]
+		public unsafe iEAExecutor_Add* op_MemberSelection()
+		{
+			return *(iEAExecutor_Add**)ptr;
+		}
+
+		public unsafe void reset()
+		{
+			ExecutorAddNative* intPtr = ptr;
+			// Reset runs only if an executor pointer is set: Module1.ezb receives the block, the
+			// block is freed, and a zeroed replacement is installed so the handle stays usable.
+			if (intPtr != null && *(int*)intPtr != 0)
+			{
+				Module1.ezb(intPtr);
+				ExecutorAddNative* current = ptr;
+				if (current != null)
+				{
+					uint num = *(uint*)((byte*)current + 4);
+					if (num != 0)
+					{
+						Module1.ebc(num);
+					}
+					Module1.delete(current, 8u);
+				}
+				ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new(8u);
+				if (created != null)
+				{
+					*(int*)created = 0;
+					*(int*)((byte*)created + 4) = 0;
+				}
+				ptr = created;
+			}
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		~ExecutorAddHandle()
+		{
+			Dispose(false);
+		}
+	}
+}

@@ -1,0 +1,125 @@
+/*
+ * Owns one 8-byte native block for an account: op_MemberSelection returns the interface pointer
+ * held in its first word, op_Implicit tests that word, and the second word is passed to
+ * Module1.ebc when the block is freed. Dispose or the finalizer frees the block and nulls ptr, and
+ * reset swaps in a fresh zeroed block.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using std;
+using xClientWithEmail;
+
+namespace xClientWithEmailAPI
+{
+	public sealed class RdAccountHandle : IDisposable
+	{
+		private unsafe RdAccountNative* ptr;
+
+		public unsafe RdAccountNative* getref()
+		{
+			return ptr;
+		}
+
+		private unsafe void ReleaseOnFinalize()
+		{
+			RdAccountNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				// A zero second word means there is nothing to hand to Module1.ebc, so only the
+				// block itself is deleted.
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		private unsafe void ReleaseOnDispose()
+		{
+			RdAccountNative* intPtr = ptr;
+			if (intPtr != null)
+			{
+				uint num = *(uint*)((byte*)intPtr + 4);
+				if (num != 0)
+				{
+					Module1.ebc(num);
+				}
+				Module1.delete(intPtr, 8u);
+				ptr = null;
+			}
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseOnDispose();
+			}
+			else
+			{
+				ReleaseOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		~RdAccountHandle()
+		{
+			Dispose(false);
+		}
+
+		[SpecialName]
+		public unsafe iRDAccount* op_MemberSelection()
+		{
+			return *(iRDAccount**)ptr;
+		}
+
+		public unsafe void reset()
+		{
+			RdAccountNative* intPtr = ptr;
+			// Only a block whose first word is set is reset; a freed handle, or one with an empty
+			// block, is left untouched.
+			if (intPtr != null && *(int*)intPtr != 0)
+			{
+				Module1.gfz(intPtr);
+				RdAccountNative* current = ptr;
+				if (current != null)
+				{
+					uint num = *(uint*)((byte*)current + 4);
+					if (num != 0)
+					{
+						Module1.ebc(num);
+					}
+					Module1.delete(current, 8u);
+				}
+				// A fresh zeroed block keeps the handle usable after reset, and op_Implicit then
+				// returns false.
+				RdAccountNative* created = (RdAccountNative*)Module1.@new(8u);
+				if (created != null)
+				{
+					*(int*)created = 0;
+					*(int*)((byte*)created + 4) = 0;
+				}
+				ptr = created;
+			}
+		}
+
+		[SpecialName]
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool op_Implicit()
+		{
+			RdAccountNative* intPtr = ptr;
+			return intPtr != null && *(int*)intPtr != 0;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace xClientWithEmailTyp
+{
+    public interface iEmailConnectionSettings : IDisposable
+    {
+        String Server { get; }
+        UInt16 Port { get; }
+        eConnectionEncryption Encryption { get; }
+        Boolean IsValid { get; }
+    }
+}

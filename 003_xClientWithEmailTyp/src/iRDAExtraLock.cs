@@ -1,0 +1,12 @@
+using System;
+
+namespace xClientWithEmailTyp
+{
+    public interface iRDAExtraLock : IDisposable
+    {
+        event EventHandler<RDExtraLockChangeEventArgs> IsLockedChange;
+        Boolean IsLocked { get; }
+        void UnlockByBIOProtection();
+        eUnlockByPasswordResult UnlockByPassword(String password);
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace xClientWithEmailTyp
+{
+    public interface iRDAuthorizationExecutor : IDisposable
+    {
+        event EventHandler<RDAuthorizationStateEventArgs> StateChange;
+        eRDAuthorizationState State { get; }
+        eRDAuthorizationExecutorFail CurrentFail { get; }
+        TimeSpan NextTryAfter { get; }
+        String PhoneNumberHint { get; }
+        eRDAccountAuthorizeStartResult Start();
+        eRDExecutorStartResult SetupApproveCode( String code );
+        eRDExecutorStartResult SetupPassword( String password );
+        eRDExecutorStartResult CheckPassword( String password );
+        eRDExecutorStartResult RestoreStart();
+        void Cancel();
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace xClientWithEmailTyp
+{
+    public interface iRDChangingExecutor : IDisposable
+    {
+        event EventHandler<RDChangingPasswordEventArgs> StateChange;
+        eRDChangingPasswordState State { get; }
+        eRDAuthorizationExecutorFail CurrentFail { get; }
+        TimeSpan NextTryAfter { get; }
+        eRDAccountChangePasswordStartResult Start();
+        eRDExecutorStartResult CheckPassword( String password );
+        eRDExecutorStartResult SetupPassword( String password );
+        void Cancel();
+    }
+}

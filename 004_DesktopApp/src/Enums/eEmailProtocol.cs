@@ -1,0 +1,12 @@
+/*
+ * Mail protocol, with NONE as the default zero value.
+ */
+namespace DesktopApp.Enums
+{
+	public enum eEmailProtocol
+	{
+		NONE,
+		IMAP,
+		SMTP,
+	}
+}

@@ -1,0 +1,13 @@
+/*
+ * Pages of the email tracking view; NONE is the default.
+ */
+namespace DesktopApp.Enums
+{
+	enum eEmailTrackingPage
+	{
+		NONE,
+		USERS,
+		USER_DETAILS,
+		USER_TIMELINE,
+	}
+}

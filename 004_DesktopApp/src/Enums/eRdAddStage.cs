@@ -1,0 +1,8 @@
+namespace DesktopApp.Enums
+{
+    enum eRdAddStage
+    {
+        SERVICE_PAGE,
+        AUTH,
+    }
+}

@@ -1,0 +1,9 @@
+namespace DesktopApp.Enums
+{
+	enum eUIComposeControlLoadingStage
+	{
+		PREPARE_UPLOADING,
+		LOADING_CONTENT,
+		LOADING_RECIPIENTS
+	}
+}

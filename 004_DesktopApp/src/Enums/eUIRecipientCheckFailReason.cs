@@ -1,0 +1,14 @@
+namespace DesktopApp.Enums
+{
+	public enum eUIRecipientCheckFailReason
+	{
+		NONE,
+		DISSALOW_AS_EXTERNAL_USER,
+		EMAIL_INVALID,
+		UNKNOWN_INTERNAL_USER,
+		FAIL_BY_SERVICE_TEMPORARY_INVALID,
+		AN_ERROR_HAS_OCCURED,
+
+		PHONE_NUMBER_REQUIRED
+	}
+}

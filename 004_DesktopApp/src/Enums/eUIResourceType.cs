@@ -1,0 +1,10 @@
+namespace DesktopApp.Enums
+{
+	public enum eUIResourceType
+	{
+		UNDEFINED,
+		EMAIL_BODY,
+		ATTACH,
+		EMBEDDED
+	}
+}

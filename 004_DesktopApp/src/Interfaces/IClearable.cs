@@ -1,0 +1,7 @@
+namespace DesktopApp.Interfaces
+{
+	interface IClearable
+	{
+		void Clear();
+	}
+}

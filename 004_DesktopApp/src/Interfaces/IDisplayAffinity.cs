@@ -1,0 +1,10 @@
+using xWinInterop;
+
+
+namespace DesktopApp.Interfaces
+{
+	interface IDisplayAffinity
+	{
+		bool					SetWindowDisplayAffinity			(User32.DisplayAffinity _affinity);
+	}
+}

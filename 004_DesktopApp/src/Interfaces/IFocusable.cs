@@ -1,0 +1,7 @@
+namespace DesktopApp.Interfaces
+{
+	interface IFocusable
+	{
+		void Focus();
+	}
+}

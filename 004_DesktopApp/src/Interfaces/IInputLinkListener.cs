@@ -1,0 +1,7 @@
+namespace DesktopApp.Interfaces
+{
+	interface IInputLinkListener
+	{
+		void LinkGot(string _link);
+	}
+}

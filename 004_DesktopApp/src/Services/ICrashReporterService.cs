@@ -1,0 +1,10 @@
+using System;
+
+namespace DesktopApp.Services
+{
+	interface ICrashReporterService : IDisposable
+	{
+		void Start();
+		void Stop();
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DesktopApp.Services
+{
+	interface IIdleCheckerService : IDisposable
+	{
+		void Start();
+		void Stop();
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace DesktopApp.Utils
+{
+    internal static class eDisposeUtils
+    {
+        public static T DisposeSafe<T>(T _dispose) where T: IDisposable
+        {
+            _dispose?.Dispose();
+
+            return default(T);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using xClientInterfaces;
+
+namespace DesktopApp.ViewModels.EmailAccount.Add
+{
+	delegate eEAExecutorAddSetupStartResult		SetupSettingsDelegate(iEmailConnectionSettings settings);
+}

@@ -1,0 +1,21 @@
+namespace DesktopApp.Views.EmailAccount.Edit {
+    using System.CodeDom.Compiler;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using DesktopApp.Controls;
+    
+    
+    /// <summary>
+    /// Interaction logic for EAEditImapSmtp.xaml
+    /// </summary>
+    public partial class EAEditImapSmtp : System.Windows.Controls.UserControl {
+        
+        /// <summary>
+        /// Инициализирует новый экземпляр класса <see cref="EAEditImapSmtp"/>.
+        /// </summary>
+        public EAEditImapSmtp() {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace DesktopApp.Views.EmailAdd.Pages {
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Navigation;
+    using DesktopApp.Utils;
+    using DesktopApp.ViewModels.EmailAdd;
+    
+    
+    /// <summary>
+    /// Interaction logic for EmailAddCredentialsEWSPage.xaml
+    /// </summary>
+    public partial class EmailAddCredentialsEWSPage : System.Windows.Controls.UserControl {
+        /// <summary>
+        /// Инициализирует новый экземпляр класса <see cref="EmailAddCredentialsEWSPage"/>.
+        /// </summary>
+        public EmailAddCredentialsEWSPage() {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hyperlink_RequestNavigate
+        /// </summary>
+        /// <param name="sender">Значения входящих параметров</param>
+        /// <param name="e">Объект класса<seealso cref="RequestNavigateEventArgs"/>c описанием переменных</param>
+        private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e) {
+            eProcessUtils.TryStart(e.Uri.AbsoluteUri);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+/*
+ * Code-behind for the account authorization page, a Controls.PageTemplate whose constructor only
+ * builds its content from the XAML markup.
+ */
+using DesktopApp.Helpers;
+using DesktopApp.Constants;
+using DesktopApp.ViewModels;
+using client_with_email_interfaces;
+using System.Windows;
+using System.Windows.Controls;
+using DesktopApp.UtilClasses;
+
+namespace DesktopApp.Views
+{
+    /// <summary>
+    /// Interaction logic for RdAccountAuthorizePage.xaml
+    /// </summary>
+    public partial class RdAccountAuthorizePage : Controls.PageTemplate
+    {
+        public RdAccountAuthorizePage()
+        {
+            // Creates the markup's elements and connects the event handlers it declares.
+            InitializeComponent();
+
+
+
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+    }
+}

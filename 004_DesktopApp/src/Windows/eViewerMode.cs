@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using DesktopApp.Interfaces;
+using DesktopApp.Themes;
+
+
+namespace DesktopApp.Windows
+{
+	public enum eViewerMode
+	{
+		NONE,
+		BROWSER,
+		PREVIEWER,
+		PRESENTATION_FRAMEWORK_IMAGE,
+		PRESENTATION_FRAMEWORK_RICHTEXT,
+		PRESENTATION_FRAMEWORK_DOCUMENT
+	}
+}
