@@ -1,7 +1,5 @@
 using System;
 
-using xClientInterfaces.Cryptography;
-using xClientInterfaces.ExecutorServices;
 
 namespace xClientInterfaces
 {

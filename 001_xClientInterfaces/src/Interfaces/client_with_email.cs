@@ -4,9 +4,9 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
-using xClientWithEmailTyp;
 
-namespace xClientWithEmailTyp {
+
+namespace xClientInterfaces {
     #region Interfaces (14) 
 
     public interface iAttachment: IDisposable
@@ -23,9 +23,11 @@ namespace xClientWithEmailTyp {
 
         int Id { get; }
 
-        uint Size { get; }
+        ulong Size { get; }
 
         eResourceDownloadStartResult FailReason { get; }
+
+        IEnumerable<iDeliveryInfo> DeliveryInfos { get; }
 
         eAttachmentType Type { get; }
         #endregion Properties 
@@ -49,7 +51,7 @@ namespace xClientWithEmailTyp {
 
         float ProcessingRate { get; }
 
-        uint Size { get; }
+        ulong Size { get; }
 
         eResourceUploadStartResult FailReason { get; }
 
@@ -63,6 +65,8 @@ namespace xClientWithEmailTyp {
         #region Events (1) 
 
         event EventHandler<ClientStateChangeEventArgs> StateChange;
+
+        event EventHandler<Client.CheckEmailsAccessByLinkEventArgs> CheckEmailsAccessByLinkComplete;
         #endregion Events 
 
         #region Properties (4) 
@@ -74,6 +78,8 @@ namespace xClientWithEmailTyp {
         eClientState State { get; }
 
         iSettings Settings { get; }
+
+        iCrashReportSettings CrashReportSettings { get; }
         #endregion Properties 
 
         #region Methods (5) 
@@ -87,6 +93,12 @@ namespace xClientWithEmailTyp {
         void UpdateUIActive();
 
         void SetupSettings(iSettings A_0);
+
+        eClientCheckEmailsAccessByLinkResult CheckEmailsAccessByLink(iStealthLink link);
+
+        void SetupCrashReportSettings(sCrashReportSettings settings);
+
+        void ReportCrash(sCrashReportInfo info);
         #endregion Methods 
     } // interface iClient 
 
@@ -100,7 +112,7 @@ namespace xClientWithEmailTyp {
 
         #region Methods (5) 
 
-        eClientCreateResult CreateClient(string path, out eLibraryInitResult apiResult);
+        eClientCreateResult CreateClient(string workPath, string logPath, out eLibraryInitResult apiResult);
 
         iEmailConnectionSettings CreateEmailConnectionSettings(string server, ushort port, eConnectionEncryption __unnamed002);
 
@@ -136,6 +148,8 @@ namespace xClientWithEmailTyp {
         string DstPath { get; }
 
         eCryptocontentStorageType StorageType { get; }
+
+        iStorage MemoryStorage { get; }
         #endregion Properties 
     } // interface iCryptocontent 
 
@@ -149,6 +163,8 @@ namespace xClientWithEmailTyp {
         iCryptomailSender GetSender(
           iRDAccount __unnamed000, out eClientCryptomailSendStartResult __unnamed001
         );
+
+        void ReleaseLoader(iStealthLink link, iRDAccount account);
         #endregion Methods 
     } // interface iCryptomail 
 
@@ -179,6 +195,18 @@ namespace xClientWithEmailTyp {
         event EventHandler DownloadRateUpdate;
 
         event EventHandler<CLoadStateChangeEventArgs> StateChange;
+
+        event EventHandler<CCryptoRecallEventArgs> RecallComplete;
+
+        event EventHandler<CCryptoOnRecallEventArgs> OnRecalled;
+
+        event EventHandler<CCryptoDeliveryInfosGetEventArgs> DeliveryInfosGetComplete;
+
+        event EventHandler<CCryptoOnDeliveryInfosChangedEventArgs> OnDeliveryInfosChanged;
+
+        event EventHandler<CCryptoAttachmentDeliveryInfosGetEventArgs> AttachmentDeliveryInfosGetComplete;
+
+        event EventHandler<CCryptoOnAttacmentDeliveryInfosChangedEventArgs> OnAttachmentDeliveryInfosChanged;
         #endregion Events 
 
         #region Properties (13) 
@@ -208,9 +236,25 @@ namespace xClientWithEmailTyp {
         uint Restrictions { get; }
 
         eCLoadExecutorState State { get; }
+
+        IEnumerable<iDeliveryInfo> DeliveryInfos { get; }
+
+        DateTime RecallDelayedDate { get; }
+
+        DateTime RecalledDate { get; }
+
+        bool IsRecalled { get; }
         #endregion Properties 
 
         #region Methods (5) 
+
+        bool CheckBusy();
+
+        eClientCryptomailLoadDeliveryInfosStartResult DeliveryInfosGet();
+
+        eClientCryptomailLoadDeliveryInfosStartResult AttachmentDeliveryInfosGet(iAttachment attachment);
+
+        eClientCryptomailResourceRecallStartResult Recall(DateTime dateTime);
 
         void Cancel();
 
@@ -231,11 +275,13 @@ namespace xClientWithEmailTyp {
 
         event EventHandler<CSendAddressStateChangeEventArgs> AddressStateChange;
 
-        event EventHandler<CSendAttachmentUpdateEventArgs> AttachmentUpdate;
+        event EventHandler<CSendAttachmentEventArgs> AttachmentUpdate;
 
-        event EventHandler<CSendAttachmentUploadRateUpdateEventArgs> AttachmentUploadRateUpdate;
+        event EventHandler<CSendAttachmentEventArgs> AttachmentUploadRateUpdate;
 
-        event EventHandler<CSendEmbeddedAttachmentNewEventArgs> AttachmentEmbeddedNew;
+        event EventHandler<CSendAttachmentEventArgs> AttachmentEmbeddedNew;
+
+        event EventHandler<CSendLinkObtainedEventArgs> LinkObtained;
 
         event EventHandler UploadRateUpdate;
 
@@ -275,6 +321,8 @@ namespace xClientWithEmailTyp {
 
         #region Methods (12) 
 
+        bool CheckBusy();
+
         void Cancel();
 
         eCryptomailExecutorSenderAddressAddResult AddressAdd(eCryptomailAddressType __unnamed000, string email);
@@ -286,7 +334,7 @@ namespace xClientWithEmailTyp {
         eCryptomailExecutorSenderAddressPhoneSetResult AddressPhoneSetup(string email, string phoneNumber);
 
         eCryptomailExecutorSenderAttachmentAddResult AttachmentAdd(
-          string name, string filePathName, uint size, out iAttachmentUpload __unnamed003
+          string name, string filePathName, ulong size, out iAttachmentUpload __unnamed003
         );
 
         eCryptomailExecutorSenderAttachmentAddResult AttachmentAdd(
@@ -301,7 +349,7 @@ namespace xClientWithEmailTyp {
 
         eCryptomailExecutorSenderSetupResult SetupRestrictions(uint A_0);
 
-        eCryptomailExecutorSenderSetupResult SetupRecallDelayedDateTime(ulong A_0);
+        eCryptomailExecutorSenderSetupResult SetupRecallDelayed(DateTime dateTime);
 
         eCryptomailSendStartResult Send();
         #endregion Methods 
@@ -315,9 +363,19 @@ namespace xClientWithEmailTyp {
         string Email { get; }
 
         eEAAddExecutorState State { get; }
+
+        string OAuthLoginURL { get; }
+
+        eEAAddAuthFailReason ReceiverLoginFailReason { get; }
         #endregion Properties 
 
         #region Methods (4) 
+
+        bool CheckBusy();
+
+        eEAExecutorAddSetupStartResult SetupEWSUrl(string url);
+
+        eEAExecutorAddSetupStartResult SetupLoginRedirectUrlWithToken(string url);
 
         void Cancel();
 
@@ -341,6 +399,8 @@ namespace xClientWithEmailTyp {
         event EventHandler SetupSettingsComplete;
 
         event EventHandler<EAConnectionStateChangeEventArgs> SmtpConnectionStateChange;
+
+        event EventHandler RDAccountsRefreshed;
         #endregion Events 
 
         #region Properties (11) 
@@ -349,34 +409,42 @@ namespace xClientWithEmailTyp {
 
         string Email { get; }
 
-        eEmailConnectionFailReason IMAPConnectionFailReason { get; }
-
         iEmailConnectionSettings IMAPSettings { get; }
-
-        eEmailConnectionState IMAPState { get; }
 
         string Password { get; }
 
         iRDAccounts RDAccounts { get; }
 
-        eEmailConnectionFailReason SMTPConnectionFailReason { get; }
-
         iEmailConnectionSettings SMTPSettings { get; }
 
-        eEmailConnectionState SMTPState { get; }
-
         eEAStatus Status { get; }
+
+        eEmailConnectionState ReceiverState { get; }
+
+        eEmailConnectionState SenderState { get; }
+
+        eEmailConnectionFailReason ReceiverFailLoginReason { get; }
+
+        eEmailConnectionFailReason SenderFailLoginReason { get; }
+
+        string ReceiverLoginURL { get; }
+
+        string SenderLoginURL { get; }
         #endregion Properties 
 
         #region Methods (5) 
 
-        void IMAPLogout();
+        eEALoginStartResult ReceiverLogin();
 
-        eEALoginStartResult IMAPLogin();
+        eEALoginStartResult SenderLogin();
 
-        void SMTPLogout();
+        void ReceiverLogout();
 
-        eEALoginStartResult SMTPLogin();
+        void SenderLogout();
+
+        eEALoginStartResult ReceiverLoginProcessRedirectURLWithToken(string url);
+
+        eEALoginStartResult SenderLoginProcessRedirectURLWithToken(string url);
 
         eEASettingsSetupStartResult SetupSettings(
           string password, iEmailConnectionSettings imap, iEmailConnectionSettings smtp
@@ -403,6 +471,10 @@ namespace xClientWithEmailTyp {
 
         eEAAddStartResult Add(string email, string password);
 
+        eEAAddStartResult AddSimple(eEmailServiceType serviceType, string email, string login, string password, bool sendWithoutAuthorize, string ewsUrl);
+
+        eEAAddStartResult AccountAddOAuth2(eEmailServiceType serviceType);
+
         iEmailAccount Find(string email);
 
         eEARemoveStartResult Remove(string email);
@@ -422,4 +494,4 @@ namespace xClientWithEmailTyp {
 
 
     #endregion Interfaces 
-} // namespace xClientWithEmailTyp
+} // namespace xClientInterfaces

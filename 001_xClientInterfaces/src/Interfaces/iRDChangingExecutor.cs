@@ -1,6 +1,6 @@
 using System;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iRDChangingExecutor : IDisposable
     {
@@ -12,5 +12,6 @@ namespace xClientWithEmailTyp
         eRDExecutorStartResult CheckPassword( String password );
         eRDExecutorStartResult SetupPassword( String password );
         void Cancel();
+        Boolean CheckBusy();
     }
 }

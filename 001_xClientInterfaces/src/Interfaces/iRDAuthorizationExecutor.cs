@@ -1,6 +1,6 @@
 using System;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iRDAuthorizationExecutor : IDisposable
     {
@@ -15,5 +15,8 @@ namespace xClientWithEmailTyp
         eRDExecutorStartResult CheckPassword( String password );
         eRDExecutorStartResult RestoreStart();
         void Cancel();
+        Boolean CheckBusy();
+        eRDExecutorStartResult RequestApproveCodeResend();
+        Version VersionRecommended { get; }
     }
 }

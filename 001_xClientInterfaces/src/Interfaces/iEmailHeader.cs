@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iEmailHeader : IDisposable
     {
@@ -9,6 +9,8 @@ namespace xClientWithEmailTyp
         DateTime Date { get; }
         IEnumerable<iEmailBox> From { get; }
         IEnumerable<iEmailGroup> To { get; }
+        IEnumerable<iEmailGroup> Cc { get; }
+        IEnumerable<iEmailGroup> Bcc { get; }
         IEnumerable<iEmailGroup> CarbonCopyGroups { get; }
         IEnumerable<iEmailGroup> BlindCopyGroups { get; }
     }

@@ -1,4 +1,4 @@
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iLogger
     {
@@ -6,6 +6,9 @@ namespace xClientWithEmailTyp
         void Info(string message);
         void Trace(string message, params object[] args);
         void Trace(string message);
+        void Debug(string message, params object[] args);
+        void Warn(string message, params object[] args);
+        void Error(string message, params object[] args);
     }
 
     public interface iLogManager

@@ -1,18 +1,22 @@
 using System;
 using System.Collections.Generic;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
-    public interface iRDAccount
+    public interface iRDAccount : iClientInfo
     {
-        event EventHandler<RDStateChangeEventArgs> StateChange;
+        event EventHandler<RDStateChangeEventArgs> StateChanged;
+        event EventHandler<RDServiceModeChangeArgs> ServiceModeChange;
+        event EventHandler InfoChanged;
         event EventHandler PasswordObsolete;
         event EventHandler LogoutComplete;
         String Service { get; }
         String Email { get; }
         eRDState State { get; }
-        eRDAccountType Type { get; }
         eRegistrationStatus RegistrationStatus { get; }
+        eRDServiceMode ServiceMode { get; }
+        eUserType UserType { get; }
+        IEnumerable<sUserServiceDomain> UserDomains { get; }
         IEnumerable<iCountryPhoneCode> SupportedCountries { get; }
         iRDAExtraLock ExtraLock { get; }
         iRDAuthorizationExecutor GetAuthorizingExecutor();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iEmailGroup : IDisposable
     {

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iRDAccounts
     {
-        event EventHandler<RDEventArgs> AddComplete;
         event EventHandler<RDEventArgs> RemoveComplete;
         IEnumerable<iRDAccount> Items { get; }
-        eRDAccountAddStartResult Add( String service );
         eRDAccountRemoveStartResult Remove( String service );
         iRDAccount Find( String service );
+        iRDAAddExecutor GetAddExecutor( String service );
     }
 }

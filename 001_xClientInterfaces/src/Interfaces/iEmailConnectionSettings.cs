@@ -1,6 +1,6 @@
 using System;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iEmailConnectionSettings : IDisposable
     {

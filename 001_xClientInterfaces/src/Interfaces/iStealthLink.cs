@@ -1,11 +1,11 @@
 using System;
 
-namespace xClientWithEmailTyp
+namespace xClientInterfaces
 {
     public interface iStealthLink : IDisposable
     {
-        Boolean IsValid();
+        Boolean IsValid { get; }
+        String ServiceId { get; }
         String Value { get; }
-        String ServiceName { get; }
     }
 }

@@ -1,0 +1,49 @@
+// Stand-in for the winbiowrapper library (Windows Biometric Framework), which is not served here: only the members DesktopApp calls.
+// A fingerprint reader is a device and is not rebuilt: this stand-in reports that no reader is present.
+namespace winbio
+{
+    public static class Types
+    {
+        public enum WINBIO_BIOMETRIC_TYPE : uint
+        {
+            WINBIO_TYPE_FINGERPRINT = 0x00000008,
+        }
+
+        public enum HRESULT : uint
+        {
+            S_OK = 0,
+            WINBIO_E_NO_MATCH = 0x80098005,
+        }
+
+        public enum WINBIO_REJECT_DETAIL : uint
+        {
+            WINBIO_NO_REJECT_DETAIL = 0,
+            WINBIO_REJECT_POOR_QUALITY,
+            WINBIO_REJECT_VOICE_TOO_LOUD,
+        }
+    }
+
+    public class eVerifyResult
+    {
+        public eVerifyResult(bool successVerify, Types.WINBIO_REJECT_DETAIL reject)
+        {
+            SuccessVerify = successVerify;
+            Reject = reject;
+        }
+
+        public bool SuccessVerify { get; }
+
+        public Types.WINBIO_REJECT_DETAIL Reject { get; }
+    }
+
+    public static class BiometricUnits
+    {
+        /// <summary>
+        /// The number of readers of the given type. No reader is rebuilt here, so it is always 0.
+        /// </summary>
+        public static int Count(Types.WINBIO_BIOMETRIC_TYPE type)
+        {
+            return 0;
+        }
+    }
+}
