@@ -7,19 +7,3 @@ namespace Microsoft.Windows.Input.TouchKeyboard
 	/// </summary>
 	public delegate void TouchKeyboardVisibilityHandler(Window occludedWindow, Rect occludedRect);
 }
-namespace DesktopApp.Windows
-{
-	public enum ContentDialogButton
-	{
-		None,
-		Primary,
-		Secondary,
-		Close
-	}
-	public enum ContentDialogResult
-	{
-		None,
-		Primary,
-		Secondary,
-	}
-}

@@ -1,0 +1,16 @@
+namespace WpfUIHelpers.Fluent
+{
+	public enum ContentDialogButton
+	{
+		None,
+		Primary,
+		Secondary,
+		Close
+	}
+	public enum ContentDialogResult
+	{
+		None,
+		Primary,
+		Secondary,
+	}
+}
