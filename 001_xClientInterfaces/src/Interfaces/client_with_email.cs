@@ -379,11 +379,11 @@ namespace xClientInterfaces {
 
         void Cancel();
 
-        eEAExecutorAddSetupStartResult SetupIMAPSettings(iEmailConnectionSettings imap);
+        eEAExecutorAddSetupStartResult SetupIMAPSettings(iEmailConnectionSettings imap, string login);
 
-        eEAExecutorAddSetupStartResult SetupRequisites(string email, string password);
+        eEAExecutorAddSetupStartResult SetupRequisites(string email, string password, string login);
 
-        eEAExecutorAddSetupStartResult SetupSMTPSettings(iEmailConnectionSettings smtp);
+        eEAExecutorAddSetupStartResult SetupSMTPSettings(iEmailConnectionSettings smtp, bool sendWithoutAuthorize);
         #endregion Methods 
     } // interface iEAAddExecutor 
 
@@ -482,7 +482,7 @@ namespace xClientInterfaces {
     } // interface iEmailAccounts 
 
 
-    public interface iEmailBox: IDisposable
+    public interface iEmailBox
     {
         #region Properties (2) 
 

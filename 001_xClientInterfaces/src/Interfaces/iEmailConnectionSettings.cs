@@ -7,6 +7,6 @@ namespace xClientInterfaces
         String Server { get; }
         UInt16 Port { get; }
         eConnectionEncryption Encryption { get; }
-        Boolean IsValid { get; }
+        Boolean IsValid();
     }
 }

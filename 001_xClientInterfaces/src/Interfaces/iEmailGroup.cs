@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace xClientInterfaces
 {
-    public interface iEmailGroup : IDisposable
+    public interface iEmailGroup
     {
         String Name { get; }
         IEnumerable<iEmailBox> Addresses { get; }

@@ -1,5 +1,5 @@
 /*
- * Manages an 8-byte native block for an add handler, read through op_MemberSelection as an
+ * Manages a two-word native block for an add handler, read through op_MemberSelection as an
  * eEAAddHandler pointer. Release, on Dispose or finalization, hands a nonzero second word to
  * Module1.ebc, deletes the block and nulls ptr. reset passes a set block to Module1.eyy and swaps
  * in a zeroed one.
@@ -12,7 +12,7 @@ using std;
 
 namespace xClientWithEmailAPI
 {
-	public sealed class AddHandlerHandle : IDisposable
+	public sealed partial class AddHandlerHandle : IDisposable
 	{
 		private unsafe AddHandlerNative* ptr;
 
@@ -26,12 +26,12 @@ namespace xClientWithEmailAPI
 			AddHandlerNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -41,12 +41,12 @@ namespace xClientWithEmailAPI
 			AddHandlerNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -62,26 +62,26 @@ namespace xClientWithEmailAPI
 			AddHandlerNative* intPtr = ptr;
 			// A null ptr or a zero first word leaves reset with nothing to do, so a second reset
 			// in a row does nothing.
-			if (intPtr != null && *(int*)intPtr != 0)
+			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
 				Module1.eyy(intPtr);
 				AddHandlerNative* current = ptr;
 				if (current != null)
 				{
-					uint num = *(uint*)((byte*)current + 4);
-					if (num != 0)
+					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
+					if (num != IntPtr.Zero)
 					{
 						Module1.ebc(num);
 					}
-					Module1.delete(current, 8u);
+					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
 				// The new block's words are zeroed only when allocation returned non-null; ptr
 				// takes the result either way.
-				AddHandlerNative* created = (AddHandlerNative*)Module1.@new(8u);
+				AddHandlerNative* created = (AddHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
 				if (created != null)
 				{
-					*(int*)created = 0;
-					*(int*)((byte*)created + 4) = 0;
+					*(IntPtr*)created = IntPtr.Zero;
+					*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 				}
 				ptr = created;
 			}

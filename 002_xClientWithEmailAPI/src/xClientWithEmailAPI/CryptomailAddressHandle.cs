@@ -1,5 +1,5 @@
 /*
- * Holds an 8-byte native block for a cryptomail address, whose first word op_MemberSelection
+ * Holds a two-word native block for a cryptomail address, whose first word op_MemberSelection
  * returns as the address pointer. Dispose and the finalizer both pass a nonzero second word to
  * Module1.ebc, delete the block and null ptr, so a later release does nothing.
  */
@@ -12,7 +12,7 @@ using xClientWithEmail;
 
 namespace xClientWithEmailAPI
 {
-	public sealed class CryptomailAddressHandle : IDisposable
+	public sealed partial class CryptomailAddressHandle : IDisposable
 	{
 		private unsafe CryptomailAddressNative* ptr;
 
@@ -21,12 +21,12 @@ namespace xClientWithEmailAPI
 			CryptomailAddressNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -36,12 +36,12 @@ namespace xClientWithEmailAPI
 			CryptomailAddressNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}

@@ -1,5 +1,5 @@
 /*
- * Owns an 8-byte native block for an add executor. The constructor allocates it with both words
+ * Owns a two-word native block for an add executor. The constructor allocates it with both words
  * zeroed, and the first word is read as the executor pointer. On Dispose or finalization a nonzero
  * second word goes to Module1.ebc before the block is deleted and ptr is cleared.
  */
@@ -18,11 +18,11 @@ namespace xClientWithEmailAPI
 
 		public unsafe ExecutorAddHandle()
 		{
-			ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new(8u);
+			ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new((uint)(2 * IntPtr.Size));
 			if (created != null)
 			{
-				*(int*)created = 0;
-				*(int*)((byte*)created + 4) = 0;
+				*(IntPtr*)created = IntPtr.Zero;
+				*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 			}
 			ptr = created;
 		}
@@ -40,12 +40,12 @@ namespace xClientWithEmailAPI
 			ExecutorAddNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -55,12 +55,12 @@ namespace xClientWithEmailAPI
 			ExecutorAddNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -76,24 +76,24 @@ namespace xClientWithEmailAPI
 			ExecutorAddNative* intPtr = ptr;
 			// Reset runs only if an executor pointer is set: Module1.ezb receives the block, the
 			// block is freed, and a zeroed replacement is installed so the handle stays usable.
-			if (intPtr != null && *(int*)intPtr != 0)
+			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
 				Module1.ezb(intPtr);
 				ExecutorAddNative* current = ptr;
 				if (current != null)
 				{
-					uint num = *(uint*)((byte*)current + 4);
-					if (num != 0)
+					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
+					if (num != IntPtr.Zero)
 					{
 						Module1.ebc(num);
 					}
-					Module1.delete(current, 8u);
+					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
-				ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new(8u);
+				ExecutorAddNative* created = (ExecutorAddNative*)Module1.@new((uint)(2 * IntPtr.Size));
 				if (created != null)
 				{
-					*(int*)created = 0;
-					*(int*)((byte*)created + 4) = 0;
+					*(IntPtr*)created = IntPtr.Zero;
+					*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 				}
 				ptr = created;
 			}

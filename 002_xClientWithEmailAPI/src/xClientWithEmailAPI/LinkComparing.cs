@@ -4,7 +4,7 @@
  */
 using System;
 using System.Runtime.InteropServices;
-using eCryptomail;
+using static xClientWithEmailAPI.eCryptomail;
 using xClientInterfaces;
 
 namespace xClientWithEmailAPI

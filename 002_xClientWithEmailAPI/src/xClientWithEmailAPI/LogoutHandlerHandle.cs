@@ -1,5 +1,5 @@
 /*
- * Wraps an 8-byte native block for a logout handler. The constructor allocates it with both words
+ * Wraps a two-word native block for a logout handler. The constructor allocates it with both words
  * zeroed; op_MemberSelection reads the first word as the handler pointer and op_Implicit checks
  * it. Release, on Dispose or on finalization, passes a nonzero second word to Module1.ebc, deletes
  * the block and clears ptr.
@@ -23,12 +23,12 @@ namespace xClientWithEmailAPI
 			{
 				// Both release paths run the same steps, and either one leaves ptr null so the
 				// other then does nothing.
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -38,12 +38,12 @@ namespace xClientWithEmailAPI
 			LogoutHandlerNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -74,12 +74,12 @@ namespace xClientWithEmailAPI
 
 		public unsafe LogoutHandlerHandle()
 		{
-			LogoutHandlerNative* created = (LogoutHandlerNative*)Module1.@new(8u);
+			LogoutHandlerNative* created = (LogoutHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
 			// If allocation returns null, ptr stays null and op_Implicit reports false.
 			if (created != null)
 			{
-				*(int*)created = 0;
-				*(int*)((byte*)created + 4) = 0;
+				*(IntPtr*)created = IntPtr.Zero;
+				*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 			}
 			ptr = created;
 		}
@@ -100,24 +100,24 @@ namespace xClientWithEmailAPI
 			LogoutHandlerNative* intPtr = ptr;
 			// With no handler set, reset keeps the current block; otherwise Module1.gfs gets the
 			// block before it is freed and replaced by a zeroed one.
-			if (intPtr != null && *(int*)intPtr != 0)
+			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
 				Module1.gfs(intPtr);
 				LogoutHandlerNative* current = ptr;
 				if (current != null)
 				{
-					uint num = *(uint*)((byte*)current + 4);
-					if (num != 0)
+					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
+					if (num != IntPtr.Zero)
 					{
 						Module1.ebc(num);
 					}
-					Module1.delete(current, 8u);
+					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
-				LogoutHandlerNative* created = (LogoutHandlerNative*)Module1.@new(8u);
+				LogoutHandlerNative* created = (LogoutHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
 				if (created != null)
 				{
-					*(int*)created = 0;
-					*(int*)((byte*)created + 4) = 0;
+					*(IntPtr*)created = IntPtr.Zero;
+					*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 				}
 				ptr = created;
 			}
@@ -128,7 +128,7 @@ namespace xClientWithEmailAPI
 		public unsafe bool op_Implicit()
 		{
 			LogoutHandlerNative* intPtr = ptr;
-			return intPtr != null && *(int*)intPtr != 0;
+			return intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero;
 		}
 	}
 }

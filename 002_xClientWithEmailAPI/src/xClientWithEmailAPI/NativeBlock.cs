@@ -1,5 +1,5 @@
 /*
- * Owns a native 8-byte block whose first 32-bit word points at an eExtraLockChangeHandler and
+ * Owns a native two-word block whose first pointer-sized word points at an eExtraLockChangeHandler and
  * whose second word holds a reference number. Target and op_MemberSelection read the first word as
  * that pointer. Releasing drops the reference when it is nonzero, frees the block and nulls ptr.
  * Reset detaches a live target and replaces the block with a zeroed one.
@@ -11,7 +11,7 @@ namespace xClientWithEmailAPI {
    using global::xClientWithEmail;
    
    
-   public sealed class NativeBlock : System.IDisposable {
+   public sealed partial class NativeBlock : System.IDisposable {
       
       private unsafe std.NativeBlockHeader* ptr;
       
@@ -25,11 +25,11 @@ namespace xClientWithEmailAPI {
          if ((block != null)) {
             // The word at offset 4 is the reference number; zero means none is held, so
             // ReleaseReference is skipped.
-            uint tmp1 = ((uint)(*((int*)((byte*)block + 4))));
-            if ((tmp1 != 0)) {
+            IntPtr tmp1 = *((IntPtr*)((byte*)block + IntPtr.Size));
+            if ((tmp1 != IntPtr.Zero)) {
                Module1.ReleaseReference(tmp1);
             }
-            Module1.delete(((void*)(block)), 8);
+            Module1.delete(((void*)(block)), (uint)(2 * IntPtr.Size));
             // Clearing ptr makes a second release do nothing.
             this.ptr = null;
          }
@@ -38,11 +38,11 @@ namespace xClientWithEmailAPI {
       private unsafe void ReleaseOnDispose() {
          std.NativeBlockHeader* block = this.ptr;
          if ((block != null)) {
-            uint tmp1 = ((uint)(*((int*)((byte*)block + 4))));
-            if ((tmp1 != 0)) {
+            IntPtr tmp1 = *((IntPtr*)((byte*)block + IntPtr.Size));
+            if ((tmp1 != IntPtr.Zero)) {
                Module1.ReleaseReference(tmp1);
             }
-            Module1.delete(((void*)(block)), 8);
+            Module1.delete(((void*)(block)), (uint)(2 * IntPtr.Size));
             this.ptr = null;
          }
       }
@@ -56,22 +56,22 @@ namespace xClientWithEmailAPI {
          std.NativeBlockHeader* tmp0 = this.ptr;
          // Nothing happens when there is no block or its target word is zero; otherwise the target
          // is detached before the old block is freed.
-         if (((tmp0 != null) && (*((int*)(tmp0)) != 0))) {
+         if (((tmp0 != null) && (*((IntPtr*)(tmp0)) != IntPtr.Zero))) {
             Module1.DetachTarget(tmp0);
             std.NativeBlockHeader* tmp3 = this.ptr;
             if ((tmp3 != null)) {
-               uint tmp6 = ((uint)(*((int*)((byte*)tmp3 + 4))));
-               if ((tmp6 != 0)) {
+               IntPtr tmp6 = *((IntPtr*)((byte*)tmp3 + IntPtr.Size));
+               if ((tmp6 != IntPtr.Zero)) {
                   Module1.ReleaseReference(tmp6);
                }
-               Module1.delete(((void*)(tmp3)), 8);
+               Module1.delete(((void*)(tmp3)), (uint)(2 * IntPtr.Size));
             }
             // After reset, ptr holds a fresh block with both words zero, so Target returns null
             // until a new target is stored.
-            std.NativeBlockHeader* tmp7 = ((std.NativeBlockHeader*)(Module1.@new(8)));
+            std.NativeBlockHeader* tmp7 = ((std.NativeBlockHeader*)(Module1.@new((uint)(2 * IntPtr.Size))));
             if ((tmp7 != null)) {
-               *((int*)(tmp7)) = 0;
-               *((int*)((byte*)tmp7 + 4)) = 0;
+               *((IntPtr*)(tmp7)) = IntPtr.Zero;
+               *((IntPtr*)((byte*)tmp7 + IntPtr.Size)) = IntPtr.Zero;
             }
             this.ptr = tmp7;
          }

@@ -1,5 +1,5 @@
 /*
- * Owns one 8-byte native block for an account: op_MemberSelection returns the interface pointer
+ * Owns one two-word native block for an account: op_MemberSelection returns the interface pointer
  * held in its first word, op_Implicit tests that word, and the second word is passed to
  * Module1.ebc when the block is freed. Dispose or the finalizer frees the block and nulls ptr, and
  * reset swaps in a fresh zeroed block.
@@ -13,7 +13,7 @@ using xClientWithEmail;
 
 namespace xClientWithEmailAPI
 {
-	public sealed class RdAccountHandle : IDisposable
+	public sealed partial class RdAccountHandle : IDisposable
 	{
 		private unsafe RdAccountNative* ptr;
 
@@ -29,12 +29,12 @@ namespace xClientWithEmailAPI
 			{
 				// A zero second word means there is nothing to hand to Module1.ebc, so only the
 				// block itself is deleted.
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -44,12 +44,12 @@ namespace xClientWithEmailAPI
 			RdAccountNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -89,26 +89,26 @@ namespace xClientWithEmailAPI
 			RdAccountNative* intPtr = ptr;
 			// Only a block whose first word is set is reset; a freed handle, or one with an empty
 			// block, is left untouched.
-			if (intPtr != null && *(int*)intPtr != 0)
+			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
 				Module1.gfz(intPtr);
 				RdAccountNative* current = ptr;
 				if (current != null)
 				{
-					uint num = *(uint*)((byte*)current + 4);
-					if (num != 0)
+					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
+					if (num != IntPtr.Zero)
 					{
 						Module1.ebc(num);
 					}
-					Module1.delete(current, 8u);
+					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
 				// A fresh zeroed block keeps the handle usable after reset, and op_Implicit then
 				// returns false.
-				RdAccountNative* created = (RdAccountNative*)Module1.@new(8u);
+				RdAccountNative* created = (RdAccountNative*)Module1.@new((uint)(2 * IntPtr.Size));
 				if (created != null)
 				{
-					*(int*)created = 0;
-					*(int*)((byte*)created + 4) = 0;
+					*(IntPtr*)created = IntPtr.Zero;
+					*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 				}
 				ptr = created;
 			}
@@ -119,7 +119,7 @@ namespace xClientWithEmailAPI
 		public unsafe bool op_Implicit()
 		{
 			RdAccountNative* intPtr = ptr;
-			return intPtr != null && *(int*)intPtr != 0;
+			return intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero;
 		}
 	}
 }

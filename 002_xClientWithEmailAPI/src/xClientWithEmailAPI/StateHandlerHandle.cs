@@ -1,5 +1,5 @@
 /*
- * Owns one 8-byte native block for a state handler, which the constructor creates with both words
+ * Owns one two-word native block for a state handler, which the constructor creates with both words
  * zeroed. The first word is read as the handler pointer, and the second is passed to Module1.ebc
  * on release. Dispose and the finalizer run the same release and null ptr, so a second call does
  * nothing.
@@ -21,12 +21,12 @@ namespace xClientWithEmailAPI
 			StateHandlerNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -36,12 +36,12 @@ namespace xClientWithEmailAPI
 			StateHandlerNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				uint num = *(uint*)((byte*)intPtr + 4);
-				if (num != 0)
+				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
+				if (num != IntPtr.Zero)
 				{
 					Module1.ebc(num);
 				}
-				Module1.delete(intPtr, 8u);
+				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
 			}
 		}
@@ -73,11 +73,11 @@ namespace xClientWithEmailAPI
 
 		public unsafe StateHandlerHandle()
 		{
-			StateHandlerNative* created = (StateHandlerNative*)Module1.@new(8u);
+			StateHandlerNative* created = (StateHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
 			if (created != null)
 			{
-				*(int*)created = 0;
-				*(int*)((byte*)created + 4) = 0;
+				*(IntPtr*)created = IntPtr.Zero;
+				*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 			}
 			ptr = created;
 		}
@@ -98,24 +98,24 @@ namespace xClientWithEmailAPI
 			StateHandlerNative* intPtr = ptr;
 			// reset acts only when a handler pointer is set: it passes the block to Module1.gfv,
 			// frees it and installs a new zeroed block, so afterwards op_Implicit is false.
-			if (intPtr != null && *(int*)intPtr != 0)
+			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
 				Module1.gfv(intPtr);
 				StateHandlerNative* current = ptr;
 				if (current != null)
 				{
-					uint num = *(uint*)((byte*)current + 4);
-					if (num != 0)
+					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
+					if (num != IntPtr.Zero)
 					{
 						Module1.ebc(num);
 					}
-					Module1.delete(current, 8u);
+					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
-				StateHandlerNative* created = (StateHandlerNative*)Module1.@new(8u);
+				StateHandlerNative* created = (StateHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
 				if (created != null)
 				{
-					*(int*)created = 0;
-					*(int*)((byte*)created + 4) = 0;
+					*(IntPtr*)created = IntPtr.Zero;
+					*(IntPtr*)((byte*)created + IntPtr.Size) = IntPtr.Zero;
 				}
 				ptr = created;
 			}
@@ -128,7 +128,7 @@ namespace xClientWithEmailAPI
 			StateHandlerNative* intPtr = ptr;
 			// True only when a block exists and its first word is nonzero; after Dispose ptr is
 			// null, so this returns false.
-			return intPtr != null && *(int*)intPtr != 0;
+			return intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero;
 		}
 	}
 }

@@ -171,8 +171,8 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
         // equal to EEDE6525RDA_STATE_INIT or EEDE6525RDA_STATE_END returns false, while any state
         // ordered between them returns true.
         if ( // checking of not closed states.
-            (State > eRDAuthorizationState.EEDE6525RDA_STATE_INIT) &&
-            (State < eRDAuthorizationState.EEDE6525RDA_STATE_END)
+            (State > eRDAuthorizationState.START) &&
+            (State < eRDAuthorizationState.ENTERED)
             )
         {
             iRetValue = 1;
@@ -199,8 +199,8 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
         // The version numbers are logged only when leaving one of the two version-check states,
         // which is when they are relevant to the transition.
         if (
-            (A_0.PrevState == eRDAuthorizationState.EEDE6525RDA_STATE_CHECK_CLIENT_VERSION) ||
-            (A_0.PrevState == eRDAuthorizationState.EEDE6525RDA_STATE_VERSION_CHECK) 
+            (A_0.PrevState == eRDAuthorizationState.CLIENT_VERSION_CHECK) ||
+            (A_0.PrevState == eRDAuthorizationState.CLIENT_VERSION_CHECK) 
            )
         {
             Logger.Info("   VersionRecommended:{0}, VersionRequired:{1}", VersionRecommended, VersionRequired);
@@ -224,7 +224,7 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
         {
             if (logger == null)
             {
-                logger = eClientManager.GetLogManager().GetLogger(xClientInterfaces.eLogTypes.log_rda, Globals.iRdaLoggerIndex++);
+                logger = eClientManager.GetLogManager().GetLogger(xClientInterfaces.eLogTypes.eLogRdAuthorization, Globals.iRdaLoggerIndex++);
             }
             return logger;
         }
@@ -477,7 +477,7 @@ internal partial class eRDAddExecutor : iRDAAddExecutor, iListener<RDAddStateCha
         {
             if (logger_ == null)
             {
-                logger_ = eClientManager.GetLogManager().GetLogger(xClientInterfaces.eLogTypes.log_rd_add, Globals.iRdAddLoggerIndex++);
+                logger_ = eClientManager.GetLogManager().GetLogger(xClientInterfaces.eLogTypes.eLogRDAddExecutor, Globals.iRdAddLoggerIndex++);
             }
             return logger_;
         }

@@ -10,7 +10,7 @@ namespace xClientWithEmailAPI
     using System.Runtime.InteropServices;
     using xClientInterfaces;
 
-    internal class eAttachmentUpload : iAttachmentUpload
+    internal partial class eAttachmentUpload : iAttachmentUpload
     {
         /// <summary>Attachment ID per conversation (from A_RESOURCE.id_).</summary>
         private int id_;
@@ -110,7 +110,7 @@ namespace xClientWithEmailAPI
                 if (logger == null)
                 {
                     logger = eClientManager.GetLogManager().GetLogger(
-                                 eLogTypes.LOGt_ATTACHMENT_UPLOAD, 
+                                 eLogTypes.eLogAttachUpload, 
                                  eClientManager.logInstanceCounter++);
                 }
 

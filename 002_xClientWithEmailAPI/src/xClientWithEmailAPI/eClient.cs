@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using xClientInterfaces;
 using xClient = xClientWithEmail.iClient;
+using Client = xClientInterfaces.Client;
 
 namespace xClientWithEmailAPI
 {
@@ -153,7 +154,7 @@ namespace xClientWithEmailAPI
 				if (logger == null)
 				{
 					iLogManager logManager = eClientManager.GetLogManager();
-					logger = logManager.GetLogger(eLogTypes.LT_API_CLIENT);
+					logger = logManager.GetLogger(eLogTypes.eLogClient);
 				}
 				return logger;
 			}

@@ -1,7 +1,7 @@
 /*
  * Wraps a native client identity, held through a ClientIdHandle, and exposes it as managed values.
  * The service id and email login are native strings, and the app type is a native enum; each is
- * read at a fixed byte offset from the handle's target and converted by NativeModule. IsValid
+ * read from its field of the handle's target and converted by NativeModule. IsValid
  * passes the same target to NativeModule.IsClientIdValid. Explicit disposal resets the handle and
  * then disposes it in a finally block, so the handle is disposed even if the reset throws.
  */
@@ -13,7 +13,7 @@ using ClientStdString = NativeString;
 
 namespace xClientWithEmailAPI
 {
-	internal class eClientId : iClientId
+	internal partial class eClientId : iClientId
 	{
 		private readonly ClientIdHandle mspClientId;
 
@@ -32,15 +32,15 @@ namespace xClientWithEmailAPI
 			return NativeModule.IsClientIdValid(this.mspClientId.op_MemberSelection());
 		}
 
-		public virtual unsafe string ServiceId => NativeModule.Convert((ClientStdString*)((byte*)this.mspClientId.op_MemberSelection() + 4));
+		public virtual unsafe string ServiceId => NativeModule.Convert(&this.mspClientId.op_MemberSelection()->ServiceId);
 
-		public virtual unsafe string EmailLogin => NativeModule.Convert((ClientStdString*)((byte*)this.mspClientId.op_MemberSelection() + 32));
+		public virtual unsafe string EmailLogin => NativeModule.Convert(&this.mspClientId.op_MemberSelection()->EmailLogin);
 
 		/// <summary>
-		/// The app type is read as a 32-bit int at byte offset 104 and cast to the native enum
-		/// before NativeModule converts it to the managed eAppTypeClient.
+		/// The app type is read as the native enum before NativeModule converts it to the managed
+		/// eAppTypeClient.
 		/// </summary>
-		public virtual unsafe eAppTypeClient AppType => NativeModule.Convert((AppTypeClient)(*(int*)((byte*)this.mspClientId.op_MemberSelection() + 104)));
+		public virtual unsafe eAppTypeClient AppType => NativeModule.Convert(this.mspClientId.op_MemberSelection()->AppType);
 
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool A_0)

@@ -127,7 +127,7 @@ namespace xClientWithEmailAPI
                     iLogManager logManager = eClientManager.GetLogManager();
                     // Unlike the attachment loggers, this logger is requested without an instance
                     // id.
-                    logger = logManager.GetLogger(eLogTypes.LOGt_CLIENTMANAGER);
+                    logger = logManager.GetLogger(eLogTypes.eLogManager);
                 }
 
                 return logger;

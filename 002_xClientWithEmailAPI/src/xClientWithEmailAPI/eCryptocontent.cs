@@ -14,7 +14,7 @@ namespace xClientWithEmailAPI
     /// Both imported namespaces declare an iCryptocontent, so the names are qualified: the managed
     /// one is implemented and the native one is pointed to.
     /// </summary>
-    internal class eCryptocontent : xClientInterfaces.iCryptocontent
+    internal partial class eCryptocontent : xClientInterfaces.iCryptocontent
     {
         /// <summary> Internal reference </summary>
         private unsafe xClientWithEmail.iCryptocontent* cryptocontent;

@@ -11,9 +11,7 @@ using System.Runtime.ExceptionServices;
 using std;
 using xClientInterfaces;
 using System.Data.SqlTypes;
-using System.Data.OleDb;
 using System.Xml.XPath;
-using System.Data.SqlClient;
 using System.Diagnostics.Tracing;
 
 
@@ -105,7 +103,7 @@ if (logger == null)
 iLogManager logManager = eClientManager.GetLogManager();
 int loggerId = loggerCount;
 loggerCount = loggerCount + 1;
-logger = logManager.GetLogger(eLogTypes.EmailAddExecutor, loggerId);
+logger = logManager.GetLogger(eLogTypes.eLogEAAddExecutor, loggerId);
 }
 return logger;
 }
@@ -131,7 +129,7 @@ e.Email
 logger.Info(" + StateChange(curr:{0,-14}, prev:{1,-14}, error:{2,-14}, email:{3, -14})", array);
 // Only a Completed state updates the address; earlier states leave it untouched even if they carry
 // one.
-if ((e.CurrState) == eEAAddExecutorState.Completed)
+if ((e.CurrState) == eEAAddExecutorState.SUCCESS)
 {
 email = e.Email;
 }
@@ -282,7 +280,7 @@ if (logger == null)
 iLogManager logManager = eClientManager.GetLogManager();
 int loggerId = loggerCount;
 loggerCount = loggerCount + 1;
-logger = logManager.GetLogger(eLogTypes.EmailAccount, loggerId);
+logger = logManager.GetLogger(eLogTypes.eLogEAccount, loggerId);
 }
 return logger;
 }

@@ -86,7 +86,7 @@ namespace xClientWithEmailAPI {
                // number and advances the shared counter, which is separate from the one used for
                // account lists.
                Module1.ExecutorLoggerCounter = (Module1.ExecutorLoggerCounter + 1);
-               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.RELEASE_WITH_EMAIL_ACCOUNTS, tmp1);
+               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogEAChangeSettingsExecutor, tmp1);
                this.logger = tmp2;
             }
             xClientInterfaces.iLogger result = this.logger;

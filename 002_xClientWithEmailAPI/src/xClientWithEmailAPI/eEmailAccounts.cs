@@ -107,7 +107,7 @@ namespace xClientWithEmailAPI
 					// This logger uses the LT_API_EMAIL_ACCOUNTS type, separate from the client's
 					// logger, and is created once on first access.
 					iLogManager logManager = eClientManager.GetLogManager();
-					logger = logManager.GetLogger(eLogTypes.LT_API_EMAIL_ACCOUNTS);
+					logger = logManager.GetLogger(eLogTypes.eLogEAccounts);
 				}
 				return logger;
 			}

@@ -1,7 +1,7 @@
 /*
  * Reads and writes connection settings directly in a native config structure through a raw
- * pointer. The server string starts at the pointer itself. The port is a 16-bit value at byte 24,
- * and the encryption is a 32-bit enum at byte 28. NativeModule converts the encryption between its
+ * pointer. The server string starts at the pointer itself; the port and the encryption are the
+ * structure's next fields. NativeModule converts the encryption between its
  * native and managed enums, in both directions.
  */
 using System;
@@ -44,13 +44,13 @@ namespace xClientWithEmailAPI
 		{
 			get
 			{
-				return *(ushort*)((byte*)this.settings + 24);
+				return this.settings->Port;
 			}
 			// The setter writes straight into native memory, so native code sees the new port at
 			// once, without range or validity checks.
 			set
 			{
-				*(ushort*)((byte*)this.settings + 24) = value;
+				this.settings->Port = value;
 			}
 		}
 
@@ -58,11 +58,11 @@ namespace xClientWithEmailAPI
 		{
 			get
 			{
-				return NativeModule.Convert((EEncryption)(*(int*)((byte*)this.settings + 28)));
+				return NativeModule.Convert(this.settings->Encryption);
 			}
 			set
 			{
-				*(int*)((byte*)this.settings + 28) = (int)NativeModule.Convert(value);
+				this.settings->Encryption = NativeModule.Convert(value);
 			}
 		}
 

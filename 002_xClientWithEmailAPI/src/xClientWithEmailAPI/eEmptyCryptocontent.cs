@@ -10,9 +10,9 @@ namespace xClientWithEmailAPI
     using xClientInterfaces;
 
     /// <summary> The class eEmptyCryptocontent which implements iCryptocontent </summary>
-    internal class eEmptyCryptocontent : iCryptocontent
+    internal partial class eEmptyCryptocontent : iCryptocontent
     {
-        public virtual eCryptocontentStorageType StorageType { get { return eCryptocontentStorageType.CRYPTO_STORAGE_TYPE_BUFFER; } }
+        public virtual eCryptocontentStorageType StorageType { get { return eCryptocontentStorageType.BUFFER; } }
 
         /// <summary>
         /// Returns a fresh zero-length array on each call, never null, so callers can read Length

@@ -16,6 +16,7 @@ namespace xClientWithEmailAPI
 
     using xClientWithEmail;
     using xClientInterfaces;
+    using iRDAccount = xClientInterfaces.iRDAccount;
 
     internal partial class eLoadExecutor : iCryptomailLoader, iLoadEventsListener, 
         iListener<CCryptoRecallEventArgs>, iListener<CCryptoDeliveryInfosGetEventArgs>, iListener<CCryptoAttachmentDeliveryInfosGetEventArgs>
@@ -303,7 +304,7 @@ namespace xClientWithEmailAPI
             // PROCESSING_USER_INCLUDES, the method returns true at once without looking at
             // attachments. With State LOADING, for example, it goes on to the attachment scan. The
             // non-short-circuit | reads State four times.
-            if (!((this.State == eCLoadExecutorState.LOADING) | (this.State == eCLoadExecutorState.LOAD_ATTACHMENTS) | (this.State == eCLoadExecutorState.PROCESSING_DRAFT) | (this.State == eCLoadExecutorState.PROCESSING_USER_INCLUDES)))
+            if (!((this.State == eCLoadExecutorState.DOWNLOADING) | (this.State == eCLoadExecutorState.EXTRACTING) | (this.State == eCLoadExecutorState.CACHED) | (this.State == eCLoadExecutorState.EXTRACTED)))
                 return true;
 
             // Regular and embedded attachments are merged into one list so a single scan covers
@@ -329,17 +330,17 @@ namespace xClientWithEmailAPI
                 {
                     // Settled states: nothing more is pending for this attachment, so the scan
                     // moves on to the next one.
-                    case eAttachmentState.INITIAL:
-                    case eAttachmentState.COMPLETED:
-                    case eAttachmentState.ERROR:
-                    case eAttachmentState.DECODING_ERROR:
+                    case eAttachmentState.NOT_DOWNLOADED:
+                    case eAttachmentState.EXTRACTED:
+                    case eAttachmentState.FAIL:
+                    case eAttachmentState.CANCELLED:
                         continue;
 
-                    case eAttachmentState.RECEIVING:
-                    case eAttachmentState.DECODING:
-                    case eAttachmentState.EXTERNAL:
-                    case eAttachmentState.ERROR_WITH_EXTERNAL:
-                    case eAttachmentState.MISSING:
+                    case eAttachmentState.DOWNLOADING:
+                    case eAttachmentState.EXTRACTING:
+                    case eAttachmentState.CACHED:
+                    case eAttachmentState.CANCELLING:
+                    case eAttachmentState.RECALLED_BY_OWNER:
                         return true;
 
                     // Any state value not listed above also counts as busy.
@@ -445,7 +446,7 @@ namespace xClientWithEmailAPI
         /// logger 5 and leaves 6 for the next.
         /// </summary>
         private iLogger Logger => logger
-            ?? (logger = eClientManager.GetLogManager().GetLogger(eLogTypes.C_EXECUTOR, Module1.loggerInstanceCounter++));
+            ?? (logger = eClientManager.GetLogManager().GetLogger(eLogTypes.eLogCryptomailLoader, Module1.loggerInstanceCounter++));
 
         /// <summary>
         /// Does nothing when disposing is false, so the finalizer path releases neither the

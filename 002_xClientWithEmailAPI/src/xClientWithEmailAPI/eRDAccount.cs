@@ -246,7 +246,7 @@ namespace xClientWithEmailAPI
 					// Post-increment gives this logger the current counter value and advances
 					// Module1.cjx, so each account that creates a logger gets its own number.
 					int num = Module1.cjx++;
-					logger = logManager.GetLogger(eLogTypes.RDAccount, num);
+					logger = logManager.GetLogger(eLogTypes.eLogRdAccount, num);
 				}
 				return logger;
 			}

@@ -105,7 +105,7 @@ namespace xClientWithEmailAPI {
                // The counter value read before the increment numbers this logger, so successive
                // instances that create a logger get 0, then 1, and so on.
                Module1.RdAccountsLoggerCounter = (Module1.RdAccountsLoggerCounter + 1);
-               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.RELEASE_WITH_EMAIL_RD_ACCOUNTS, tmp1);
+               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogRdAccounts, tmp1);
                this.logger = tmp2;
             }
             xClientInterfaces.iLogger result = this.logger;

@@ -211,7 +211,7 @@ namespace xClientWithEmailAPI
 					iLogManager logManager = eClientManager.GetLogManager();
 					int num = CryptomailApiModule.LoggerCounter;
 					CryptomailApiModule.LoggerCounter = num + 1;
-					logger = logManager.GetLogger(eLogTypes.CryptomailSend, num);
+					logger = logManager.GetLogger(eLogTypes.eLogCryptomailSender, num);
 				}
 				return logger;
 			}

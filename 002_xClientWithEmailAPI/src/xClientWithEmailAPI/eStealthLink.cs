@@ -1,6 +1,6 @@
 /*
  * Pairs a native link pointer with its text. Value and Equals use the stored text, while IsValid
- * and ServiceId read fixed offsets of the native object.
+ * and ServiceId read fields of the native object.
  */
 namespace xClientWithEmailAPI
 {
@@ -24,14 +24,14 @@ namespace xClientWithEmailAPI
         internal unsafe eLink* Link => link_;
 
         /// <summary>
-        /// False when link_ is null or when the byte at offset 8 of the native object is zero. The
+        /// False when link_ is null or when the native object's valid flag is zero. The
         /// null test must stay first so a null pointer is never dereferenced.
         /// </summary>
-        public virtual unsafe bool IsValid => ((link_ == null) || (*((byte*)link_ + 8) == 0)) ? false : true;
+        public virtual unsafe bool IsValid => ((link_ == null) || (link_->Valid == 0)) ? false : true;
 
         public virtual string Value => linkText_;
 
-        public virtual unsafe string ServiceId => Module1.ToManagedString((NativeString*)((byte*)this.link_ + 12));
+        public virtual unsafe string ServiceId => Module1.ToManagedString(&this.link_->ServiceId);
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool Equals(iStealthLink cmp)
