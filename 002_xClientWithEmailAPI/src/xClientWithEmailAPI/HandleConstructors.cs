@@ -11,8 +11,7 @@ namespace xClientWithEmailAPI
 	{
 		public RdAccountHandle(object target)
 		{
-			ptr = (RdAccountNative*)Module1.@new((uint)(2 * IntPtr.Size));
-			Native.Assign(ptr, target);
+			ptr = (RdAccountNative*)SharedBlock.New(target);
 		}
 	}
 
@@ -20,8 +19,7 @@ namespace xClientWithEmailAPI
 	{
 		public AddHandlerHandle(object target)
 		{
-			ptr = (AddHandlerNative*)Module1.@new((uint)(2 * IntPtr.Size));
-			Native.Assign(ptr, target);
+			ptr = (AddHandlerNative*)SharedBlock.New(target);
 		}
 	}
 
@@ -29,8 +27,7 @@ namespace xClientWithEmailAPI
 	{
 		public CryptomailAddressHandle(object target)
 		{
-			ptr = (CryptomailAddressNative*)Module1.@new((uint)(2 * IntPtr.Size));
-			Native.Assign(ptr, target);
+			ptr = (CryptomailAddressNative*)SharedBlock.New(target);
 		}
 	}
 
@@ -38,8 +35,18 @@ namespace xClientWithEmailAPI
 	{
 		public NativeBlock(object target)
 		{
-			ptr = (std.NativeBlockHeader*)Module1.@new((uint)(2 * IntPtr.Size));
-			Native.Assign(ptr, target);
+			ptr = (std.NativeBlockHeader*)SharedBlock.New(target);
+		}
+	}
+
+	internal static unsafe class SharedBlock
+	{
+		/// <summary>A two-word block holding a new shared pointer to a native object for the target.</summary>
+		public static void* New(object target)
+		{
+			void* block = Module1.@new((uint)(2 * IntPtr.Size));
+			Native.Assign(block, target);
+			return block;
 		}
 	}
 
