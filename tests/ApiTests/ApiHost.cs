@@ -78,6 +78,24 @@ namespace ApiTests
             return Client.EmailAccounts.Find(email);
         }
 
+        /// <summary>
+        /// Adds an RD account at the service to the email account and authorizes it: a new user sets
+        /// the password, a known one gives it.
+        /// </summary>
+        public iRDAccount AddAuthorizedRD(iEmailAccount account, string service = "service.example", string password = "pw")
+        {
+            account.RDAccounts.GetAddExecutor(service).Start();
+            Pump();
+            iRDAccount rd = account.RDAccounts.Find(service);
+            iRDAuthorizationExecutor authorization = rd.GetAuthorizingExecutor();
+            authorization.Start();
+            Pump();
+            if (authorization.State == eRDAuthorizationState.WAIT_AUTH_SET) authorization.SetupPassword(password);
+            else authorization.CheckPassword(password);
+            Pump();
+            return rd;
+        }
+
         public void Dispose()
         {
             Manager.DestroyClient();

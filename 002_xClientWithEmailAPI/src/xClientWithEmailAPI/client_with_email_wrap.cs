@@ -199,8 +199,8 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
         // The version numbers are logged only when leaving one of the two version-check states,
         // which is when they are relevant to the transition.
         if (
-            (A_0.PrevState == eRDAuthorizationState.CLIENT_VERSION_CHECK) ||
-            (A_0.PrevState == eRDAuthorizationState.CLIENT_VERSION_CHECK) 
+            (A_0.PrevState == eRDAuthorizationState.LOGIN_STARTING) ||
+            (A_0.PrevState == eRDAuthorizationState.REGISTRATION_STARTING) 
            )
         {
             Logger.Info("   VersionRecommended:{0}, VersionRequired:{1}", VersionRecommended, VersionRequired);

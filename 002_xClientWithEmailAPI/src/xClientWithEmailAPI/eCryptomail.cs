@@ -13,7 +13,7 @@ using xClientInterfaces;
 
 namespace xClientWithEmailAPI
 {
-	internal class eCryptomail : iCryptomail, IDisposable
+	internal partial class eCryptomail : iCryptomail, IDisposable
 	{
 		/// <summary>
 		/// Predicate over loader keys: RemoveLoaders drops each key for which Compare returns true,
@@ -33,6 +33,7 @@ namespace xClientWithEmailAPI
 		{
 			this.cryptomail = cryptomail;
 			loaders = new Dictionary<string, eLoadExecutor>();
+			xClientWithEmail.Native.Get<xClientWithEmail.CoreCryptomail>(cryptomail).RecalledListeners.Add(OnResourceRecalled);
 		}
 
 		private void Clear()

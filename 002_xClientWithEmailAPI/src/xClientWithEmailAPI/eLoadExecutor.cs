@@ -300,11 +300,11 @@ namespace xClientWithEmailAPI
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool CheckBusy()
         {
-            // When State is none of LOADING, LOAD_ATTACHMENTS, PROCESSING_DRAFT or
-            // PROCESSING_USER_INCLUDES, the method returns true at once without looking at
-            // attachments. With State LOADING, for example, it goes on to the attachment scan. The
-            // non-short-circuit | reads State four times.
-            if (!((this.State == eCLoadExecutorState.DOWNLOADING) | (this.State == eCLoadExecutorState.EXTRACTING) | (this.State == eCLoadExecutorState.CACHED) | (this.State == eCLoadExecutorState.EXTRACTED)))
+            // When State is none of NOT_STARTED, EXTRACTED, RECALLED_BY_OWNER, CANCELLED or FAIL,
+            // the loading itself is going on and the method returns true at once without looking at
+            // attachments. With State EXTRACTED, for example, it goes on to the attachment scan. The
+            // non-short-circuit | reads State five times.
+            if (!((this.State == eCLoadExecutorState.NOT_STARTED) | (this.State == eCLoadExecutorState.EXTRACTED) | (this.State == eCLoadExecutorState.RECALLED_BY_OWNER) | (this.State == eCLoadExecutorState.CANCELLED) | (this.State == eCLoadExecutorState.FAIL)))
                 return true;
 
             // Regular and embedded attachments are merged into one list so a single scan covers
@@ -321,8 +321,8 @@ namespace xClientWithEmailAPI
             }
 
             // The scan stops at the first attachment in an unsettled state. For example, with one
-            // COMPLETED item and one RECEIVING item, the first continues and the second returns
-            // true. With only COMPLETED and ERROR items, the loop ends and the method returns
+            // EXTRACTED item and one DOWNLOADING item, the first continues and the second returns
+            // true. With only EXTRACTED and FAIL items, the loop ends and the method returns
             // false.
             foreach (var attachment in allAttachments)
             {
@@ -334,13 +334,13 @@ namespace xClientWithEmailAPI
                     case eAttachmentState.EXTRACTED:
                     case eAttachmentState.FAIL:
                     case eAttachmentState.CANCELLED:
+                    case eAttachmentState.RECALLED_BY_OWNER:
                         continue;
 
                     case eAttachmentState.DOWNLOADING:
                     case eAttachmentState.EXTRACTING:
                     case eAttachmentState.CACHED:
                     case eAttachmentState.CANCELLING:
-                    case eAttachmentState.RECALLED_BY_OWNER:
                         return true;
 
                     // Any state value not listed above also counts as busy.
@@ -349,7 +349,7 @@ namespace xClientWithEmailAPI
                 }
             }
 
-            // Reached only when State is one of the four processing states and every attachment is
+            // Reached only when State is one of the five settled states and every attachment is
             // settled, including when there are no attachments at all.
             return false;
         }

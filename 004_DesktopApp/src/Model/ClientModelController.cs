@@ -114,7 +114,7 @@ namespace DesktopApp.Model
 				var id = link.ServiceId;
 				var rdAccount = eAccount.RDAccounts.Find(id);
 				if (rdAccount == null ||
-					rdAccount.State != eRDState.OP_STATE_ACTIVE)
+					rdAccount.State != eRDState.AUTHORIZED)
 					return false;
 
 				return true;
@@ -153,7 +153,7 @@ namespace DesktopApp.Model
 			var id = link.ServiceId;
 			var rdAccount = eAccount.RDAccounts.Find(id);
 			if (rdAccount == null ||
-				rdAccount.State != eRDState.OP_STATE_ACTIVE)
+				rdAccount.State != eRDState.AUTHORIZED)
 				return false;
 
             // авторизуемся под первым аккаунтом

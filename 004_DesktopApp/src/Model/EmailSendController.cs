@@ -271,7 +271,7 @@ namespace DesktopApp.Model
             // Connected state yields a sender.
             var rdAccount = emailAccount.RDAccounts.Find(this.serviceName);
 
-            if (rdAccount?.State != eRDState.Connected)
+            if (rdAccount?.State != eRDState.AUTHORIZED)
                 return false;
 
             eClientCryptomailSendStartResult sendStart;

@@ -458,14 +458,12 @@ namespace DesktopApp.ViewModels
             {
                 switch (rdAccount.State)
                 {
-                    case eRDState.ACTIVE:
+                    case eRDState.AUTHORIZED:
                         nextState = OpenStates.CryptomailLoad;
                         goNext = true;
                         break;
 
-                    case eRDState.NOT_AUTHORIZED:
-                    case eRDState.AUTHORIZATION_EXPIRED:
-                    case eRDState.TOKEN_ERROR:
+                    case eRDState.LOGGED_OUT:
                         nextState = OpenStates.RD_Authorize;
                         goNext = true;
                         break;
@@ -494,7 +492,7 @@ namespace DesktopApp.ViewModels
 
                 AvailableEmails.Clear();
 
-                var emails = e.EmailsAccess.Where(a => a.CheckResult != eEmailAccessCheckResult.UNAVAILABLE)
+                var emails = e.EmailsAccess.Where(a => a.CheckResult != eEmailAccessCheckResult.NO_ACCESS)
                     .OrderBy(a => a.CheckResult)
                     .ThenBy(a => a.Restrictions)
                     .ThenBy(a => a.Email)
@@ -642,7 +640,7 @@ namespace DesktopApp.ViewModels
             var ae = emailAccount.RDAccounts.GetAddExecutor(Service);
             ae.AddingStateChange += RD_AddingStateChange;
             var result = ae.Start();
-            if (ae.State != eRDAAddExecutorState.ERROR)
+            if (ae.State != eRDAAddExecutorState.FAIL)
             {
                 navigator.StartProcess(eProcesses.RD_ADDING);
                 return;

@@ -123,7 +123,7 @@ namespace DesktopApp.ViewModels
 			}
 			else
 			{
-				if (executor.State == eRDChangingPasswordState.WAITING_CURRENT_PASSWORD)
+				if (executor.State == eRDChangingPasswordState.WAIT_CURRENT_PASSWORD)
 					CheckCurrentPassword();
 				else
 					CreateExecutorAndStart();
@@ -136,7 +136,7 @@ namespace DesktopApp.ViewModels
 			executor.StateChange += OnExecutorStateChanged;
 
 			eRDAccountChangePasswordStartResult res = executor.Start();
-			if (res == eRDAccountChangePasswordStartResult.OK)
+			if (res == eRDAccountChangePasswordStartResult.SUCCESS)
 			{
 				navigator.StartProcess<eProcesses>(eProcesses.RD_CHANGING_PASSWORD);
 			}
@@ -151,11 +151,11 @@ namespace DesktopApp.ViewModels
 		{
 			switch (e.CurrState)
 			{
-				case eRDChangingPasswordState.WAITING_CURRENT_PASSWORD:
+				case eRDChangingPasswordState.WAIT_CURRENT_PASSWORD:
 					OnExecutorStateWaitCurrentPassword(e);
 					break;
 
-				case eRDChangingPasswordState.WAITING_NEW_PASSWORD:
+				case eRDChangingPasswordState.WAIT_NEW_PASSWORD:
 					OnExecutorStateWaitNewPassword();
 					break;
 
@@ -163,8 +163,7 @@ namespace DesktopApp.ViewModels
 					OnExecutorStateSuccessSet();
 					break;
 
-				case eRDChangingPasswordState.SET_FAILED:
-				case eRDChangingPasswordState.CURR_FAILED:
+				case eRDChangingPasswordState.FAIL:
 					OnExecutorFail();
 					break;
 			}
@@ -175,7 +174,7 @@ namespace DesktopApp.ViewModels
 		private void OnExecutorStateWaitNewPassword()
 		{
 			eRDExecutorStartResult res = executor.SetupPassword(NewRdPassword);
-			if (res != eRDExecutorStartResult.OK)
+			if (res != eRDExecutorStartResult.SUCCESS)
 			{
 				navigator.EndProcess();
 				IsWaiting = true;
@@ -196,7 +195,7 @@ namespace DesktopApp.ViewModels
 			navigator.StartProcess<eProcesses>(eProcesses.RD_CHANGING_PASSWORD);
 
 			eRDExecutorStartResult res = executor.CheckPassword(RdPassword);
-			if (res != eRDExecutorStartResult.OK)
+			if (res != eRDExecutorStartResult.SUCCESS)
 			{
 				navigator.EndProcess();
 				IsWaiting = true;
@@ -214,7 +213,7 @@ namespace DesktopApp.ViewModels
 		{
 			navigator.EndProcess();
 
-			if (executor.CurrentFail != eRDAuthorizationExecutorFail.NONE)
+			if (executor.CurrentFail != eRDAuthorizationExecutorFail.SUCCESS)
 			{
 				IsWaiting = true;
 				ErrorText = executor.CurrentFail.GetResource(eTimeUtils.FormatBruteForce(executor.NextTryAfter));

@@ -554,12 +554,12 @@ namespace DesktopApp.ViewModels
                     InitHeaders();
                     OnLoaderStateExtracted();
                     break;
-                case eCLoadExecutorState.DENIED:
+                case eCLoadExecutorState.RECALLED_BY_OWNER:
                     navigator.EndProcess();
                     ErrorText = e.CurrState.GetResource();
                     break;
-                case eCLoadExecutorState.FAILED:
-                case eCLoadExecutorState.CANCELED:
+                case eCLoadExecutorState.FAIL:
+                case eCLoadExecutorState.CANCELLED:
                     if (isBodyLoaded)
                     {
                         CloseEmail();
@@ -577,29 +577,29 @@ namespace DesktopApp.ViewModels
         {
             switch (loader.FailReason)
             {
-                case eCLoadExecutorFailReason.LINK_NOT_FOUND_IN_EMAIL_ACCOUNT:
+                case eCLoadExecutorFailReason.FAIL_LINK_NOT_FOUND_IN_EMAIL_ACCOUNT:
                     ErrorText = Properties.Resources.ShowPage_FAIL_LINK_NOT_FOUND_IN_EMAIL_ACCOUNT;
                     break;
-                case eCLoadExecutorFailReason.BY_SERVICE:
+                case eCLoadExecutorFailReason.FAIL_BY_SERVICE:
                     switch (loader.FailReasonService)
                     {
-                        case eResourceDownloadStartResult.SERVICE_TEMPORARY_INVALID:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_TEMPORARY_INVALID:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_SERVICE_TEMPORARY_INVALID;
                             break;
-                        case eResourceDownloadStartResult.RESOURCE_NOT_FOUND:
-                        case eResourceDownloadStartResult.RESOURCE_DELETED:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_RESOURCE_NOT_FOUND:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_RESOURCE_NOT_UPLOADED:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_SERVICE_RESOURCE_NOT_FOUND;
                             break;
-                        case eResourceDownloadStartResult.SENDER_MISMATCH:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_SENDER_MISMATCH:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_SERVICE_SENDER_MISMATCH;
                             break;
-                        case eResourceDownloadStartResult.HAS_NO_RIGHTS:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_HAS_NO_RIGHTS:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_SERVICE_HAS_NO_RIGHTS;
                             break;
-                        case eResourceDownloadStartResult.RESOURCE_RECALLED_BY_OWNER:
+                        case eResourceDownloadStartResult.FAIL_BY_SERVICE_RESOURCE_RECALLED_BY_OWNER:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_SERVICE_RESOURCE_RECALLED_BY_OWNER;
                             break;
-                        case eResourceDownloadStartResult.INVALID_RESOURCE_STATUS:
+                        case eResourceDownloadStartResult.FAIL_BY_RESOURCE_STATUS:
                             ErrorText = Properties.Resources.ShowPage_FAIL_BY_RESOURCE_STATUS;
                             break;
                         case eResourceDownloadStartResult.FAIL_TO_CREATE_LOCAL_RESOURCE:
@@ -708,8 +708,7 @@ namespace DesktopApp.ViewModels
         {
             switch (e.CurrState)
             {
-                case eRDState.DENIED:
-                case eRDState.FAILED:
+                case eRDState.LOGGED_OUT:
                     if (!IsEmailLocked)
                     {
                         IsEmailLocked = true;
@@ -1044,7 +1043,7 @@ namespace DesktopApp.ViewModels
                 }
 
                 eAttachmentState state = loaderAttachment.State;
-                if (state <= eAttachmentState.EXTRACTED || state == eAttachmentState.CANCELED)
+                if (state <= eAttachmentState.EXTRACTED || state == eAttachmentState.CANCELLED)
                 {
                     if (attach.HasContent)
                     {

@@ -92,14 +92,14 @@ namespace DesktopApp.ViewModels
                 return;
 
             State = _attachment.State;
-            if ( _attachment.State == eAttachmentState.CONTENT_RECEIVED )
+            if ( _attachment.State == eAttachmentState.EXTRACTED )
             {
                 IsDownloaded = true;
                 IsDownloading = false;
                 StateDescription = "";
                 switch ( _attachment.Cryptocontent.StorageType )
                 {
-                    case eCryptocontentStorageType.SHARED_MEMORY:
+                    case eCryptocontentStorageType.BUFFER:
                         {
                             MemoryStorage = _attachment.Cryptocontent.MemoryStorage;
                             break;
@@ -109,7 +109,7 @@ namespace DesktopApp.ViewModels
             else
             {
                 IsDownloaded = false;
-                IsDownloading = _attachment.State > eAttachmentState.NONE && _attachment.State < eAttachmentState.CONTENT_RECEIVED;
+                IsDownloading = _attachment.State > eAttachmentState.NOT_DOWNLOADED && _attachment.State < eAttachmentState.EXTRACTED;
                 if( _attachment.State == eAttachmentState.DOWNLOADING )
                 {
                     StateDescription = eProcesses.DOWNLOADING_WITH_RATE.GetResource(_attachment.DownloadRate * 100);

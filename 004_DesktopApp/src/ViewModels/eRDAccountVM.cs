@@ -28,7 +28,7 @@ namespace DesktopApp.ViewModels
 			UserDomains = new ObservableCollection<eUserServiceDomainVM>();
 			UserDomains.Init(rdAccount);
 
-			isRegistered = _rdAccount.RegistrationStatus == eRegistrationStatus.REGISTERED;
+			isRegistered = _rdAccount.RegistrationStatus == eRegistrationStatus.ON;
 
 			SetIsReadOnlyMode(_rdAccount.ServiceMode);
 		}

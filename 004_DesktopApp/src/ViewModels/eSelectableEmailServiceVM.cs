@@ -27,7 +27,7 @@ namespace DesktopApp.ViewModels
         {
             Service = rdAccount.ClientId.ServiceId;
             IsReadOnlyMode = rdAccount.ServiceMode==eRDServiceMode.READ_ONLY;
-            IsUnregistered = rdAccount.RegistrationStatus!=eRegistrationStatus.ACTIVE;
+            IsUnregistered = rdAccount.RegistrationStatus!=eRegistrationStatus.ON;
             UserDomains.Init(rdAccount);
         }
 

@@ -800,13 +800,13 @@ namespace DesktopApp.Windows
             else
             {
                 iRDAccount a = ea.RDAccounts.Items.
-                    Where(r => r.UserType != eUserType.Undefined).
+                    Where(r => r.UserType != eUserType.UNKNOWN).
                     OrderByDescending(r => r.UserType).
                     FirstOrDefault();
 
                 if (a != null)
                 {
-                    if (a.State != eRDState.Authorized && forceLogin)
+                    if (a.State != eRDState.AUTHORIZED && forceLogin)
                     {
                         page = new RdAccountAuthorizePageEx();
                         vm = new eRdAuthorizationExVM(Navigator, onComplete, a);
@@ -844,13 +844,13 @@ namespace DesktopApp.Windows
 
             iEmailAccount ea = eClientManager.Instance().Client.EmailAccounts.Find(accountEmail);
             iRDAccount rd = ea?.RDAccounts.Find(serviceName);
-            if (rd != null && rd.State == eRDState.Authorized)
+            if (rd != null && rd.State == eRDState.AUTHORIZED)
             {
                 onComplete?.Invoke(new ResultVMTemplate(accountEmail, serviceName, true));
                 return;
             }
 
-            if (!forceLogin && rd != null && rd.UserType != eUserType.Undefined)
+            if (!forceLogin && rd != null && rd.UserType != eUserType.UNKNOWN)
             {
                 onComplete?.Invoke(new ResultVMTemplate(accountEmail, serviceName, true));
                 return;
@@ -904,7 +904,7 @@ namespace DesktopApp.Windows
 
             string serviceName = rd?.ClientId.ServiceId ??
                 p.Service ??
-                ea?.RDAccounts.Items.FirstOrDefault(ra => ra.State == eRDState.Authorized)?.ClientId.ServiceId;
+                ea?.RDAccounts.Items.FirstOrDefault(ra => ra.State == eRDState.AUTHORIZED)?.ClientId.ServiceId;
 
             eMailItemInfo info = new eMailItemInfo()
             {
@@ -1039,7 +1039,7 @@ namespace DesktopApp.Windows
                 {
                     message = new WSAccountMessage()
                     {
-                        AccountType = rd?.UserType ?? eUserType.Undefined,
+                        AccountType = rd?.UserType ?? eUserType.UNKNOWN,
                         Account = p.Email,
                         Service = p.Service,
                     };
@@ -1048,7 +1048,7 @@ namespace DesktopApp.Windows
                 {
                     message = new WSAccountMessage()
                     {
-                        AccountType = rd?.UserType ?? eUserType.Undefined,
+                        AccountType = rd?.UserType ?? eUserType.UNKNOWN,
                         Account = p.Email,
                         Service = p.Service,
                     };

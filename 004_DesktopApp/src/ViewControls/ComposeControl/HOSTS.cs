@@ -281,13 +281,13 @@ namespace DesktopApp.ViewModels
 
             switch (result)
             {
-                case eUnlockByPasswordResult.BAD_PASSWORD:
+                case eUnlockByPasswordResult.FAIL_INVALID_PASSWORD:
                     {
                         this.HasWrongPasswordError = true;
                     }
                     break;
 
-                case eUnlockByPasswordResult.OK:
+                case eUnlockByPasswordResult.SUCCESS:
                     {
                         bioExecutor?.ClearFailCount();
                     }

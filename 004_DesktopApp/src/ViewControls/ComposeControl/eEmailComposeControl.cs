@@ -336,7 +336,7 @@ namespace DesktopApp.ViewControls.ComposeControl
 
         private void OnEmailSenderConnected()
         {
-            if (RdAccount.State != eRDState.CLIENT_AUTH_COMPLETE)
+            if (RdAccount.State != eRDState.AUTHORIZED)
             {
                 LoadDataFailReason = eComposeSendFail.CLIENT_NOT_AUTHORIZED;
                 State = eComposeControlState.LOAD_DATA_TO_EXECUTOR_FAIL;
@@ -1389,7 +1389,7 @@ namespace DesktopApp.ViewControls.ComposeControl
                 return eComposeControlInitClientResult.FAIL_ACCOUNT_NOT_FOUND;
             }
 
-            if (RdAccount.State == eRDState.CLIENT_AUTH_COMPLETE)
+            if (RdAccount.State == eRDState.AUTHORIZED)
             {
                 if (RdAccount.ExtraLock.IsLocked)
                 {
@@ -1420,13 +1420,12 @@ namespace DesktopApp.ViewControls.ComposeControl
         {
             switch (e.CurrState)
             {
-                case eRDState.CLIENT_AUTH_COMPLETE:
+                case eRDState.AUTHORIZED:
                     OnRdClientAuthComplete?.Invoke(this, EventArgs.Empty);
                     break;
-                case eRDState.CLIENT_AUTH_REQUIRED:
-                case eRDState.CLIENT_AUTH_FAILED:
-                case eRDState.CLIENT_REQUIRE_SERVER_LOGOUT:
-                    if (e.PrevState == eRDState.CLIENT_AUTH_COMPLETE)
+                case eRDState.LOGGED_OUT:
+                case eRDState.LOGGING_OUT:
+                    if (e.PrevState == eRDState.AUTHORIZED)
                     {
                         OnLostAuth();
                     }

@@ -766,7 +766,7 @@ namespace DesktopApp.ViewModels.EmailComposing
             RdAccountAuthorizePageEx rdAccAuthPage = new RdAccountAuthorizePageEx();
             eRdAuthorizationExVM rdAuthVM = new eRdAuthorizationExVM(navigator, (p) =>
             {
-                if (ComposeControl.RdAccount.State != eRDState.READY)
+                if (ComposeControl.RdAccount.State != eRDState.AUTHORIZED)
                     OnAuthorizationCanceled();
             }, ComposeControl.RdAccount);
             navigator.ShowPage(rdAccAuthPage, rdAuthVM, navigator.ActivePage?.DataContext != this);

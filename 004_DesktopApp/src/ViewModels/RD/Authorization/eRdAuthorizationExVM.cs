@@ -186,51 +186,50 @@ namespace DesktopApp.ViewModels.RD.Authorization
             }
 
             // получена рекомендованная/новая версия приложения, проверим на нее
-            if (e.PrevState == eRDAuthorizationState.CLT_INIT || e.PrevState == eRDAuthorizationState.CLT_REG_INIT)
+            if (e.PrevState == eRDAuthorizationState.LOGIN_STARTING || e.PrevState == eRDAuthorizationState.REGISTRATION_STARTING)
             {
                 UpdateVersionRecommended();
             }
 
             switch (e.CurrState)
             {
-                case eRDAuthorizationState.CLT_STOP:
-                case eRDAuthorizationState.CLT_AUTH_PIN1_NOTSENDED:
-                case eRDAuthorizationState.CLT_AUTH_PIN1_SENDED:
+                case eRDAuthorizationState.CANCELLED:
+                case eRDAuthorizationState.CRYPTO_CHANNEL_STARTING:
                     break; // ничего не делаем, эти состояния
 
-                case eRDAuthorizationState.CLT_FAIL_INITIALIZING: // возникла ошибка при инициализации процесса регистарции, ошибка внутренняя, на сервер ничего не отсылали
+                case eRDAuthorizationState.INITIALIZING_FAIL: // возникла ошибка при инициализации процесса регистарции, ошибка внутренняя, на сервер ничего не отсылали
                     OnAccountStateInitializingFail(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_FAIL_CONNECTION: // возникла ошибка при соединении
+                case eRDAuthorizationState.CONNECT_FAIL: // возникла ошибка при соединении
                     OnAccountStateConnectFail();
                     break;
 
-                case eRDAuthorizationState.CLT_FAIL_ENTERING: // процесс вошел в состояние ошибки
+                case eRDAuthorizationState.ENTER_FAIL: // процесс вошел в состояние ошибки
                     OnAccountStateEnterFail(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_ENTERED: // пользователь вошел
+                case eRDAuthorizationState.ENTERED: // пользователь вошел
                     OnAccountStateEntered(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_AUTH_SMSSENDED:
+                case eRDAuthorizationState.WAIT_APPROVE_CODE:
                     OnAccountStateWaitApproveCode(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_AUTH_VAITING_DATAAUTH:
+                case eRDAuthorizationState.WAIT_AUTH_CHECK:
                     OnAccountStateWaitAuthCheck(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_REG_DATAAUTH:
+                case eRDAuthorizationState.WAIT_AUTH_SET:
                     OnAccountStateWaitAuthSet(e.PrevState);
                     break;
 
-                case eRDAuthorizationState.CLT_INIT:
+                case eRDAuthorizationState.LOGIN_STARTING:
                     OnAccountLoginStarting();
                     break;
 
-                case eRDAuthorizationState.CLT_REG_INIT:
+                case eRDAuthorizationState.REGISTRATION_STARTING:
                     OnAccountRegistrationStarting();
                     break;
 
@@ -261,28 +260,28 @@ namespace DesktopApp.ViewModels.RD.Authorization
             // обработаем результат в зависимости от того, на какой стадии находились
             switch (_prevState)
             {
-                case eRDAuthorizationState.CLT_REG_INIT:
-                case eRDAuthorizationState.CLT_INIT:
+                case eRDAuthorizationState.REGISTRATION_STARTING:
+                case eRDAuthorizationState.LOGIN_STARTING:
                     ShowEnterResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
-                case eRDAuthorizationState.CLT_AUTH_SIGN1SENDED:
+                case eRDAuthorizationState.START_APPROVE_CODE:
                     ShowApproveCodeResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
-                case eRDAuthorizationState.CLT_AUTH_SETDATAAUTH:
+                case eRDAuthorizationState.START_AUTH_CHECK:
                     ShowAuthCheckResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
-                case eRDAuthorizationState.CLT_AUTH_VAITING_RESTORE:
+                case eRDAuthorizationState.START_AUTH_RESTORE:
                     ShowAuthRestoreResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
-                case eRDAuthorizationState.CLT_REG_SETDATAAUTH:
+                case eRDAuthorizationState.START_AUTH_SET:
                     ShowAuthSetResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
-                case eRDAuthorizationState.CLT_REG_DATAAUTH:
+                case eRDAuthorizationState.WAIT_AUTH_SET:
                     ShowAuthSetResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
             }
@@ -341,12 +340,12 @@ namespace DesktopApp.ViewModels.RD.Authorization
             }
 
             // если далее следует повтор - отобразим ответ сервера на предыдущую попытку
-            if (_prevState == eRDAuthorizationState.CLT_AUTH_SETDATAAUTH)
+            if (_prevState == eRDAuthorizationState.START_AUTH_CHECK)
             {
                 ShowAuthCheckResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
             }
-            else if (_prevState != eRDAuthorizationState.CLT_INIT &&
-                     _prevState != eRDAuthorizationState.CLT_REG_SIGN1SENDED)
+            else if (_prevState != eRDAuthorizationState.LOGIN_STARTING &&
+                     _prevState != eRDAuthorizationState.START_APPROVE_CODE)
             {
                 return;
             }
@@ -369,17 +368,17 @@ namespace DesktopApp.ViewModels.RD.Authorization
             switch (_prevState)
             {
                 // если далее следует повтор - отобразим ответ сервера на предыдущую попытку
-                case eRDAuthorizationState.CLT_AUTH_SIGN1SENDED:
+                case eRDAuthorizationState.START_APPROVE_CODE:
                     ShowApproveCodeResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
                     break;
 
                 // получили подпись пина первого, одну подпись пришлем
-                case eRDAuthorizationState.CLT_AUTH_PIN1SIGN1NOTSENDED:
+                case eRDAuthorizationState.START_APPROVE_CODE_RESEND_REQ:
                     ((eApproveCodePageVM)Page).OnWaitApproveCode();
                     break;
 
-                case eRDAuthorizationState.CLT_REG_INIT:
-                case eRDAuthorizationState.CLT_AUTH_VAITING_RESTORE:
+                case eRDAuthorizationState.REGISTRATION_STARTING:
+                case eRDAuthorizationState.START_AUTH_RESTORE:
                     break;
 
                 default:
@@ -401,7 +400,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
             }
 
             // если после нужен повтор - покажем результаты предыдущей попытки
-            if (_prevState == eRDAuthorizationState.CLT_AUTH_SETDATAAUTH && rdExecutor.CurrentFail == eRDAuthorizationExecutorFail.ES_NEW_AUTH_DATA_INVALID)
+            if (_prevState == eRDAuthorizationState.START_AUTH_CHECK && rdExecutor.CurrentFail == eRDAuthorizationExecutorFail.CHKP_OBSOLETE)
             {
                 ShowAuthCheckResult(rdExecutor.CurrentFail, rdExecutor.NextTryAfter);
             }
@@ -431,7 +430,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void RequestSetPassword(string _password)
         {
             // если в неправильном состоянии или закончена работа
-            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.CLT_REG_DATAAUTH)
+            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.WAIT_AUTH_SET)
             {
                 return;
             }
@@ -454,7 +453,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void RequestRestorePassword()
         {
             // если в неправильном состоянии или закончена работа
-            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.CLT_AUTH_VAITING_DATAAUTH)
+            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.WAIT_AUTH_CHECK)
             {
                 return;
             }
@@ -477,7 +476,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void RequestCheckPassword(string _password)
         {
             // если в неправильном состоянии или закончена работа
-            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.CLT_AUTH_VAITING_DATAAUTH)
+            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.WAIT_AUTH_CHECK)
             {
                 return;
             }
@@ -500,7 +499,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void RequestResendCode()
         {
             // если в неправильном состоянии или закончена работа
-            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.CLT_AUTH_SMSSENDED)
+            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.WAIT_APPROVE_CODE)
             {
                 return;
             }
@@ -514,7 +513,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void RequestCheckApproveCode(string _phone)
         {
             // если в неправильном состоянии или закончена работа
-            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.CLT_AUTH_SMSSENDED)
+            if (rdExecutor == null || rdExecutor.State != eRDAuthorizationState.WAIT_APPROVE_CODE)
             {
                 return;
             }
@@ -552,7 +551,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         // но клиент пока не отослал команду - после проверки на state == eRDState.NOT_AUTHORIZED - почем показываем логин
         private bool IsAccountLoggedOut()
         {
-            return rdAccount.State == eRDState.NOT_AUTHORIZED;
+            return rdAccount.State == eRDState.LOGGED_OUT;
         }
 
         #endregion
@@ -562,7 +561,7 @@ namespace DesktopApp.ViewModels.RD.Authorization
         private void ShowEnterResult(eRDAuthorizationExecutorFail _result, TimeSpan _nextryDT)
         {
             // если клиент устарел, покажем просьбу к обновлению
-            if (rdExecutor.CurrentFail == eRDAuthorizationExecutorFail.ES_APPVERSION_UPGRADE_REQURED)
+            if (rdExecutor.CurrentFail == eRDAuthorizationExecutorFail.ES_VERSION_NOT_SUPPORTED)
             {
                 ErrorText = rdExecutor.CurrentFail.GetResource(rdExecutor.VersionRecommended);
                 bool r = eMessageBoxes.ShowAppUpgradeRequiredMessage(rdExecutor.VersionRecommended.ToString());
@@ -605,13 +604,13 @@ namespace DesktopApp.ViewModels.RD.Authorization
             // учитывая, что операция брутфорса затрачивает больше чем 1 секунду - переопределим ошибку
             if (_nextryDT != Constants.eConstants.CLIENT_NEXT_TRY_DT_EMPTY)
             {
-                if (_fail == eRDAuthorizationExecutorFail.ES_INVALID_PASSWORD)
+                if (_fail == eRDAuthorizationExecutorFail.CHKP_CHECK)
                 {
-                    _fail = eRDAuthorizationExecutorFail.ES_INVALID_PASSWORD_TOOFAST;
+                    _fail = eRDAuthorizationExecutorFail.CHKP_BLOCK;
                 }
-                else if (_fail == eRDAuthorizationExecutorFail.ES_INVALID_TEMP_PASS)
+                else if (_fail == eRDAuthorizationExecutorFail.APRC_CHECK)
                 {
-                    _fail = eRDAuthorizationExecutorFail.ES_INVALID_TEMP_PASS_TOOFAST;
+                    _fail = eRDAuthorizationExecutorFail.APRC_BLOCK;
                 }
             }
 
