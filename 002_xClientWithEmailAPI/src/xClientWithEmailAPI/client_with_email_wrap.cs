@@ -167,9 +167,9 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
     public virtual bool CheckBusy()
     {
         int iRetValue;
-        // Busy means strictly between INIT and END, so both end states count as idle: a State
-        // equal to EEDE6525RDA_STATE_INIT or EEDE6525RDA_STATE_END returns false, while any state
-        // ordered between them returns true.
+        // Busy means strictly between START and ENTERED, so both count as idle: a State equal to
+        // START or ENTERED (or any later, closed state) returns false, while any state ordered
+        // between them returns true.
         if ( // checking of not closed states.
             (State > eRDAuthorizationState.START) &&
             (State < eRDAuthorizationState.ENTERED)
@@ -196,8 +196,8 @@ internal partial class eRDAuthorizationExecutor : iRDAuthorizationExecutor, iLis
     public virtual void RaiseEvent(RDAuthorizationStateEventArgs A_0)
     {
         Logger.Info(" + StateChange(curr:{0,-14}, prev:{1,-14}, fail:{2})", A_0.CurrState, A_0.PrevState, CurrentFail);
-        // The version numbers are logged only when leaving one of the two version-check states,
-        // which is when they are relevant to the transition.
+        // The version numbers are logged only when leaving the login or registration start, where
+        // the service checks the client's version, which is when they are relevant.
         if (
             (A_0.PrevState == eRDAuthorizationState.LOGIN_STARTING) ||
             (A_0.PrevState == eRDAuthorizationState.REGISTRATION_STARTING) 
