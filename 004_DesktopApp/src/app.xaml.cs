@@ -68,15 +68,15 @@ namespace DesktopApp
             // Any state other than these three takes no action here.
             switch (client.State)
             {
-                case eClientState.Initializing:
+                case eClientState.INITIALIZING_START:
                     client.StateChange += Client_StateChange;
                     break;
 
-                case eClientState.Initialized:
+                case eClientState.INITIALIZED:
                     OnClientStateInitialized();
                     break;
 
-                case eClientState.FailInitialized:
+                case eClientState.INIT_FAILED:
                     OnClientStateInitializationFailed();
                     break;
             }
@@ -100,11 +100,11 @@ namespace DesktopApp
         {
             switch (e.CurrState)
             {
-                case eClientState.Initialized:
+                case eClientState.INITIALIZED:
                     OnClientStateInitialized();
                     break;
 
-                case eClientState.FailInitialized:
+                case eClientState.INIT_FAILED:
                     OnClientStateInitializationFailed();
                     break;
             }

@@ -72,7 +72,7 @@ namespace xClientWithEmailAPI
 			if (core != null)
 			{
 				var executor = new eEAAddExecutor(core);
-				executor.StateChange += (sender, e) => raise_AddingStateChange(this, e);
+				executor.StateChange += (sender, e) => raise_AddingStateChange(sender, e);
 				executors.Add(executor);
 			}
 		}

@@ -3,7 +3,7 @@
  */
 namespace DesktopApp.Controls
 {
-	public enum BarPopupType
+	public enum BAR_POPUP_TYPE
 	{
 		NONE,
 		FULL,

@@ -28,5 +28,5 @@ public partial class IMAP_SMTP_Settings : UserControl
     /// </summary>
     public static readonly DependencyProperty ProtocolProperty =
         DependencyProperty.Register("Protocol", typeof(eEmailProtocol),
-            typeof(EmailAccountFoldersControl), new UIPropertyMetadata(eEmailProtocol.NONE));
+            typeof(IMAP_SMTP_Settings), new UIPropertyMetadata(eEmailProtocol.NONE));
 }

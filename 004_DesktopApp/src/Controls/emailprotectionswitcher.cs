@@ -48,9 +48,9 @@ namespace DesktopApp.Controls
 		{
 			base.OnApplyTemplate();
 
-			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeOff") as RadioButton, eConnectionEncryption.ceNone));
-			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeTls") as RadioButton, eConnectionEncryption.ceTLS));
-			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeStartTls") as RadioButton, eConnectionEncryption.ceSTARTTLS));
+			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeOff") as RadioButton, eConnectionEncryption.NONE));
+			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeTls") as RadioButton, eConnectionEncryption.SSL_OR_TLS));
+			radioButtons.Add(new Tuple<RadioButton, eConnectionEncryption>(this.GetTemplateChild("PART_TypeStartTls") as RadioButton, eConnectionEncryption.START_TLS));
 
 			foreach (Tuple<RadioButton, eConnectionEncryption> i in radioButtons)
 			{

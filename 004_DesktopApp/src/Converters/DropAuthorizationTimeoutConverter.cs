@@ -4,18 +4,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using xClientInterfaces;
 
 namespace DesktopApp.Converters
 {
-    public enum eDropAuthorizationTimeout
-    {
-        ON_15_MIN = 1,
-        ON_30_MIN = 2,
-        ON_1_HOUR = 3,
-        ON_6_HOURS = 4,
-        ON_1_DAY = 5
-    }
-
     public class DropAuthorizationTimeoutConverter : IValueConverter
     {
         static Dictionary<eDropAuthorizationTimeout, string> displayTexts;
@@ -55,7 +47,7 @@ namespace DesktopApp.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return (xClientWithEmailTyp.eDropAuthorizationTimeout)value;
+            return (eDropAuthorizationTimeout)value;
         }
 
         private static Dictionary<eDropAuthorizationTimeout, string> DisplayTexts

@@ -18,11 +18,11 @@ namespace DesktopApp.Enums
             switch(_type)
             {
                 case eAddresseeType.TO:
-                    return eCryptomailAddressType.MAIL_TO;
+                    return eCryptomailAddressType.TO;
                 case eAddresseeType.CC:
-                    return eCryptomailAddressType.MAIL_CC;
+                    return eCryptomailAddressType.CC;
                 case eAddresseeType.BCC:
-                    return eCryptomailAddressType.MAIL_BCC;
+                    return eCryptomailAddressType.BCC;
             }
             return (eCryptomailAddressType)_type;
         }
@@ -34,8 +34,6 @@ namespace DesktopApp.Enums
         {
             switch(_numberSetResult)
             {
-                case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_PHONE_NUMBER_FIXED_LINE:
-                    return eSetPhoneNumberFailReason.FAIL_BY_SERVICE_PHONE_NUMBER_FIXED_LINE;
                 case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_TEMPORARY_INVALID:
                     return eSetPhoneNumberFailReason.FAIL_BY_SERVICE_TEMPORARY_INVALID;
                 case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID:
@@ -53,13 +51,11 @@ namespace DesktopApp.Enums
         {
             switch (_result)
             {
-                case eUserCheckResult.FAIL_BY_USER_NOT_FOUND:
-                    return eUIRecipientCheckFailReason.UNKNOWN_INTERNAL_USER;
                 case eUserCheckResult.FAIL_BY_SERVICE_TEMPORARY_INVALID:
                     return eUIRecipientCheckFailReason.FAIL_BY_SERVICE_TEMPORARY_INVALID;
-                case eUserCheckResult.FAIL_BY_EMAIL_INVALID:
+                case eUserCheckResult.FAIL_BY_SERVICE_EMAIL_INVALID:
                     return eUIRecipientCheckFailReason.EMAIL_INVALID;
-                case eUserCheckResult.FAIL_BY_PHONE_NUMBER_INVALID:
+                case eUserCheckResult.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID:
                     return eUIRecipientCheckFailReason.PHONE_NUMBER_REQUIRED;
                 default:
                     return eUIRecipientCheckFailReason.AN_ERROR_HAS_OCCURED; 
@@ -77,15 +73,15 @@ namespace DesktopApp.Enums
                     return eComposeSendFail.FAIL_BY_SERVICE_TEMPORARY_INVALID;
                 case eResourceUploadStartResult.FAIL_BY_SERVICE_RESOURCE_NOT_FOUND:
                     return eComposeSendFail.FAIL_BY_SERVICE_RESOURCE_NOT_FOUND;
-                case eResourceUploadStartResult.FAIL_READ_FILE:
+                case eResourceUploadStartResult.FAIL_SRC_FILE_INACCESSIBLE:
                     return eComposeSendFail.FAIL_SRC_FILE_INACCESSIBLE;
-                case eResourceUploadStartResult.FAIL_READ_ONLY:
+                case eResourceUploadStartResult.FAIL_BY_READ_ONLY_MODE:
                     return eComposeSendFail.FAIL_BY_READ_ONLY_MODE;
-                case eResourceUploadStartResult.FAIL_INVALID_ADDRESSEE:
+                case eResourceUploadStartResult.FAIL_BY_INVALID_ADDRESSEE:
                     return eComposeSendFail.FAIL_BY_INVALID_ADDRESSEE;
-                case eResourceUploadStartResult.FAIL_CREATE_SERVER_RESOURCE:
+                case eResourceUploadStartResult.FAIL_TO_CREATE_SERVER_RESOURCE:
                     return eComposeSendFail.FAIL_TO_CREATE_SERVER_RESOURCE;
-                case eResourceUploadStartResult.FAIL_CREATE_LOCAL_RESOURCE:
+                case eResourceUploadStartResult.FAIL_TO_CREATE_LOCAL_RESOURCE:
                     return eComposeSendFail.FAIL_TO_CREATE_LOCAL_RESOURCE;
             }
 
@@ -136,11 +132,11 @@ namespace DesktopApp.Enums
         {
             switch (_appType)
             {
-                case eAppTypeClient.APP_CRYPTO_ANDROID:
-                case eAppTypeClient.APP_CRYPTO_IOS: return eDeviceType.PHONE;
-                case eAppTypeClient.APP_CRYPTO_WEB_PC:
-                case eAppTypeClient.APP_CRYPTO_WIN:
-                case eAppTypeClient.APP_CRYPTO_MAC:  return eDeviceType.PC;
+                case eAppTypeClient.MOBILE_ANDROID:
+                case eAppTypeClient.MOBILE_IOS: return eDeviceType.PHONE;
+                case eAppTypeClient.OUTLOOK_ADDIN:
+                case eAppTypeClient.DESKTOP_WINDOWS:
+                case eAppTypeClient.DESKTOP_MACOSX:  return eDeviceType.PC;
                 default : return eDeviceType.UNDEFINED;
             }
         }
@@ -186,16 +182,16 @@ namespace DesktopApp.Enums
             switch (_provider)
             {
                 case EmailProvider.GMAIL:
-                    return eEmailServiceType.GMAIL;
+                    return eEmailServiceType.GSUITE;
                 case EmailProvider.OUTLOOK:
                 case EmailProvider.OFFICE:
-                    return eEmailServiceType.OUTLOOK;
+                    return eEmailServiceType.MS_GRAPH;
                 case EmailProvider.IMAP_SMTP:
-                    return eEmailServiceType.IMAP_SMTP;
+                    return eEmailServiceType.SMTP_IMAP;
                 case EmailProvider.EXCHANGE:
-                    return eEmailServiceType.EXCHANGE;
+                    return eEmailServiceType.EWS;
                 default:
-                    return eEmailServiceType.IMAP_SMTP;
+                    return eEmailServiceType.SMTP_IMAP;
             }
         }
 

@@ -1,7 +1,11 @@
+/*
+ * Stages of the Rd add flow: none, service page, then auth.
+ */
 namespace DesktopApp.Enums
 {
-    enum eRdAddStage
+    public enum eRdAddStage
     {
+        NONE,
         SERVICE_PAGE,
         AUTH,
     }

@@ -13,7 +13,7 @@ namespace DesktopApp.Extensions
     public static class TextboxExtensions
     {
      
-        public static bool IsValidDomainAddress(string domain)
+        public static bool IsValidDomainAddress(this string domain)
         {
             if (domain == null || domain.Length < 4) return false;
             var dotInd = domain.IndexOf('.');
@@ -23,7 +23,7 @@ namespace DesktopApp.Extensions
             return true;
         }
 
-        public static bool CheckNewPasswordComplexity(string password)
+        public static bool CheckNewPasswordComplexity(this string password)
         {
             var cur = string.IsNullOrEmpty(password);
             if (cur || password.IndexOfAny("0123456789".ToCharArray()) == -1)
@@ -37,7 +37,7 @@ namespace DesktopApp.Extensions
 
         }
 
-        public static string GetResource<T>(T value, params object[] args)
+        public static string GetResource<T>(this T value, params object[] args)
         {
             var manager = DesktopApp.Properties.Resources.ResourceManager;
             var culture = App.GetService<ISettingsService>().Localization;

@@ -198,10 +198,9 @@ namespace DesktopApp.Extensions
         /// </summary>
         internal static bool IsFailed(this eCryptomailAddressState addressState)
         {
-            return addressState == eCryptomailAddressState.FAIL_BY_SERVICE_TEMPORARY_INVALID ||
-                addressState == eCryptomailAddressState.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID ||
-                addressState == eCryptomailAddressState.FAIL_BY_SERVICE_PHONE_NUMBER_FIXED_LINE ||
-                addressState == eCryptomailAddressState.FAIL_BY_SERVICE_COUNTRY_NOT_SUPPORTED;
+            return addressState == eCryptomailAddressState.FAIL_CHECK ||
+                addressState == eCryptomailAddressState.INVALID_PHONE_NUMBER ||
+                addressState == eCryptomailAddressState.FAIL_SETUP;
         }
 
         /// <summary>
@@ -209,9 +208,9 @@ namespace DesktopApp.Extensions
         /// </summary>
         internal static bool IsNeedPhone(this eCryptomailAddressState addressState)
         {
-            return addressState == eCryptomailAddressState.UNKNOWN ||
-                addressState == eCryptomailAddressState.UNKNOWN_EXTERNAL_USER ||
-                addressState == eCryptomailAddressState.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID;
+            return addressState == eCryptomailAddressState.UNDEFINED ||
+                addressState == eCryptomailAddressState.NEED_PHONE_NUMBER ||
+                addressState == eCryptomailAddressState.INVALID_PHONE_NUMBER;
         }
     }
 }

@@ -17,6 +17,8 @@ namespace DesktopApp.Localization {
 
 		private readonly ILocalizationProvider provider;
 
+		public static LocalizationManager Instance => (LocalizationManager)App.GetService<LocalizationService>();
+
 		public LocalizationManager(ILocalizationProvider _provider) {
 
 			provider = _provider;

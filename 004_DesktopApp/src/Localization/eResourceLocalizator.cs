@@ -33,9 +33,9 @@ namespace DesktopApp.Localization
 		{
 			switch (_createResult)
 			{
-				case eClientCreateResult.FAIL_INIT:
+				case eClientCreateResult.FAIL_DB_INITIALIZATION:
 					return Err_FAIL_DB_INITIALIZATION;
-				case eClientCreateResult.FAIL_LIBRARY_INIT:
+				case eClientCreateResult.FAIL_CLIENT_API_INITIALIZATION:
 					return LocalizeLibraryInitResult(_initresult);
 			}
 

@@ -102,13 +102,13 @@ namespace DesktopApp.Model
 			{
 				clientManager.Logger.Debug($@" > CheckActiveCredential({email}: {link})");
 
-				if (clientManager.Client.State != eClientState.NORMAL ||
+				if (clientManager.Client.State != eClientState.INITIALIZED ||
 					clientManager.Client.EmailAccounts == null)
 					return false;
 
 				var eAccount = clientManager.Client.EmailAccounts.Find(email);
 				if (eAccount == null ||
-					eAccount.ReceiverState != eEmailConnectionState.CONN_STATE_CONNECTED)
+					eAccount.ReceiverState != eEmailConnectionState.CONNECTED)
 					return false;
 
 				var id = link.ServiceId;
@@ -137,7 +137,7 @@ namespace DesktopApp.Model
 				return false;
 
             // если клиент в состоянии, где аккаунты вообще недоступны, то выходим
-			if (clientManager.Client.State != eClientState.NORMAL ||
+			if (clientManager.Client.State != eClientState.INITIALIZED ||
 				clientManager.Client.EmailAccounts == null)
 				return false;
 
@@ -147,7 +147,7 @@ namespace DesktopApp.Model
 
 			var eAccount = clientManager.Client.EmailAccounts.Items.First();
 			if (eAccount == null ||
-				eAccount.ReceiverState != eEmailConnectionState.CONN_STATE_CONNECTED)
+				eAccount.ReceiverState != eEmailConnectionState.CONNECTED)
 				return false;
 
 			var id = link.ServiceId;
@@ -179,7 +179,9 @@ namespace DesktopApp.Model
 			public Logger(string name) => this.name = name;
 
 			public void Info(string message, params object[] args) => nLogger.Info(message, args);
+			public void Info(string message) => nLogger.Info(message);
 			public void Trace(string message, params object[] args) => nLogger.Trace(message, args);
+			public void Trace(string message) => nLogger.Trace(message);
 			public void Debug(string message, params object[] args) => nLogger.Debug(message, args);
 			public void Warn(string message, params object[] args) => nLogger.Warn(message, args);
 			public void Error(string message, params object[] args) => nLogger.Error(message, args);
@@ -203,9 +205,9 @@ namespace DesktopApp.Model
 		{
 			switch (type)
 			{
-				case eLogTypes.iLTYPE_MANAGER:		return new Logger("Manager");
-				case eLogTypes.iLTYPE_CLIENT:		return new Logger("Client");
-				case eLogTypes.iLTYPE_EACCOUNTS:	return new Logger("EAccounts");
+				case eLogTypes.eLogManager:		return new Logger("Manager");
+				case eLogTypes.eLogClient:		return new Logger("Client");
+				case eLogTypes.eLogEAccounts:	return new Logger("EAccounts");
 				default:							return new Logger("RdAccounts");
 			}
 		}
@@ -214,18 +216,18 @@ namespace DesktopApp.Model
 		{
 			switch (type)
 			{
-				case eLogTypes.iLTYPE_EACCOUNT:		return new Logger($"EAccount_{index}");
-				case eLogTypes.iLTYPE_RDACCOUNTS:	return new Logger($"RdAccounts_{index}");
-				case eLogTypes.iLTYPE_RDACCOUNT:	return new Logger($"RdAccount_{index}");
-				case eLogTypes.iLTYPE_RDAUTH:		return new Logger($"RdAccount_{index}_Authorization");
-				case eLogTypes.iLTYPE_CLOADER:		return new Logger($"CLoader_{index}");
-				case eLogTypes.iLTYPE_CSENDER:		return new Logger($"CSender_{index}");
-				case eLogTypes.iLTYPE_CATTCHMENT:	return new Logger($"CAttachUpload_{index}");
+				case eLogTypes.eLogEAccount:		return new Logger($"EAccount_{index}");
+				case eLogTypes.eLogRdAccounts:	return new Logger($"RdAccounts_{index}");
+				case eLogTypes.eLogRdAccount:	return new Logger($"RdAccount_{index}");
+				case eLogTypes.eLogRdAuthorization:		return new Logger($"RdAccount_{index}_Authorization");
+				case eLogTypes.eLogCryptomailLoader:		return new Logger($"CLoader_{index}");
+				case eLogTypes.eLogCryptomailSender:		return new Logger($"CSender_{index}");
+				case eLogTypes.eLogAttachUpload:	return new Logger($"CAttachUpload_{index}");
 
-				case eLogTypes.iLTYPE_CEAADD:		return new Logger($"CEAAddExecutor_{index}");
-				case eLogTypes.iLTYPE_RDADD:		return new Logger($"RdAddExecutor_{index}");
+				case eLogTypes.eLogEAAddExecutor:		return new Logger($"CEAAddExecutor_{index}");
+				case eLogTypes.eLogRDAddExecutor:		return new Logger($"RdAddExecutor_{index}");
 
-				case eLogTypes.iLTYPE_CEASETTING:	return new Logger($"CEAChangeSettingsExecutor_{index}");
+				case eLogTypes.eLogEAChangeSettingsExecutor:	return new Logger($"CEAChangeSettingsExecutor_{index}");
 				default:							return new Logger("DummyLogger");
 			}
 		}

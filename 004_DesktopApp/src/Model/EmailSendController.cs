@@ -10,8 +10,6 @@
  */
 using DesktopApp.Extensions;
 using DesktopApp.Interfaces;
-using DesktopApp.MVVM;
-using DesktopApp.ViewModel;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -32,7 +30,7 @@ namespace DesktopApp.Model
         /// constructor, so the numbers follow construction order.
         /// </summary>
         static int counter;
-        Logger Logger { get { return _logger ?? (_logger = LogManager.GetLogger(string.Format("SendControl_{0}", counter++))); } }
+        Logger Logger { get { return _logger ?? (_logger = NLog.LogManager.GetLogger(string.Format("SendControl_{0}", counter++))); } }
         Logger _logger;
 
         string IProcess.Email { get { return emailAdress; } }
@@ -238,7 +236,7 @@ namespace DesktopApp.Model
             emailAccount = eClientManager.Instance().Client.EmailAccounts.Find(this.emailAdress);
             emailAccount.SmtpConnectionStateChange += new EventHandler<EAConnectionStateChangeEventArgs>(emailAccount_SmtpConnectionStateChange);
 
-            if (emailAccount?.SenderState == eEmailConnectionState.Connected)
+            if (emailAccount?.SenderState == eEmailConnectionState.CONNECTED)
                 return true;
 
             isSmtpConnecting = true;
@@ -259,7 +257,7 @@ namespace DesktopApp.Model
                 return;
             }
 
-            if (mailSender.State > eCSendExecutorState.None)
+            if (mailSender.State > eCSendExecutorState.START)
             {
                 ContinueMailSetup();
             }
@@ -296,14 +294,14 @@ namespace DesktopApp.Model
         {
             isSetuping = true;
             var recipients = new HashSet<string>();
-            AddUniqueRecipients(eCryptomailAddressType.To, toRecipients, ref recipients);
-            AddUniqueRecipients(eCryptomailAddressType.Cc, ccRecipients, ref recipients);
-            AddUniqueRecipients(eCryptomailAddressType.Bcc, bccRecipients, ref recipients);
+            AddUniqueRecipients(eCryptomailAddressType.TO, toRecipients, ref recipients);
+            AddUniqueRecipients(eCryptomailAddressType.CC, ccRecipients, ref recipients);
+            AddUniqueRecipients(eCryptomailAddressType.BCC, bccRecipients, ref recipients);
 
             mailSender.SetupSubject(this.Subject);
             mailSender.SetupContent(this.body);
 
-            if (mailSender.AddressesUnique.Any(a => a.State == eCryptomailAddressState.Unknown))
+            if (mailSender.AddressesUnique.Any(a => a.State == eCryptomailAddressState.UNDEFINED))
             {
                 return;
             }
@@ -313,10 +311,11 @@ namespace DesktopApp.Model
 
         void ContinueSend()
         {
-            // Runs on every address state change and does nothing until no address is below Ready
-            // in the enum order. Failed states are checked before need-phone states, so a mix of
+            // Runs on every address state change and does nothing until no address is below VALID
+            // in the enum order, except those waiting for a phone number (NEED_PHONE_NUMBER comes
+            // before VALID). Failed states are checked before need-phone states, so a mix of
             // both reports only the failed addresses.
-            var unready = mailSender.AddressesUnique.Any(a => a.State < eCryptomailAddressState.Ready);
+            var unready = mailSender.AddressesUnique.Any(a => a.State < eCryptomailAddressState.VALID && !a.State.IsNeedPhone());
             if (unready)
             {
                 return;
@@ -343,14 +342,14 @@ namespace DesktopApp.Model
                 return;
             }
 
-            var allReady = mailSender.AddressesUnique.All(a => a.State == eCryptomailAddressState.Ready);
+            var allReady = mailSender.AddressesUnique.All(a => a.State == eCryptomailAddressState.VALID);
             if (allReady)
             {
                 // Success is reported later, through the sender's Completed state. A start result
                 // other than OK completes immediately with SendState still InProcess.
                 sendStartResult = mailSender.Send();
 
-                if (sendStartResult != eCryptomailSendStartResult.OK)
+                if (sendStartResult != eCryptomailSendStartResult.SUCCESS)
                 {
                     Complete();
                 }
@@ -360,7 +359,7 @@ namespace DesktopApp.Model
                 // Reached when every address is at or past Ready and none is failed or needs a
                 // phone, yet some are not exactly Ready. Those addresses are reported as failed.
                 FailedRecipients = mailSender.AddressesUnique
-                    .Where(a => a.State != eCryptomailAddressState.Ready);
+                    .Where(a => a.State != eCryptomailAddressState.VALID);
                 SendState = SendStateEnum.RecipientsFailed;
 
                 Complete();
@@ -381,7 +380,7 @@ namespace DesktopApp.Model
                     recipients.Add(email);
 
                     var res = mailSender.AddressAdd(type, email);
-                    if (res != eCryptomailExecutorSenderAddressAddResult.OK)
+                    if (res != eCryptomailExecutorSenderAddressAddResult.SUCCESS)
                     {
                         throw new Exception($"AddressAdd(type:{type}, address:{email}): FAIL({res})");
                     }
@@ -411,14 +410,14 @@ namespace DesktopApp.Model
             {
                 switch (e.CurrState)
                 {
-                    case eEmailConnectionState.Connected:
+                    case eEmailConnectionState.CONNECTED:
                         {
                             isSmtpConnecting = false;
                             ContinueCreateSender();
                             break;
                         }
-                    case eEmailConnectionState.Failed:
-                    case eEmailConnectionState.NeedTimeFix:
+                    case eEmailConnectionState.CONNECT_FAIL:
+                    case eEmailConnectionState.DISCONNECTED:
                         {
                             Complete();
                             break;
@@ -431,7 +430,7 @@ namespace DesktopApp.Model
         {
             Logger.Debug(string.Format("sender_StateChanged(state: {0})", e.CurrState));
 
-            if (e.CurrState == eCSendExecutorState.Completed)
+            if (e.CurrState == eCSendExecutorState.EMAIL_SENT)
             {
                 // Local time at the moment the sender reports Completed.
                 this.SentDate = DateTime.Now;
@@ -439,7 +438,7 @@ namespace DesktopApp.Model
                 SendState = SendStateEnum.Success;
                 Complete();
             }
-            else if (!isSetuping && mailSender.State > eCSendExecutorState.None)
+            else if (!isSetuping && mailSender.State > eCSendExecutorState.START)
             {
                 ContinueMailSetup();
             }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using xClientInterfaces;
 
-using static DesktopApp.Extensions.TextboxExtensions;
+using static DesktopApp.Extensions.eEmailExtension;
 
 namespace DesktopApp.Services
 {
@@ -87,7 +87,7 @@ namespace DesktopApp.Services
         }
 
         protected override WebResponceResultEnum GetResult() =>
-            link == null || !link.IsValid() ? WebResponceResultEnum.FAIL : base.GetResult();
+            link == null || !link.IsValid ? WebResponceResultEnum.FAIL : base.GetResult();
     }
 
     internal class WebMessageAccount : WebMessage
@@ -102,7 +102,7 @@ namespace DesktopApp.Services
 
         protected override WebResponceResultEnum GetResult()
         {
-            if (!Account.IsValidEmailAddress())
+            if (!Account.IsValidAddress())
                 return WebResponceResultEnum.FAIL;
 
             if (string.IsNullOrEmpty(Service))

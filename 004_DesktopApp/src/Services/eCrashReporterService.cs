@@ -1,7 +1,7 @@
 /*
  * Sends crash dump files found on disk to the mail client once, a few seconds after Start is
  * called. Start arms a WinForms timer, and its first tick gets the current client. It goes on only
- * if that client is authorized and has crash reporting enabled. It then lists the .dmp files in
+ * if that client is initialized and has crash reporting enabled. It then lists the .dmp files in
  * the dump subfolder of the work path. Unless automatic sending is on, it asks the user first and
  * may switch automatic sending on for later runs. Each file is reported to the client separately.
  */
@@ -80,7 +80,7 @@ namespace DesktopApp.Services
 
 		bool NeedCollectCrashInfo()
 		{
-			if (client == null || client.State != eClientState.AUTHORIZED)
+			if (client == null || client.State != eClientState.INITIALIZED)
 				return false;
 
 			return client.CrashReportSettings.Enabled;

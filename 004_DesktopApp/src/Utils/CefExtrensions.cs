@@ -11,7 +11,7 @@ namespace DesktopApp.Utils
 
         internal static void LoadHtmlEx(this ChromiumWebBrowser browser, string _content)
         {
-            browser.LoadHtml(_content, "http://mailclient.example/dummy.html", new UTF8Encoding(), true);
+            browser.LoadHtml(_content, eCefUri.CEF_DUMMY_URL, new UTF8Encoding(), true);
         }
 
         internal static void RegisterJsObjectEx(this ChromiumWebBrowser browser, object _onjectToBind)

@@ -19,12 +19,12 @@ namespace DesktopApp.Utils
 
         internal static bool IsSuccess(this eEAExecutorSettingsChange _result)
         {
-            return _result == eEAExecutorSettingsChange.ExecutorRequestIsFine;
+            return _result == eEAExecutorSettingsChange.SUCCESS;
         }
 
         internal static bool IsSuccess(this eEAExecutorSettingsChangeStartResult _result)
         {
-            return _result == eEAExecutorSettingsChangeStartResult.ResettingExecutor;
+            return _result == eEAExecutorSettingsChangeStartResult.SUCCESS;
         }
 
         public static string GetOAuthRedirectUrl(string _url)

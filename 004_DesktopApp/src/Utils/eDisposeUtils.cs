@@ -4,7 +4,7 @@ namespace DesktopApp.Utils
 {
     internal static class eDisposeUtils
     {
-        public static T DisposeSafe<T>(T _dispose) where T: IDisposable
+        public static T DisposeSafe<T>(this T _dispose) where T: IDisposable
         {
             _dispose?.Dispose();
 

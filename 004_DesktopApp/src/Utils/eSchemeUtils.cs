@@ -11,7 +11,7 @@ namespace DesktopApp.Utils
         private const string SCHEME_MAIL_TO = "mailto:";
         public const string SCHEME_QUERY_BEGIN = "?";
 
-        public static bool IsMailTo(string _url)
+        public static bool IsMailTo(this string _url)
         {
             if (_url == null)
             {
@@ -19,7 +19,7 @@ namespace DesktopApp.Utils
             }
             return _url.StartsWith(SCHEME_MAIL_TO);
         }
-        public static eMailItemInfo ParseMailToScheme(string _url)
+        public static eMailItemInfo ParseMailToScheme(this string _url)
         {
             eMailItemInfo item = new eMailItemInfo();
             // A URL no longer than "mailto:" returns an item with no recipients, body or subject

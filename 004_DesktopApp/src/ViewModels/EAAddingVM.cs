@@ -167,7 +167,7 @@ namespace DesktopApp.ViewModels
 				if (string.IsNullOrEmpty(Email))
 					return Resources.Err_EmailEmpty;
 			
-				if (!Email.IsValidEmailAddress())
+				if (!Email.IsValidAddress())
 					return Resources.Err_EmailIncorrect;
 			}
 

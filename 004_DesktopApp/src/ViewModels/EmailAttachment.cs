@@ -1,7 +1,7 @@
 using System;
 using DesktopApp.Commands;
 using System.Windows.Input;
-using xClientWithEmailTyp;
+using xClientInterfaces;
 using DesktopApp.Extensions;
 using DesktopApp.Navigation;
 
@@ -33,7 +33,7 @@ namespace DesktopApp.ViewModels
 
 		public string DisplayName { get; set; }
 
-		public uint Size { get; }
+		public ulong Size { get; }
 
 		public string StateDescription
 		{
@@ -92,7 +92,7 @@ namespace DesktopApp.ViewModels
 		
 			State = attachment.State;
 
-			if (attachment.State == eAttachmentState.CC_AS_DOWNLOADED)
+			if (attachment.State == eAttachmentState.EXTRACTED)
 			{
 				IsDownloaded = true;
 				IsDownloading = false;
@@ -100,13 +100,12 @@ namespace DesktopApp.ViewModels
 
 				switch (attachment.Cryptocontent.StorageType)
 				{
-					case eCryptocontentStorageType.CC_ST_BUFFER:
+					case eCryptocontentStorageType.BUFFER:
 						Content = attachment.Cryptocontent.Buffer;
 						break;
-					case eCryptocontentStorageType.CC_ST_FILE:
+					case eCryptocontentStorageType.FILE:
 						FilePath = attachment.Cryptocontent.DstPath;
 						break;
-					case eCryptocontentStorageType.CC_ST_EMPTY:
 					default:
 						break;
 				}
@@ -115,9 +114,9 @@ namespace DesktopApp.ViewModels
 			}
 
 			IsDownloaded = false;
-			IsDownloading = attachment.State > eAttachmentState.CC_AS_NONE && attachment.State < eAttachmentState.CC_AS_DOWNLOADED;
+			IsDownloading = attachment.State > eAttachmentState.NOT_DOWNLOADED && attachment.State < eAttachmentState.EXTRACTED;
 
-			if (attachment.State == eAttachmentState.CC_AS_DOWNLOADING)
+			if (attachment.State == eAttachmentState.DOWNLOADING)
 				StateDescription = eProcesses.DOWNLOADING_WITH_RATE.GetResource(attachment.DownloadRate * 100.0f);
 
 			else

@@ -9,7 +9,6 @@
  * mailto link, then as a secure-mail link, and otherwise the start page is shown.
  */
 using DesktopApp.Commands;
-using DesktopApp.ExceptionHandling;
 using DesktopApp.Extensions;
 using DesktopApp.Interfaces;
 using DesktopApp.Model;
@@ -319,12 +318,12 @@ namespace DesktopApp.ViewModels
         }
 
         /// <summary>
-        /// Only the AddCompleteFinished state adds anything. The new account is looked up by
+        /// Only the SUCCESS state adds anything. The new account is looked up by
         /// address in the client's list and ignored if it isn't found.
         /// </summary>
         private void EmailAccounts_AddingStateChange(object sender, EAAddStateChangeEventArgs e)
         {
-            if (e.CurrState == eEAAddExecutorState.AddCompleteFinished)
+            if (e.CurrState == eEAAddExecutorState.SUCCESS)
             {
                 // the user don't re-entered a passwort or something simlar
                 if (e.Email == null)

@@ -10,7 +10,6 @@ using xClientInterfaces.Client;
 using DesktopApp.ViewModels.EmailAccount;
 using DesktopApp.ViewModels.EmailAccount.Add;
 using DesktopApp.Extensions;
-using DesktopApp.ViewModels.Parental_Control;
 using System.Threading.Tasks;
 
 namespace DesktopApp.ViewModels
@@ -156,7 +155,7 @@ namespace DesktopApp.ViewModels
         {
             var page = new EmailAccountSettingsPage();
             var vm = new EAEditingVM(navigator, Email, null);
-            navigator.ShowPage(page, vm, canBack: true);
+            navigator.ShowPage(page, vm, clearViewModel: true);
         }
 
         void OnRequestChooseEmailAccount(object p)
@@ -419,13 +418,13 @@ namespace DesktopApp.ViewModels
             switch (emailAccount.ReceiverState)
             {
                 case eEmailConnectionState.DISCONNECTED:
-                case eEmailConnectionState.LOGIN_ERROR:
-                case eEmailConnectionState.HANG_UP:
+                case eEmailConnectionState.CONNECT_FAIL:
+                case eEmailConnectionState.OFF:
                     Start_EAConnect();
                     return false;
 
                 case eEmailConnectionState.CONNECTING:
-                case eEmailConnectionState.RETRY_CONNECTION:
+                case eEmailConnectionState.CHECKING_REDIRECT_URL_WITH_TOKEN:
                     navigator.StartProcess(eProcesses.EA_CONNECTING);
                     return false;
 
@@ -526,7 +525,7 @@ namespace DesktopApp.ViewModels
             InitEmailAccount(Email);
             var er = emailAccount.ReceiverLogin();
 
-            if (er != eEALoginStartResult.START)
+            if (er != eEALoginStartResult.SUCCESS)
             {
                 IsWaiting = true;
                 ErrorText = er.GetResource();
@@ -550,11 +549,11 @@ namespace DesktopApp.ViewModels
                         break;
 
                     case eEmailConnectionState.CONNECTING:
-                    case eEmailConnectionState.RETRY_CONNECTION:
+                    case eEmailConnectionState.CHECKING_REDIRECT_URL_WITH_TOKEN:
                         navigator.StartProcess(e.CurrState);
                         break;
 
-                    case eEmailConnectionState.LOGIN_ERROR:
+                    case eEmailConnectionState.CONNECT_FAIL:
                         navigator.EndProcess();
                         IsWaiting = true;
                         ErrorText = e.Error.GetResource();
@@ -686,7 +685,7 @@ namespace DesktopApp.ViewModels
 
             var vm = new ShowSecureEmailVM(navigator, email, link, s => GoBackExecute(s));
 
-            navigator.ShowPage(page, vm, canBack: true);
+            navigator.ShowPage(page, vm, clearViewModel: true);
         }
 
     }

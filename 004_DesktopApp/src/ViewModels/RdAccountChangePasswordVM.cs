@@ -2,7 +2,6 @@ using DesktopApp.Commands;
 using DesktopApp.Extensions;
 using DesktopApp.Navigation;
 using DesktopApp.Properties;
-using DesktopApp.SimpleIoc;
 using DesktopApp.Utils;
 using System.Collections.ObjectModel;
 using System;

@@ -1,5 +1,4 @@
 using DesktopApp.Commands;
-using DesktopApp.Commands.ComposeMail;
 using DesktopApp.Enums;
 using DesktopApp.Extensions;
 using DesktopApp.Interfaces;
@@ -8,7 +7,6 @@ using DesktopApp.Navigation;
 using DesktopApp.Services.Singleton;
 using DesktopApp.Structs;
 using DesktopApp.Utils;
-using DesktopApp.ViewModels.Email;
 using DesktopApp.ViewModels.EmailComposing;
 using DesktopApp.ViewModels.EmailComposing.Tabs;
 using DesktopApp.ViewModels.EmailReading.EmailOptionsTabs;
@@ -701,7 +699,7 @@ namespace DesktopApp.ViewModels
                 return true;
             }
 
-            return ((eRestrictions)loader.Restrictions).HasFlag(eRestrictions.CopyPrint);
+            return ((eRestrictions)loader.Restrictions).HasFlag(eRestrictions.CAN_COPY);
         }
 
         private void RdAccount_StateChanged(object sender, RDStateChangeEventArgs e)
@@ -1024,7 +1022,7 @@ namespace DesktopApp.ViewModels
         {
             eRestrictions restr = (eRestrictions)loader.Restrictions;
 
-            IsReplyAvailabe = restr.HasFlag(eRestrictions.Reply);
+            IsReplyAvailabe = restr.HasFlag(eRestrictions.CAN_REPLY);
             RestrictionsPage.Restrictions = restr;
         }
 
@@ -1592,7 +1590,7 @@ namespace DesktopApp.ViewModels
             var res = loader.Recall(RECALL_DELAYED_DATETIME_EMPTY);
 
             var success = res == eClientCryptomailResourceRecallStartResult.SUCCESS;
-            RecallPage.RecallState = success ? eRecallState.RECALLING : eRecallState.CANCELLED;
+            RecallPage.RecallState = success ? eRecallState.RECALLING : eRecallState.RECALLING_FAIL;
             return success;
         }
 
@@ -1683,7 +1681,7 @@ namespace DesktopApp.ViewModels
                 SetRecalledTime(e.RecalledDate, recPage);
             }
 
-            recPage.RecallState = isSuccess ? eRecallState.RECALLED : eRecallState.CANCELLED;
+            recPage.RecallState = isSuccess ? eRecallState.RECALLED : eRecallState.RECALLING_FAIL;
         }
 
         #endregion

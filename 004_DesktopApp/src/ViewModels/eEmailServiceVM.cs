@@ -1,4 +1,3 @@
-using client_with_email_interfaces;
 
 namespace DesktopApp.ViewModels
 {

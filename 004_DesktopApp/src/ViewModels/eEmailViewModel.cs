@@ -1,4 +1,3 @@
-using client_with_email_interfaces;
 using DesktopApp.Commands;
 using DesktopApp.Model;
 using DesktopApp.Extensions;

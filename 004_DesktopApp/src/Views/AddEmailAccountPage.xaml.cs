@@ -2,10 +2,7 @@
  * Code-behind for the add-account page, derived from Controls.PageTemplate; its constructor only
  * builds the page from its XAML markup.
  */
-using DesktopApp.Helpers;
-using DesktopApp.UtilClasses;
 using DesktopApp.ViewModels;
-using FBH.Utility.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,7 @@
 using DesktopApp.Controls;
+using DesktopApp.ViewModels;
+using System.Windows;
+using System.Windows.Controls;
 
 namespace DesktopApp.Views
 {
@@ -7,6 +10,15 @@ namespace DesktopApp.Views
         public AppLockedPage()
         {
             InitializeComponent();
+        }
+
+        // PasswordBox does not bind its password: hand it to the view model
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (DataContext is eAppLockedVM vm)
+            {
+                vm.Password = ((PasswordBox)sender).Password;
+            }
         }
     }
 }

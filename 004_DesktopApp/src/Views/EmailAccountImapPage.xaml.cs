@@ -9,12 +9,9 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Automation.Text;
 using System.Windows.Controls;
-using DesktopApp.Helpers;
 using DesktopApp.Constants;
 using DesktopApp.ViewModels;
-using DesktopApp.UtilClasses;
 using CefSharp;
-using ViewResources = DesktopApp.Helpers.ViewResources;
 
 namespace DesktopApp.Views
 {

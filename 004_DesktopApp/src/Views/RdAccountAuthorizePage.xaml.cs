@@ -2,13 +2,11 @@
  * Code-behind for the account authorization page, a Controls.PageTemplate whose constructor only
  * builds its content from the XAML markup.
  */
-using DesktopApp.Helpers;
 using DesktopApp.Constants;
 using DesktopApp.ViewModels;
 using client_with_email_interfaces;
 using System.Windows;
 using System.Windows.Controls;
-using DesktopApp.UtilClasses;
 
 namespace DesktopApp.Views
 {

@@ -3,7 +3,6 @@ using DesktopApp.Controls;
 using DesktopApp.Enums;
 using DesktopApp.Extensions;
 using DesktopApp.Interfaces;
-using DesktopApp.Messages;
 using DesktopApp.Model;
 using DesktopApp.Navigation;
 using DesktopApp.Services;
@@ -26,7 +25,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Threading;
-using WpfUIHelpers.DragDrop;
 using WpfUIHelpers.Utils;
 using WpfUIHelpers.Windows;
 using xClientInterfaces;
@@ -97,6 +95,7 @@ namespace DesktopApp.Windows
         private void InitializeVariables()
         {
             Navigator = pgNavigate;
+            SetCaptionBackButton(captionBackButton);
             notifyIcon = new NotifyIcon()
             {
                 Visible = false,

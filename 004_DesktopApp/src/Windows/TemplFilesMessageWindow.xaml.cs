@@ -3,6 +3,7 @@
  */
 using System.Windows;
 using System.Windows.Controls;
+using WpfUIHelpers.Fluent;
 
 namespace DesktopApp.Windows
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using DesktopApp.Interfaces;
-using DesktopApp.Themes;
 
 
 namespace DesktopApp.Windows

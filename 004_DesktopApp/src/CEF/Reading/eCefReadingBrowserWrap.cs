@@ -15,7 +15,7 @@ namespace DesktopApp.CEF.Reading
     {
         #region Constant
         private const string JS_FUNCTION_ADD_IMAGE = "SetImage";
-        private const string LOAD_URL = "http://pridetia.com/dummy.html";
+        private const string LOAD_URL = eCefUri.CEF_DUMMY_URL;
         #endregion //Constant
 
         #region Fields

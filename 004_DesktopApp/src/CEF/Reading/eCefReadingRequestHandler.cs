@@ -23,11 +23,11 @@ namespace DesktopApp.CEF.Reading
         {
 
             if (_request.Url == null ||
-                _request.Url == "http://pridetia.com/dummy.html" ||
+                _request.Url == eCefUri.CEF_DUMMY_URL ||
                 _request.Url.StartsWith("data:text/html") ||
-                _request.Url.StartsWith("http://pridetia.com/pdf_viewer.pdf") ||
+                _request.Url.StartsWith(eCefUri.CEF_PDF_DUMMY_URL) ||
                 _request.Url == "chrome-extension://mhjfbmdgcfjbbpaeojofohoefgiehjai/index.html" ||
-                _request.Url.StartsWith("blob:http://pridetia.com/"))
+                _request.Url.StartsWith(eCefUri.CEF_DUMMY_BLOB_URL))
             {
                 return base.OnBeforeBrowse(_browserControl, _browser, _frame, _request, _userGesture, _isRedirect);
             }

@@ -6,7 +6,6 @@
 using CefSharp;
 using CefSharp.Wpf;
 
-using DesktopApp.CEF.Scripts.Elements;
 using DesktopApp.Utils;
 
 namespace DesktopApp.CEF.Scripts {

@@ -11,14 +11,11 @@ using xClientInterfaces;
 using System.Threading;
 using System.Windows.Threading;
 using System.Windows;
-using DesktopApp.ViewModels.ComponentVM;
 using System.ComponentModel;
 using System.Windows.Controls;
 using DesktopApp.Properties;
 using System.Security.RightsManagement;
-using DesktopApp.Windows.Main;
 using System.ComponentModel.Design;
-using DesktopApp.Themes;
 
 namespace DesktopApp.ViewControls.ComposeControl
 {
@@ -161,18 +158,18 @@ namespace DesktopApp.ViewControls.ComposeControl
                 case eEmailConnectionState.CONNECTING:
                     State = eComposeControlState.WAIT_SMTP_CONNECTION;
                     return true;
-                case eEmailConnectionState.AUTH:
+                case eEmailConnectionState.WAIT_FOR_REDIRECT_URL_WITH_TOKEN:
                     State = eComposeControlState.WAIT_SENDER_AUTH_TOKEN;
                     return true;
-                case eEmailConnectionState.LOGGING_IN:
+                case eEmailConnectionState.CHECKING_REDIRECT_URL_WITH_TOKEN:
                     State = eComposeControlState.SETTING_SENDER_AUTH_TOKEN;
                     return true;
                 case eEmailConnectionState.CONNECTED:
                     OnEmailSenderConnected();
                     return true;
-                case eEmailConnectionState.NONE:
-                case eEmailConnectionState.LOGGED_OUT:
-                case eEmailConnectionState.LOGGING_OUT:
+                case eEmailConnectionState.OFF:
+                case eEmailConnectionState.DISCONNECTED:
+                case eEmailConnectionState.CONNECT_FAIL:
                     if (!SMTPLogIn())
                     {
                         LoadDataFailReason = eComposeSendFail.EMAIL_SENDER_CONNECT_FAIL;
@@ -296,7 +293,7 @@ namespace DesktopApp.ViewControls.ComposeControl
 
             switch (e.CurrState)
             {
-                case eEmailConnectionState.LOGGING_IN:
+                case eEmailConnectionState.CHECKING_REDIRECT_URL_WITH_TOKEN:
                     if (State != eComposeControlState.WAIT_SENDER_AUTH_TOKEN)
                     {
                         break;
@@ -304,7 +301,7 @@ namespace DesktopApp.ViewControls.ComposeControl
 
                     State = eComposeControlState.SETTING_SENDER_AUTH_TOKEN;
                     break;
-                case eEmailConnectionState.AUTH:
+                case eEmailConnectionState.WAIT_FOR_REDIRECT_URL_WITH_TOKEN:
                     if ((State != eComposeControlState.WAIT_SMTP_CONNECTION) &&
                         (State != eComposeControlState.SETTING_SENDER_AUTH_TOKEN))
                     {
@@ -322,7 +319,7 @@ namespace DesktopApp.ViewControls.ComposeControl
 
                     OnEmailSenderConnected();
                     break;
-                case eEmailConnectionState.LOGGED_OUT:
+                case eEmailConnectionState.CONNECT_FAIL:
                     if ((State == eComposeControlState.WAIT_SMTP_CONNECTION) ||
                         (State == eComposeControlState.SETTING_SENDER_AUTH_TOKEN))
                     {
@@ -369,7 +366,7 @@ namespace DesktopApp.ViewControls.ComposeControl
             eCryptomailSendStartResult sendStartResult = Sender.Send();
             switch (sendStartResult)
             {
-                case eCryptomailSendStartResult.FAIL_BY_SET_DELAY_RECALL:
+                case eCryptomailSendStartResult.FAIL_DELAY_RECALL_DT_IN_PAST:
                     LoadDataFailReason = eComposeSendFail.FAIL_BY_SET_DELAY_RECALL;
                     break;
                 case eCryptomailSendStartResult.SUCCESS:
@@ -452,7 +449,7 @@ namespace DesktopApp.ViewControls.ComposeControl
         {
             foreach (eComposeAttachmentVM attVM in Attachments)
             {
-                attVM.State = eAttachmentUploadState.NONE;
+                attVM.State = eAttachmentUploadState.UNKNOWN;
             }
         }
 
@@ -552,7 +549,7 @@ namespace DesktopApp.ViewControls.ComposeControl
                 return;
             }
 
-            if (e.Attachment.Type == eAttachmentType.ATTACHMENT_META)
+            if (e.Attachment.Type == eAttachmentType.EMBEDDED)
             {
                 return;
             }
@@ -585,10 +582,10 @@ namespace DesktopApp.ViewControls.ComposeControl
                 case eCSendExecutorState.EDIT:
                     OnExecutorStateEdit();
                     break;
-                case eCSendExecutorState.ATTACHMENT_UPLOADING:
+                case eCSendExecutorState.UPLOADING_ATTACHMENTS:
                     OnExecutorStateUploadingAttachments();
                     break;
-                case eCSendExecutorState.CRYPTO_CONTAINER_UPLOADING:
+                case eCSendExecutorState.UPLOADING_CONTENT:
                     OnExecutorStateUploadingContent();
                     break;
                 case eCSendExecutorState.EMAIL_SENDING:
@@ -597,14 +594,11 @@ namespace DesktopApp.ViewControls.ComposeControl
                 case eCSendExecutorState.EMAIL_SENT:
                     OnExecutorStateEmailSent();
                     break;
-                case eCSendExecutorState.COMPLETE_FAIL:
+                case eCSendExecutorState.FAIL:
                     OnExecutorStateCompleteFail();
                     break;
-                case eCSendExecutorState.ON_DELAY_RECALL:
+                case eCSendExecutorState.DELAY_RECALL_SETUP:
                     OnExecutorStateDelayRecallSetup();
-                    break;
-                case eCSendExecutorState.SCHEDULED_RECALL_IN_PROGRESS:
-
                     break;
             }
         }
@@ -632,21 +626,21 @@ namespace DesktopApp.ViewControls.ComposeControl
 
             switch (Sender.FailReason)
             {
-                case eCSendExecutorFailReason.SENDER_FAIL_SERVICE_CAUSE:
+                case eCSendExecutorFailReason.FAIL_BY_SERVICE:
                     LoadDataFailReason = Sender.FailReasonService.ToComposeSendFail();
                     break;
-                case eCSendExecutorFailReason.SENDER_FAIL_SEND_FORBIDDEN:
+                case eCSendExecutorFailReason.FAIL_BY_SENDER_INSUFFICIENT_PERMISION:
                     LoadDataFailReason = eComposeSendFail.EMAIL_SENDER_FAIL_BY_PERMISSION;
                     break;
-                case eCSendExecutorFailReason.SENDER_FAIL_SMTP_DISCONNECTED:
-                case eCSendExecutorFailReason.SENDER_FAIL_SMTP_LOGOUT:
-                case eCSendExecutorFailReason.SENDER_FAIL_SMTP_UNAVAILABLE:
+                case eCSendExecutorFailReason.FAIL_BY_SENDER:
+                case eCSendExecutorFailReason.FAIL_BY_SENDER_TIMEOUT:
+                case eCSendExecutorFailReason.FAIL_BY_SENDER_UNAUTHORIZED:
                     LoadDataFailReason = eComposeSendFail.EMAIL_SENDER_DISCONNECTED;
                     break;
-                case eCSendExecutorFailReason.SENDER_FAIL_UPLOAD_DATA:
+                case eCSendExecutorFailReason.FAIL_BY_ATTACHMENTS:
                     LoadDataFailReason = eComposeSendFail.FAIL_LOADING_DATA;
                     break;
-                case eCSendExecutorFailReason.SENDER_FAIL_START_SETUP_RECALL:
+                case eCSendExecutorFailReason.FAIL_BY_SET_DELAY_RECALL:
                     LoadDataFailReason = eComposeSendFail.FAIL_BY_SET_DELAY_RECALL;
                     break;
             }
@@ -808,17 +802,17 @@ namespace DesktopApp.ViewControls.ComposeControl
         {
             switch (_currState)
             {
-                case eCryptomailAddressState.RESOLVED:
+                case eCryptomailAddressState.VALID:
                     return IsLoadingRecipients || IsSettingPhoneNumbers;
-                case eCryptomailAddressState.RESOLVING:
-                case eCryptomailAddressState.EXTERNAL:
-                case eCryptomailAddressState.CHECKING:
-                case eCryptomailAddressState.KEY_CHECK_FAILED:
-                case eCryptomailAddressState.CHECKED:
+                case eCryptomailAddressState.CHECKING_PHONE_NUMBER:
+                case eCryptomailAddressState.NEED_PHONE_NUMBER:
+                case eCryptomailAddressState.INVALID_EMAIL:
+                case eCryptomailAddressState.FAIL_CHECK:
+                case eCryptomailAddressState.INVALID_UNKNOWN_INTERNAL_USER:
                     return IsLoadingRecipients;
-                case eCryptomailAddressState.EXTERNAL_PHONE_SETTING:
-                case eCryptomailAddressState.PHONE_INVALID:
-                case eCryptomailAddressState.PHONE_SETTING_FAIL:
+                case eCryptomailAddressState.PHONE_SETUPING:
+                case eCryptomailAddressState.INVALID_PHONE_NUMBER:
+                case eCryptomailAddressState.FAIL_SETUP:
                     return IsSettingPhoneNumbers;
                 default:
                     return false;
@@ -850,16 +844,16 @@ namespace DesktopApp.ViewControls.ComposeControl
 
             switch (e.Address.State)
             {
-                case eCryptomailAddressState.PHONE_INVALID:
+                case eCryptomailAddressState.INVALID_PHONE_NUMBER:
                     recipient.SetPhoneNumberFailReason = eSetPhoneNumberFailReason.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID;
                     break;
-                case eCryptomailAddressState.PHONE_SETTING_FAIL:
+                case eCryptomailAddressState.FAIL_SETUP:
                     recipient.SetPhoneNumberFailReason = e.Address.SetPhoneNumberResult.ToSetPhoneNumberFailReason();
                     break;
-                case eCryptomailAddressState.RESOLVING:
-                case eCryptomailAddressState.EXTERNAL_PHONE_SETTING:
+                case eCryptomailAddressState.CHECKING_PHONE_NUMBER:
+                case eCryptomailAddressState.PHONE_SETUPING:
                     return;
-                case eCryptomailAddressState.EXTERNAL:
+                case eCryptomailAddressState.NEED_PHONE_NUMBER:
                     if (IsCurrentUserExternal)
                     {
                         recipient.UserCheckResult = eUIRecipientCheckFailReason.DISSALOW_AS_EXTERNAL_USER;
@@ -870,9 +864,9 @@ namespace DesktopApp.ViewControls.ComposeControl
                     }
 
                     break;
-                case eCryptomailAddressState.CHECKING:
-                case eCryptomailAddressState.KEY_CHECK_FAILED:
-                case eCryptomailAddressState.CHECKED:
+                case eCryptomailAddressState.INVALID_EMAIL:
+                case eCryptomailAddressState.FAIL_CHECK:
+                case eCryptomailAddressState.INVALID_UNKNOWN_INTERNAL_USER:
                     recipient.UserCheckResult = e.Address.CheckResult.ToUserCheckResult();
                     break;
             }
@@ -889,7 +883,7 @@ namespace DesktopApp.ViewControls.ComposeControl
             else if (State == eComposeControlState.SETTING_PHONE_NUMBERS)
             {
                 OnProcessRecipientSetPhoneNumerEnd(recipient.Email,
-                    e.Address.State == eCryptomailAddressState.RESOLVED);
+                    e.Address.State == eCryptomailAddressState.VALID);
 
                 if (!ProcessingSettingPhoneRecipiens.Any())
                 {
@@ -1007,10 +1001,10 @@ namespace DesktopApp.ViewControls.ComposeControl
                 return false;
             }
 
-            if (recipient.State != eCryptomailAddressState.EXTERNAL &&
-                recipient.State != eCryptomailAddressState.PHONE_SETTING_FAIL &&
-                recipient.State != eCryptomailAddressState.PHONE_INVALID &&
-                recipient.State != eCryptomailAddressState.KEY_CHECK_FAILED)
+            if (recipient.State != eCryptomailAddressState.NEED_PHONE_NUMBER &&
+                recipient.State != eCryptomailAddressState.FAIL_SETUP &&
+                recipient.State != eCryptomailAddressState.INVALID_PHONE_NUMBER &&
+                recipient.State != eCryptomailAddressState.FAIL_CHECK)
             {
                 return false;
             }
@@ -1071,7 +1065,7 @@ namespace DesktopApp.ViewControls.ComposeControl
             }
             else
             {
-                if (Recipiens.All(i => i.State == eCryptomailAddressState.RESOLVED))
+                if (Recipiens.All(i => i.State == eCryptomailAddressState.VALID))
                 {
                     OnAllRecipientsSuccessfullyResolved();
                 }
@@ -1100,8 +1094,7 @@ namespace DesktopApp.ViewControls.ComposeControl
 
         private static bool IsSuccess(eCryptomailExecutorSenderAddressAddResult _result)
         {
-            return _result == eCryptomailExecutorSenderAddressAddResult.SUCCESS ||
-                   _result == eCryptomailExecutorSenderAddressAddResult.AWAIT_ANSWER;
+            return _result == eCryptomailExecutorSenderAddressAddResult.SUCCESS;
         }
 
         private eComposeAttachmentVM GetAttachment(int _id)
@@ -1142,7 +1135,7 @@ namespace DesktopApp.ViewControls.ComposeControl
             }
             else
             {
-                _attach.State = eAttachmentUploadState.ATTACH_FILE_FAILURE;
+                _attach.State = eAttachmentUploadState.FAIL;
 
                 return false;
             }
@@ -1567,8 +1560,8 @@ namespace DesktopApp.ViewControls.ComposeControl
 
             switch (emailAccount.SenderState)
             {
-                case eEmailConnectionState.AUTH:
-                case eEmailConnectionState.LOGGING_IN:
+                case eEmailConnectionState.WAIT_FOR_REDIRECT_URL_WITH_TOKEN:
+                case eEmailConnectionState.CHECKING_REDIRECT_URL_WITH_TOKEN:
                     emailAccount.SenderLogout();
                     break;
             }

@@ -31,7 +31,7 @@ namespace DesktopApp.ViewModels.EmailComposing
 
         void UpdateStateUid()
         {
-            if (State != eAttachmentUploadState.None)
+            if (State != eAttachmentUploadState.UNKNOWN)
                 StateUid = "ComposeAttachmentProcess_" + State;
         }
 

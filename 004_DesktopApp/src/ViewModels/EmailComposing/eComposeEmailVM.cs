@@ -1,6 +1,5 @@
 using DesktopApp.CEF.Compose;
 using DesktopApp.Commands;
-using DesktopApp.Definitions;
 using DesktopApp.Enums;
 using DesktopApp.Extensions;
 using DesktopApp.Interfaces;
@@ -284,7 +283,7 @@ namespace DesktopApp.ViewModels.EmailComposing
         }
         private void RestrictionsPage_OnBeforeUnSetRestriction(eRestrictions _restrictions, ref bool Cancel)
         {
-            if (_restrictions == eRestrictions.RESTRICT_COPY && Attachments.Any())
+            if (_restrictions == eRestrictions.CAN_COPY && Attachments.Any())
             {
                 eMessageBoxes.ShowUnableSetAllowCopyDueToAttachmentsWindow();
                 Cancel = true;
@@ -292,7 +291,7 @@ namespace DesktopApp.ViewModels.EmailComposing
         }
         private void RestrictionsPage_OnSetRestriction(eRestrictions _value)
         {
-            if (_value == eRestrictions.RESTRICT_COPY && CompleteFailReason == eUIComposeCompleteFailReason.FAIL_ADD_ATTACH_WITHOUT_COPY_RESTRICTION)
+            if (_value == eRestrictions.CAN_COPY && CompleteFailReason == eUIComposeCompleteFailReason.FAIL_ADD_ATTACH_WITHOUT_COPY_RESTRICTION)
             {
                 CompleteFailReason = eUIComposeCompleteFailReason.NONE;
             }
@@ -562,7 +561,7 @@ namespace DesktopApp.ViewModels.EmailComposing
             ToProperty.OnTabAction = OnUserTabAction;
             SubjectProperty.OnTabAction = OnUserTabAction;
 
-            if (!mailInfo.BundleTypeIsNew && mailInfo.Parent != null && (!mailInfo.Parent.Restrictions.HasFlag(eRestrictions.ALLOW_MOVE)))
+            if (!mailInfo.BundleTypeIsNew && mailInfo.Parent != null && (!mailInfo.Parent.Restrictions.HasFlag(eRestrictions.CAN_FORWARD)))
             {
                 ToProperty.IsEditable = false;
                 CCProperty.IsEditable = false;

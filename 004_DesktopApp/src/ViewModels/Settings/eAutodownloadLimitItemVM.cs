@@ -1,4 +1,4 @@
-using DesktopApp.Enums;
+using xClientInterfaces.Enums;
 using DesktopApp.Properties;
 using MVVM;
 using System;

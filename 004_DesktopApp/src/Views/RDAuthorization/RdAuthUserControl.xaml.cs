@@ -4,7 +4,6 @@ namespace DesktopApp.Views.RDAuthorization {
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using DesktopApp.Utils;
-    using DesktopApp.ViewModels.EmailAdd;
     
     
     /// <summary>

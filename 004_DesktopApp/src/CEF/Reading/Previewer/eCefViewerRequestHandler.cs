@@ -29,7 +29,7 @@ namespace DesktopApp.CEF.Reading.Previewer
             ref bool _disableDefaultHandling)
         {
 
-            if (_request.Url != null && _request.Url.StartsWith("http://pridetia.com/pdf_viewer.pdf"))
+            if (_request.Url != null && _request.Url.StartsWith(eCefUri.CEF_PDF_DUMMY_URL))
             {
                 return pdfResourceHandler;
             }

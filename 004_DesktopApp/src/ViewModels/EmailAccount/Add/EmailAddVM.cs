@@ -65,7 +65,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
         {
             switch (emailServiceType)
             {
-                case eEmailServiceType.CUSTOM:
+                case eEmailServiceType.SMTP_IMAP:
                     Page = new eEmailCredentialsPageVM(Email, RequestSetCredentials)
                     {
                         IsWaitingUser = true,
@@ -77,9 +77,8 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
                         IsWaitingUser = true,
                     };
                     break;
-                case eEmailServiceType.OUTLOOK:
-                case eEmailServiceType.OFFICE:
-                case eEmailServiceType.GMAIL:
+                case eEmailServiceType.MS_GRAPH:
+                case eEmailServiceType.GSUITE:
                 default:
                     break;
             }
@@ -94,47 +93,48 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
 
             switch (e.CurrState)
             {
-                case eEAAddExecutorState.CHANGING_EMAIL:
-                case eEAAddExecutorState.GETTING_CREDENTIALS:
-                case eEAAddExecutorState.OAUTH_AUTHENTICATOR_CONNECTING:
-                case eEAAddExecutorState.CHECKING_USER_AUTH_DATA:
-                case eEAAddExecutorState.SMTP_SENDER_VALIDATING:
-                case eEAAddExecutorState.CHECKING_CREDENTIALS:
-                case eEAAddExecutorState.AUTHORIZING:
+                case eEAAddExecutorState.START:
+                case eEAAddExecutorState.SEARCH_CONNECTION_SETTINGS:
+                case eEAAddExecutorState.CHECKING_CONNECTION_SETTINGS_IMAP:
+                case eEAAddExecutorState.CHECKING_CONNECTION_SETTINGS_SMTP:
+                case eEAAddExecutorState.CHECKING_EWS_URL:
+                case eEAAddExecutorState.SETUP_VALID_NAME_OR_PASSWORD:
+                case eEAAddExecutorState.CHECKING_NAME_PASSWORD:
+                case eEAAddExecutorState.STORING:
+                case eEAAddExecutorState.WAIT_FOR_CONNECTION_STATE_HANDLERS:
+                case eEAAddExecutorState.SETUP_CONNECTION_STATE_HANDLERS:
+                case eEAAddExecutorState.SEARCH_RD_SERVICES:
                     OnAddExecutorStateProcessing(e.CurrState);
                     break;
-                case eEAAddExecutorState.CHECKING_IMAP_CONFIGURATION:
+                case eEAAddExecutorState.WAIT_FOR_CONNECTION_SETTINGS_IMAP:
                     OnAddExecutorStateWaitImap(e);
                     break;
-                case eEAAddExecutorState.CHECKING_SMPTP_CONFIGURATION:
+                case eEAAddExecutorState.WAIT_FOR_CONNECTION_SETTINGS_SMTP:
                     OnAddExecutorStateWaitSmtp(e);
                     break;
-                case eEAAddExecutorState.WAITING_CREDENTIALS:
+                case eEAAddExecutorState.WAIT_FOR_VALID_NAME_OR_PASSWORD:
                     OnAddExecutorStateWaitCredentials(e);
                     break;
-                case eEAAddExecutorState.SETTING_UP_OAUTH:
+                case eEAAddExecutorState.CONNECTING_OAUTH2_SERVICE:
                     OnAddExecutorStateConenctingOAuth(e.CurrState);
                     break;
-                case eEAAddExecutorState.WAITING_USER_AUTHORIZATION:
+                case eEAAddExecutorState.WAIT_USER_AUTH_TOKEN:
                     OnAddExecutorStateWaitUserAuthToken(e);
                     break;
-                case eEAAddExecutorState.CHECKING_OAUTH_USER_AUTH_DATA:
+                case eEAAddExecutorState.CHECKING_USER_AUTH_TOKEN:
                     OnAddExecutorStateCheckingUserAuthToken(e.CurrState);
                     break;
-                case eEAAddExecutorState.WAITING_FOR_START_LOGIN_AFTER_FAIL:
+                case eEAAddExecutorState.WAIT_FOR_START_LOGIN_AFTER_FAIL:
                     OnAddExecutorStateWaitForStartLoginAFterFail(e);
                     break;
-                case eEAAddExecutorState.WAITING_EWS_URL:
+                case eEAAddExecutorState.WAIT_FOR_EWS_URL:
                     OnAddExecutorStateWaitForEwsUrl(e);
                     break;
                 case eEAAddExecutorState.SUCCESS:
                     OnAddExecutorStateSuccess();
                     break;
-                case eEAAddExecutorState.EMAIL_CHANGING_CONFIRMATION:
-                case eEAAddExecutorState.NOT_RESPONDING:
-                case eEAAddExecutorState.RESTARTING:
-                case eEAAddExecutorState.ERROR:
-                case eEAAddExecutorState.NOT_BUSY:
+                case eEAAddExecutorState.CANCELLING:
+                case eEAAddExecutorState.CANCELLED:
                 default:
                     break;
             }
@@ -154,11 +154,11 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
             OnExecutorWaitState(e);
 
             eEmailConnectionFailReason _connectionFailReason = e.Error;
-            if(_connectionFailReason == eEmailConnectionFailReason.EMAIL_ALREADY_BOUND_WITH_ANOTHER_OAUTH_AUTH)
+            if(_connectionFailReason == eEmailConnectionFailReason.FAIL_BY_UNIQUE_CHECK)
             {
                 Page.Error = $"{Resources.Err_CannotAddEmail} {Resources.EAAddPage_ThisEmailAccountAlreadyAdded}";
             }
-            else if (addExecutor.ReceiverLoginFailReason != eEAAddAuthFailReason.USER_DENIED_AUTH_DATA_CHECK)
+            else if (addExecutor.ReceiverLoginFailReason != eEAAddAuthFailReason.AUTH_FAIL_BY_USER_CANCEL)
             {
                 Page.Error = $"{Resources.Err_CannotAddEmail} {addExecutor.ReceiverLoginFailReason.GetResource()}";
             }
@@ -247,7 +247,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
                 OpenCredentialsPage();
             }
 
-            if (emailServiceType == eEmailServiceType.CUSTOM)
+            if (emailServiceType == eEmailServiceType.SMTP_IMAP)
             {
                 ((eEmailCredentialsPageVM)Page).ShowAddInfo = true;
             }
@@ -280,8 +280,8 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
             navigator.EndProcess();
             Page.IsWaitingUser = true;
 
-            if (e.CurrState != eEAAddExecutorState.WAITING_USER_AUTHORIZATION
-                && e.CurrState != eEAAddExecutorState.WAITING_FOR_START_LOGIN_AFTER_FAIL)
+            if (e.CurrState != eEAAddExecutorState.WAIT_USER_AUTH_TOKEN
+                && e.CurrState != eEAAddExecutorState.WAIT_FOR_START_LOGIN_AFTER_FAIL)
             {
                 Page.Error = e.CurrState.GetResource();
             }
@@ -322,7 +322,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
                 domainName = _ewsPageVM.DomainName;
             }
 
-            if (addExecutor != null && addExecutor.State == eEAAddExecutorState.WAITING_CREDENTIALS)
+            if (addExecutor != null && addExecutor.State == eEAAddExecutorState.WAIT_FOR_VALID_NAME_OR_PASSWORD)
             {
                 eEAExecutorAddSetupStartResult _result = addExecutor.SetupRequisites(_page.Email, _page.Password, domainName);
                 if (!IsSuccess(_result))
@@ -331,7 +331,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
                     return;
                 }
             }
-            else if (addExecutor != null && addExecutor.State == eEAAddExecutorState.WAITING_EWS_URL)
+            else if (addExecutor != null && addExecutor.State == eEAAddExecutorState.WAIT_FOR_EWS_URL)
             {
                 var _ewsPageVM = (eEmailCredentialsEWSPageVM)_page;
                 eEAExecutorAddSetupStartResult _result = addExecutor.SetupEWSUrl(_ewsPageVM.ServerAddress);

@@ -1,5 +1,4 @@
 using DesktopApp.Commands;
-using DesktopApp.ViewModels.TextFormatting;
 using MVVM;
 using System;
 using System.Windows.Input;

@@ -1,6 +1,5 @@
 using DesktopApp.Enums;
 using DesktopApp.Extensions;
-using DesktopApp.Services.Implementation.StealthNet;
 using DesktopApp.Services.Singleton;
 using DesktopApp.Utils;
 using DesktopApp.ViewModels.RD.Authorization;
@@ -171,6 +170,18 @@ namespace DesktopApp.ViewModels.RD.Add
                 account?.ResetRdAccounts();
                 // сменим страницу добавления почты
                 Stage = eRdAddStage.AUTH;
+            }
+            // не добавился - вернем ввод и покажем ошибку
+            else if (r.IsComplete)
+            {
+                if (!predefinedService)
+                {
+                    ChooseServiceDataContext.IsWaitingUser = true;
+                }
+                ChooseServiceDataContext.IsProceedEnabled = true;
+                ChooseServiceDataContext.ErrorText = r.Result == eRDAAddExecutorResult.FAIL_BY_SERVICE_SERVICE_NOT_FOUND
+                    ? Properties.Resources.Process_ES_SERVICE_NOT_FOUND
+                    : Properties.Resources.Localization_AnErrorHasOccured;
             }
         }
 

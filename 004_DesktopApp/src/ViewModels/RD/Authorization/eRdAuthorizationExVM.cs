@@ -1,7 +1,6 @@
 using DesktopApp.Enums;
 using DesktopApp.Extensions;
 using DesktopApp.Navigation;
-using DesktopApp.Services.Implementation.StealthNet;
 using DesktopApp.Utils;
 using MVVM;
 using System;

@@ -17,5 +17,12 @@ namespace DesktopApp.Views.EmailAccount.Edit {
         public EAEditImapSmtp() {
             this.InitializeComponent();
         }
+        
+        /// <summary>
+        /// A PasswordBox can't be bound: the typed password goes to the view model.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e) {
+            ((DesktopApp.ViewModels.EAEditingVM)this.DataContext).Password = ((PasswordBox)sender).Password;
+        }
     }
 }

@@ -5,7 +5,6 @@ namespace DesktopApp.Views.EmailAdd.Pages {
     using System.Windows.Controls;
     using System.Windows.Navigation;
     using DesktopApp.Utils;
-    using DesktopApp.ViewModels.EmailAdd;
     
     
     /// <summary>
@@ -26,6 +25,15 @@ namespace DesktopApp.Views.EmailAdd.Pages {
         /// <param name="e">Объект класса<seealso cref="RequestNavigateEventArgs"/>c описанием переменных</param>
         private void Hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e) {
             eProcessUtils.TryStart(e.Uri.AbsoluteUri);
+        }
+
+        /// <summary>
+        /// PasswordBox_PasswordChanged: a PasswordBox has no bindable password, so it is passed on to the view model here.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e) {
+            if (this.DataContext is DesktopApp.ViewModels.EmailAccount.Add.eEmailCredentialsPageVM _vm) {
+                _vm.Password = ((PasswordBox)sender).Password;
+            }
         }
     }
 }

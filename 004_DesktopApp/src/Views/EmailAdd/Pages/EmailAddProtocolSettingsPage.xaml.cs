@@ -2,9 +2,7 @@ namespace DesktopApp.Views.EmailAdd.Pages {
     using System.CodeDom.Compiler;
     using System.Windows;
     using System.Windows.Controls;
-    using DesktopApp.Common.Email.MailServer;
     using DesktopApp.ViewModels;
-    using DesktopApp.ViewModels.EmailAdd;
     
     
     /// <summary>

@@ -3,6 +3,7 @@ namespace DesktopApp.Views.RDAuthorization.Pages {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
+    using DesktopApp.ViewModels.RD.Authorization;
     
     
     /// <summary>
@@ -14,6 +15,13 @@ namespace DesktopApp.Views.RDAuthorization.Pages {
         /// </summary>
         public RdAuthCheckPasswordPage() {
             this.InitializeComponent();
+        }
+
+        // PasswordBox не поддерживает привязку пароля - передаем его в модель сами
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e) {
+            if (this.DataContext is eCheckPasswordPageVM vm) {
+                vm.Password = ((PasswordBox)sender).Password;
+            }
         }
     }
 }

@@ -3,6 +3,7 @@ namespace DesktopApp.Views.RDAuthorization.Pages {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
+    using DesktopApp.ViewModels.RD.Authorization;
     
     
     /// <summary>
@@ -15,6 +16,14 @@ namespace DesktopApp.Views.RDAuthorization.Pages {
         /// </summary>
         public RdAuthSetPasswordPage() {
             this.InitializeComponent();
+        }
+
+        // PasswordBox не поддерживает привязку пароля - передаем его в модель сами
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e) {
+            if (this.DataContext is eSetPasswordPageVM vm) {
+                vm.Password = this.passwordBox.Password;
+                vm.PasswordConfirmation = this.confirmationBox.Password;
+            }
         }
     }
 }

@@ -2,9 +2,6 @@ namespace DesktopApp.Views.ShowSecureEmail.EmailOptionsPage {
     using System.CodeDom.Compiler;
     using System.Windows;
     using System.Windows.Controls;
-    using DesktopApp.Entities;
-    using DesktopApp.Exceptions;
-    using DesktopApp.ViewModels.ShowSecureEmail.EmailOptionsPage;
     
     
     /// <summary>

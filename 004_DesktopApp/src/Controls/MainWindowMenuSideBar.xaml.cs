@@ -11,11 +11,11 @@ using System.Windows.Input;
 namespace DesktopApp.Controls;
 
 /// <summary>
-/// Interaction logic for MainWindowAccountsSideBar.xaml
+/// Interaction logic for MainWindowMenuSideBar.xaml
 /// </summary>
-public partial class MainWindowAccountsSideBar : UserControl
+public partial class MainWindowMenuSideBar : UserControl
 {
-    public MainWindowAccountsSideBar() {
+    public MainWindowMenuSideBar() {
         InitializeComponent();
     }
 
@@ -26,7 +26,7 @@ public partial class MainWindowAccountsSideBar : UserControl
 
     public static readonly DependencyProperty IsFullModeProperty =
         DependencyProperty.Register("IsFullMode", typeof(bool),
-            typeof(MainWindowAccountsSideBar), new UIPropertyMetadata(true, IsFullModePropertyChange));
+            typeof(MainWindowMenuSideBar), new UIPropertyMetadata(true, IsFullModePropertyChange));
 
     public bool IsBarPopup {
         get { return (bool)GetValue(IsBarPopupProperty); }
@@ -37,7 +37,7 @@ public partial class MainWindowAccountsSideBar : UserControl
 
     public static readonly DependencyProperty IsBarPopupProperty =
         DependencyProperty.Register("IsBarPopup", typeof(bool),
-            typeof(MainWindowAccountsSideBar), new UIPropertyMetadata(false));
+            typeof(MainWindowMenuSideBar), new UIPropertyMetadata(false));
 
     public BAR_POPUP_TYPE PopupType {
         get { return (BAR_POPUP_TYPE)GetValue(PopupTypeProperty); }
@@ -50,7 +50,7 @@ public partial class MainWindowAccountsSideBar : UserControl
     /// </summary>
     private static readonly DependencyPropertyKey PopupTypePropertyKey =
         DependencyProperty.RegisterReadOnly("PopupType", typeof(BAR_POPUP_TYPE),
-            typeof(MainWindowAccountsSideBar), new FrameworkPropertyMetadata(BAR_POPUP_TYPE.NONE));
+            typeof(MainWindowMenuSideBar), new FrameworkPropertyMetadata(BAR_POPUP_TYPE.NONE));
 
     public static readonly DependencyProperty PopupTypeProperty =
         PopupTypePropertyKey.DependencyProperty;
@@ -73,7 +73,7 @@ public partial class MainWindowAccountsSideBar : UserControl
     private static void IsFullModePropertyChange(DependencyObject d,
         DependencyPropertyChangedEventArgs e
     ) {
-        ((MainWindowAccountsSideBar)d).IsFullModePropertyChange(e);
+        ((MainWindowMenuSideBar)d).IsFullModePropertyChange(e);
     }
 
     private void IsFullModePropertyChange(DependencyPropertyChangedEventArgs e) {
@@ -98,5 +98,17 @@ public partial class MainWindowAccountsSideBar : UserControl
     ) {
         PopupType = BAR_POPUP_TYPE.FOLDERS;
         IsBarPopup = true;
+    }
+
+    /// <summary>
+    /// The window hides the bar while it lives in the tray; an open popup closes with it.
+    /// </summary>
+    public void HideSideBar() {
+        IsBarPopup = false;
+        Visibility = Visibility.Collapsed;
+    }
+
+    public void ShowSideBar() {
+        Visibility = Visibility.Visible;
     }
 }

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace DesktopApp
 {
-    class eWebBrowserHandler
+    class eWebBrowserIPCHandler
     {
         const Int32 BROWSER_IPC_PORT = 9991;
         const Int32 BROWSER_RESPONCE_TIMEOUT_MS = 5000;
@@ -33,7 +33,7 @@ namespace DesktopApp
         /// </summary>
         /// <param name="_args">Input application arguments</param>
         /// <returns>False if command not valid</returns>
-        internal static Boolean TryHandle(String[] _args)
+        internal Boolean TryHandle(String[] _args)
         {
             Boolean result = _args.Length > 0 && _args[0].StartsWith(BROWSER_CHECK_MESSAGEE);
             if (result)
