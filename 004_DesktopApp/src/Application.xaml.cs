@@ -319,7 +319,11 @@ namespace DesktopApp
                 // OnGotIPCLink takes no argument, so the link is stored in IPCLink before the
                 // call.
                 IPCLink = _link;
-                MainStartWindow.OnGotIPCLink();
+                // Before the main window exists, the link waits in IPCLink for LaunchAppWithClient.
+                if (TryGetService<IWindowService>()?.MainVM != null)
+                {
+                    MainStartWindow.OnGotIPCLink();
+                }
             });
         }
 

@@ -21,6 +21,7 @@ namespace DesktopApp
 
 		private readonly WINBIO_BIOMETRIC_TYPE type;
 		private eBioState state;
+		private eBioUnavailableReason unavailableReason;
 		private int failCount;
 
 		public event Action<eBioState, eBioState> OnStateChanged;
@@ -30,10 +31,22 @@ namespace DesktopApp
 		{
 			type = _type;
 			// без считывателя проверка недоступна
-			state = BiometricUnits.Count(type) > 0 ? eBioState.WAIT_ROUTINE : eBioState.UNAVAILABLE;
+			if (BiometricUnits.Count(type) > 0)
+			{
+				state = eBioState.WAIT_ROUTINE;
+				unavailableReason = eBioUnavailableReason.NONE;
+			}
+			else
+			{
+				state = eBioState.UNAVAILABLE;
+				unavailableReason = eBioUnavailableReason.NO_SENSORS;
+			}
 		}
 
 		public eBioState State => state;
+
+		// почему проверка недоступна (NONE - доступна)
+		public eBioUnavailableReason UnavailableReason => unavailableReason;
 
 		public static eBiometricExecutor Get(WINBIO_BIOMETRIC_TYPE _type)
 		{

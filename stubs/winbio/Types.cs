@@ -12,6 +12,7 @@ namespace winbio
         public enum HRESULT : uint
         {
             S_OK = 0,
+            E_FAIL = 0x80004005,
             WINBIO_E_NO_MATCH = 0x80098005,
         }
 
@@ -44,6 +45,16 @@ namespace winbio
         public static int Count(Types.WINBIO_BIOMETRIC_TYPE type)
         {
             return 0;
+        }
+
+        /// <summary>
+        /// Starts checking the user's finger on a reader of the given type; the result comes to
+        /// onResult once the finger has been read. No reader is rebuilt here, so nothing starts and
+        /// E_FAIL is returned.
+        /// </summary>
+        public static Types.HRESULT Verify(Types.WINBIO_BIOMETRIC_TYPE type, System.Action<eVerifyResult, Types.HRESULT> onResult)
+        {
+            return Types.HRESULT.E_FAIL;
         }
     }
 }

@@ -128,7 +128,7 @@ namespace xClientWithEmail
                 if (oauth)
                 {
                     SetState(eEAAddExecutorState.CONNECTING_OAUTH2_SERVICE);
-                    OAuthLoginURL = "https://oauth2.invalid/authorize?service=" + data.ServiceType + "&redirect_uri=http://localhost/oauth2";
+                    OAuthLoginURL = "https://oauth2.invalid/authorize?service=" + data.ServiceType + "&redirect_uri=http://localhost/oauth2/";
                     SetState(eEAAddExecutorState.WAIT_USER_AUTH_TOKEN);
                 }
                 else

@@ -401,6 +401,8 @@ namespace xClientInterfaces {
         event EventHandler<EAConnectionStateChangeEventArgs> SmtpConnectionStateChange;
 
         event EventHandler RDAccountsRefreshed;
+
+        event EventHandler<EA_ChangeSettingsStateChangeEventHandlerArgs> ChangeSettingsStateChange;
         #endregion Events 
 
         #region Properties (11) 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using xClientInterfaces;
+using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 
 namespace ControlsLibrary
 {

@@ -23,7 +23,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Controls;
 using System.Windows.Input;
 using xClientInterfaces;
@@ -73,8 +72,6 @@ namespace DesktopApp.ViewModels
         private readonly iEmailAccounts accounts;
         private readonly iEmailAccount account;
         private readonly iRDAccounts rdAccounts;
-        private readonly EventInfo changeSettingsEvent;
-        private readonly EventHandler<EA_ChangeSettingsStateChangeEventHandlerArgs> changeSettingsHandler;
         private iRDAccount loggingOutAccount;
         private string password;
         private string errorText;
@@ -94,11 +91,7 @@ namespace DesktopApp.ViewModels
             account.RDAccountsRefreshed += Account_RDAccountsRefreshed;
             rdAccounts.RemoveComplete += RdAccounts_RemoveComplete;
 
-            // iEmailAccount names no event for the states of its change of settings; the account
-            // raises them as ChangeSettingsStateChange, whose arguments carry the executor.
-            changeSettingsEvent = account.GetType().GetEvent("ChangeSettingsStateChange");
-            changeSettingsHandler = Account_ChangeSettingsStateChange;
-            changeSettingsEvent?.AddEventHandler(account, changeSettingsHandler);
+            account.ChangeSettingsStateChange += Account_ChangeSettingsStateChange;
 
             using (iEmailConnectionSettings imap = account.IMAPSettings)
             {
@@ -187,7 +180,7 @@ namespace DesktopApp.ViewModels
             account.SetupSettingsComplete -= Account_SetupSettingsComplete;
             account.RDAccountsRefreshed -= Account_RDAccountsRefreshed;
             rdAccounts.RemoveComplete -= RdAccounts_RemoveComplete;
-            changeSettingsEvent?.RemoveEventHandler(account, changeSettingsHandler);
+            account.ChangeSettingsStateChange -= Account_ChangeSettingsStateChange;
 
             if (loggingOutAccount != null)
             {
@@ -437,12 +430,17 @@ namespace DesktopApp.ViewModels
         }
 
         /// <summary>
-        /// Brings this page back from a page opened here; the page left is cleared.
+        /// Brings this page back from a page opened here; the page left is cleared. Leaving closed
+        /// the save query, so unsaved settings get it back.
         /// </summary>
         private void ShowEditPage()
         {
             LoadRdAccounts();
             navigator.ShowPage(new EmailAccountSettingsPage(), this, true);
+            if (isSettingsChanged)
+            {
+                ShowSaveQuery();
+            }
         }
 
         private void AddRdAccount()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
-using client_with_email_interfaces;
 using DesktopApp.Commands;
 using DesktopApp.Navigation;
 using DesktopApp.Model;
@@ -13,7 +12,6 @@ using System.Windows.Controls;
 using DesktopApp.Extensions;
 using DesktopApp.Properties;
 using DesktopApp.Enums;
-using WpfUIHelpers.Extensions;
 using System.Windows;
 
 namespace DesktopApp.ViewModels
@@ -82,7 +80,7 @@ namespace DesktopApp.ViewModels
             }
         }
 
-        public SecureMailVMBase(INavigator _navigator, Action _goBack = null, string _email = null)
+        public SecureMailVMBase(INavigator _navigator, Action<object> _goBack = null, string _email = null)
             : base(_navigator, _goBack, _email)
         {
             EmailOptionsCommand = new RelayCommand((p) => { OnRequestEmailOptions(); });

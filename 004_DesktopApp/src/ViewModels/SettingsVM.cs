@@ -197,6 +197,12 @@ namespace DesktopApp.ViewModels
 
         #endregion
 
+        protected override void CleanUpManagedResources()
+        {
+            bioExecutor.Dispose();
+            base.CleanUpManagedResources();
+        }
+
         /// <summary>
         /// True when an attachment of this size is downloaded without asking, by the limit kept in
         /// the app's settings.

@@ -1481,10 +1481,10 @@ namespace DesktopApp.ViewModels
         {
             if (_status == eResourceDeliveryStatus.RECEIVED || _status == eResourceDeliveryStatus.RECALLED || _status == eResourceDeliveryStatus.RECALLED_DELAYED)
             {
-                return true;
+                return false;
             }
 
-            return false;
+            return true;
         }
 
         bool IsLoadingDeliveryInfoForAttachments()

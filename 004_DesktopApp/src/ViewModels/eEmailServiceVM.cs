@@ -1,4 +1,3 @@
-
 namespace DesktopApp.ViewModels
 {
     public class eEmailServiceVM : ViewModelBase

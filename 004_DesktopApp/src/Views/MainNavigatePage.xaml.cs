@@ -2,7 +2,7 @@
  * The main window's navigator: hosts the active page, a page laid over it (adorner), the progress
  * of a running process and a query with answer buttons. Showing a page gives it its view model and,
  * when asked, disposes the view model of the page it replaces. ActivePage changes are announced
- * through PropertyChanged. PageLoadedCommand runs once the navigator is loaded in its window.
+ * through PropertyChanged. PageLoadedCommand runs when the navigator is first loaded in its window.
  */
 using DesktopApp.Extensions;
 using DesktopApp.Navigation;
@@ -23,6 +23,7 @@ namespace DesktopApp.Views
 
         private FrameworkElement activePage;
         private object currentQueryKey;
+        private bool isPageLoadedHandled;
 
         public MainNavigatePage()
         {
@@ -117,7 +118,7 @@ namespace DesktopApp.Views
             adornerHost.Content = page;
             adornerHost.Visibility = page != null ? Visibility.Visible : Visibility.Collapsed;
 
-            if (oldPage != null && oldPage != page && oldPage.DataContext != viewModel)
+            if (oldPage != null && oldPage != page && oldPage.DataContext != viewModel && oldPage.DataContext != DataContext)
             {
                 (oldPage.DataContext as IDisposable)?.Dispose();
             }
@@ -129,7 +130,8 @@ namespace DesktopApp.Views
         /// </summary>
         private void ClearViewModel(FrameworkElement oldPage)
         {
-            if (oldPage.DataContext is IDisposable disposable)
+            // A page shown without a view model may still carry the window's one (MainVM).
+            if (oldPage.DataContext != DataContext && oldPage.DataContext is IDisposable disposable)
             {
                 ShowAdornerPage(null, null);
                 disposable.Dispose();
@@ -217,8 +219,23 @@ namespace DesktopApp.Views
 
         #endregion
 
+        /// <summary>
+        /// Runs PageLoadedCommand once, on the first load with no page shown yet: a page shown
+        /// before (a link handed on during start-up, a command while the window was hidden) stays.
+        /// </summary>
         private void MainNavigatePage_Loaded(object sender, RoutedEventArgs e)
         {
+            if (isPageLoadedHandled)
+            {
+                return;
+            }
+
+            isPageLoadedHandled = true;
+            if (ActivePage != null)
+            {
+                return;
+            }
+
             var command = PageLoadedCommand;
             if (command != null && command.CanExecute(null))
             {
@@ -236,7 +253,10 @@ namespace DesktopApp.Views
             pageHost.Content = null;
             ActivePage = null;
 
-            (oldPage?.DataContext as IDisposable)?.Dispose();
+            if (oldPage != null)
+            {
+                ClearViewModel(oldPage);
+            }
         }
     }
 }

@@ -4,7 +4,6 @@
  */
 using DesktopApp.Constants;
 using DesktopApp.ViewModels;
-using client_with_email_interfaces;
 using System.Windows;
 using System.Windows.Controls;
 

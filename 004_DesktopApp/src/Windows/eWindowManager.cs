@@ -82,6 +82,9 @@ namespace DesktopApp.Windows
         {
             isRequestCloseSplash = true;
             Thread.MemoryBarrier();
+
+            // No main window follows a closed splash, so the app ends instead of running on unseen.
+            Application.Current.Dispatcher.InvokeAsync(Application.Current.Shutdown);
         }
 
         void SplashScreen_RequestMinimize(object sender, EventArgs e)

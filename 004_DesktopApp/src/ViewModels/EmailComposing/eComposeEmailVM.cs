@@ -613,7 +613,7 @@ namespace DesktopApp.ViewModels.EmailComposing
                 return;
             SetPhoneNumberVM phoneNumbersVM = new SetPhoneNumberVM(OnCancelSettingPhoneNumbers, OnApplySettingPhoneNumbers, ComposeControl.RdAccount.SupportedCountries);
             phoneNumbersVM.InitExternals(new HashSet<string>(ComposeControl.ExternalRecipiens));
-            navigator.ShowPage(new SetPhoneNumbersPage(), phoneNumbersVM);
+            navigator.ShowPage(new SetPhoneNumbersPage(), phoneNumbersVM, false);
         }
         private bool OnRequestSetPhoneNumber(List<eSetPhoneNumberItemVM> _items)
         {
@@ -1617,6 +1617,7 @@ namespace DesktopApp.ViewModels.EmailComposing
                 localizator.CultureChanged -= Instance_CultureChanged;
             }
             DisposeBrowserBasedAuthorizer();
+            ClosePopOutWindow();
             if(lockedVM is not null)
             {
                 CloseLockedPage();
