@@ -104,9 +104,13 @@ namespace DesktopApp.Windows
                 isLoaded = false;
             }
 
-            if (isCancelledByUser)
+            if (!isLoaded)
             {
                 DisposeViewer();
+            }
+
+            if (isCancelledByUser)
+            {
                 return false;
             }
 

@@ -431,7 +431,8 @@ namespace DesktopApp.Windows
 
         internal static bool CheckStartHidden()
         {
-            string[] args = Environment.CommandLine.Split(' ');
+            // Parsed like the shell does, so a program path with spaces stays one item.
+            string[] args = Environment.GetCommandLineArgs();
             if (args != null && args.Length > 1)
             {
                 if (args[1].StartsWith(CMD_VERSION))
