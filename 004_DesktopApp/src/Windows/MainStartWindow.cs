@@ -1071,6 +1071,7 @@ namespace DesktopApp.Windows
                 switch (p.SendState)
                 {
                     case SendStateEnum.RecipientsFailed:
+                    case SendStateEnum.RecipientsPhonesRequired:
                         message = new WSFailRecipientsMessage(
                             p.FailedRecipients.Select(r => new AddressInfo { Email = r.Email, State = r.State }));
                         break;
@@ -1078,6 +1079,8 @@ namespace DesktopApp.Windows
                         message = new WSObtainedLinkMessage(p.Subject, p.SentDate, p.ObtainedLink);
                         break;
                     default:
+                        // A send that ended otherwise (account, connection, sender) is answered as failed: no link.
+                        message = new WSObtainedLinkMessage(p.Subject, p.SentDate, null);
                         break;
                 }
             }
