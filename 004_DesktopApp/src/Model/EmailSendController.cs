@@ -315,7 +315,7 @@ namespace DesktopApp.Model
             // in the enum order, except those waiting for a phone number (NEED_PHONE_NUMBER comes
             // before VALID). Failed states are checked before need-phone states, so a mix of
             // both reports only the failed addresses.
-            var unready = mailSender.AddressesUnique.Any(a => a.State < eCryptomailAddressState.VALID && !a.State.IsNeedPhone());
+            var unready = mailSender.AddressesUnique.Any(a => a.State < eCryptomailAddressState.VALID && a.State != eCryptomailAddressState.NEED_PHONE_NUMBER);
             if (unready)
             {
                 return;

@@ -115,6 +115,44 @@ namespace DesktopApp.Views
             var textBox = (TextBox)sender;
             textBox.Loaded -= SubjectBox_Loaded;
             new eComposePropertyTabListenerBehaviour().Attach(textBox);
+            FollowIsFocused(textBox);
+        }
+
+        /// <summary>
+        /// The input box of a recipient field (eAddresseeInputCombobox handles its Tab key itself).
+        /// </summary>
+        private void AddresseeBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            var textBox = (TextBox)sender;
+            textBox.Loaded -= AddresseeBox_Loaded;
+            FollowIsFocused(textBox);
+        }
+
+        /// <summary>
+        /// The field turned typed addresses into addressees and left the rest: typing goes on at its end.
+        /// </summary>
+        private void AddresseeBox_TargetUpdated(object sender, System.Windows.Data.DataTransferEventArgs e)
+        {
+            var textBox = (TextBox)sender;
+            textBox.CaretIndex = textBox.Text.Length;
+        }
+
+        /// <summary>
+        /// Focuses the field's box whenever its view model is asked to take focus (IFocusable.Focus).
+        /// </summary>
+        private static void FollowIsFocused(TextBox _textBox)
+        {
+            if (!(_textBox.DataContext is ComposeMailPropertyVM property))
+                return;
+
+            property.PropertyChanged += (s, a) =>
+            {
+                if (a.PropertyName == nameof(ComposeMailPropertyVM.IsFocused) && property.IsFocused)
+                    _textBox.Focus();
+            };
+
+            if (property.IsFocused)
+                _textBox.Focus();
         }
 
         #region View model

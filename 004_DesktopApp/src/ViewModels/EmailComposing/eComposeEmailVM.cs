@@ -1414,7 +1414,8 @@ namespace DesktopApp.ViewModels.EmailComposing
         public ICommand CancelSendingCommand { get; private set; }
         public ICommand RemoveErrorCommand { get; private set; }
         public eComposeMailTextFormattingVM TextFormatDataContext { get; private set; }
-        public bool IsInline { get; private set; }
+        public bool IsInline { get => isInline; private set => SetProperty(ref isInline, value); }
+        private bool isInline;
         public string EmailTypeUid { get; private set; }
         internal IEditableBrowser Browser { get; private set; }
         public EmailAccountVM EmailAccount { get; private set; }
