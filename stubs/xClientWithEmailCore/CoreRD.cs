@@ -100,6 +100,14 @@ namespace xClientWithEmail
         public eRegistrationStatus RegistrationStatus => User == null ? eRegistrationStatus.OFF : eRegistrationStatus.ON;
         public eUserType UserType => User == null ? eUserType.UNKNOWN : eUserType.INTERNAL;
 
+        /// <summary>The countries whose phone numbers the stand-in service takes for external recipients:
+        /// {calling code, country code}.</summary>
+        public static readonly string[][] SupportedCountries =
+        {
+            new[] { "1", "US" }, new[] { "44", "GB" }, new[] { "49", "DE" }, new[] { "33", "FR" },
+            new[] { "39", "IT" }, new[] { "34", "ES" }, new[] { "31", "NL" }, new[] { "380", "UA" },
+        };
+
         /// <summary>The stand-in service has no read-only or dropped-out mode.</summary>
         public eRDServiceMode ServiceMode => eRDServiceMode.WEBSERVICE;
 

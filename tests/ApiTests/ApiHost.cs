@@ -69,7 +69,8 @@ namespace ApiTests
         {
             Client.EmailAccounts.AddSimple(eEmailServiceType.SMTP_IMAP, email, email, password, false, string.Empty);
             iEAAddExecutor executor = null;
-            Client.EmailAccounts.AddingStateChange += (s, e) => executor = e.Executor;
+            // The app takes the add executor from the event's sender.
+            Client.EmailAccounts.AddingStateChange += (s, e) => executor = (iEAAddExecutor)s;
             Pump();
             executor.SetupIMAPSettings(Manager.CreateEmailConnectionSettings("imap.example.org", 993, eConnectionEncryption.SSL_OR_TLS), email);
             Pump();

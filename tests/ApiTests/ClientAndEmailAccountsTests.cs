@@ -111,6 +111,33 @@ namespace ApiTests
         }
 
         [Fact]
+        public void Changed_settings_are_reported_on_the_account_and_a_bad_password_fails()
+        {
+            using (var host = new ApiHost())
+            {
+                iEmailAccount account = host.AddAccount("frank@example.org");
+                var states = new System.Collections.Generic.List<EA_ChangeSettingsStateChangeEventHandlerArgs>();
+                bool completed = false;
+                account.ChangeSettingsStateChange += (s, e) => states.Add(e);
+                account.SetupSettingsComplete += (s, e) => completed = true;
+                var imap = host.Manager.CreateEmailConnectionSettings("imap2.example.org", 993, eConnectionEncryption.SSL_OR_TLS);
+                var smtp = host.Manager.CreateEmailConnectionSettings("smtp2.example.org", 465, eConnectionEncryption.SSL_OR_TLS);
+
+                Assert.Equal(eEASettingsSetupStartResult.SUCCESS, account.SetupSettings("", imap, smtp));
+                host.Pump();
+                Assert.Equal(eEAChangeSettingsExecutorState.FAIL, states.Last().CurrState);
+                Assert.Equal(eEAChangeSettingsExecutorFailReason.FAIL_PASSWORD_INVALID, states.Last().Error);
+                Assert.False(completed);
+
+                Assert.Equal(eEASettingsSetupStartResult.SUCCESS, account.SetupSettings("new-secret", imap, smtp));
+                host.Pump();
+                Assert.Equal(eEAChangeSettingsExecutorState.SUCCESS, states.Last().CurrState);
+                Assert.True(completed);
+                Assert.Equal("new-secret", account.Password);
+            }
+        }
+
+        [Fact]
         public void Remove_ends_with_its_completion_event()
         {
             using (var host = new ApiHost())

@@ -1,7 +1,8 @@
 /*
  * The wrapper's own types that the C++/CLI half held: the listener interfaces that the core calls
- * back through, the event args it builds for them, the logger counters and the dummy log manager,
- * and the holders that own a native core object (or a listener's registration) and release it.
+ * back through, the event args it builds for them, a country's phone code, the logger counters and
+ * the dummy log manager, and the holders that own a native core object (or a listener's
+ * registration) and release it.
  */
 namespace xClientWithEmailAPI
 {
@@ -62,6 +63,21 @@ namespace xClientWithEmailAPI
     internal class RDRemoveCompleteEventArgs : RDEventArgs
     {
         public RDRemoveCompleteEventArgs(string service) : base(service) { }
+    }
+
+    internal class eCountryPhoneCode : iCountryPhoneCode
+    {
+        public eCountryPhoneCode(string callingCode, string countryCode)
+        {
+            CallingCode = callingCode;
+            CountryCode = countryCode;
+        }
+
+        public string CallingCode { get; }
+
+        public string CountryCode { get; }
+
+        public void Dispose() { }
     }
 
     internal class FindRdAccountPredicate

@@ -53,8 +53,9 @@ namespace xClientWithEmailAPI
 
 		public virtual IEnumerable<sUserServiceDomain> UserDomains => Core.UserDomains;
 
-		/// <summary>The stand-in service sends no text messages, so it supports no phone countries.</summary>
-		public virtual IEnumerable<iCountryPhoneCode> SupportedCountries => Enumerable.Empty<iCountryPhoneCode>();
+		/// <summary>The countries whose phone numbers the service takes for external recipients.</summary>
+		public virtual IEnumerable<iCountryPhoneCode> SupportedCountries =>
+			CoreRDAccount.SupportedCountries.Select(c => (iCountryPhoneCode)new eCountryPhoneCode(c[0], c[1])).ToList();
 
 		public virtual iRDAuthorizationExecutor GetAuthorizingExecutor()
 		{

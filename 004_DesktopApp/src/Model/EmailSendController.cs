@@ -288,7 +288,7 @@ namespace DesktopApp.Model
         /// isSetuping is set first so that sender state changes raised during setup do not start a
         /// second setup. Addresses are deduplicated across To, Cc and Bcc in that order, so an
         /// address listed in both To and Cc is added only as To. While any address is still
-        /// Unknown, this returns and address state events drive ContinueSend.
+        /// UNDEFINED, this returns and address state events drive ContinueSend.
         /// </summary>
         void ContinueMailSetup()
         {
@@ -345,8 +345,8 @@ namespace DesktopApp.Model
             var allReady = mailSender.AddressesUnique.All(a => a.State == eCryptomailAddressState.VALID);
             if (allReady)
             {
-                // Success is reported later, through the sender's Completed state. A start result
-                // other than OK completes immediately with SendState still InProcess.
+                // Success is reported later, through the sender's EMAIL_SENT state. A start result
+                // other than SUCCESS completes immediately with SendState still InProcess.
                 sendStartResult = mailSender.Send();
 
                 if (sendStartResult != eCryptomailSendStartResult.SUCCESS)
@@ -356,8 +356,8 @@ namespace DesktopApp.Model
             }
             else
             {
-                // Reached when every address is at or past Ready and none is failed or needs a
-                // phone, yet some are not exactly Ready. Those addresses are reported as failed.
+                // Reached when every address is at or past VALID and none is failed or needs a
+                // phone, yet some are not exactly VALID. Those addresses are reported as failed.
                 FailedRecipients = mailSender.AddressesUnique
                     .Where(a => a.State != eCryptomailAddressState.VALID);
                 SendState = SendStateEnum.RecipientsFailed;
@@ -432,7 +432,7 @@ namespace DesktopApp.Model
 
             if (e.CurrState == eCSendExecutorState.EMAIL_SENT)
             {
-                // Local time at the moment the sender reports Completed.
+                // Local time at the moment the sender reports EMAIL_SENT.
                 this.SentDate = DateTime.Now;
 
                 SendState = SendStateEnum.Success;
@@ -456,7 +456,7 @@ namespace DesktopApp.Model
             Logger.Debug(string.Format("sender_LinkObtained(Id:{0}, Link:{1})", e.Id, e.Link));
 
             // The link is only stored. It is visible to the callback only if it arrives before
-            // Completed, because Complete unsubscribes this handler.
+            // EMAIL_SENT, because Complete unsubscribes this handler.
             this.ObtainedLink = e.Link;
         }
 
