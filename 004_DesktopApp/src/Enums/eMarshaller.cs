@@ -34,6 +34,8 @@ namespace DesktopApp.Enums
         {
             switch(_numberSetResult)
             {
+                case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_PHONE_NUMBER_FIXED_LINE:
+                    return eSetPhoneNumberFailReason.FAIL_BY_SERVICE_PHONE_NUMBER_FIXED_LINE;
                 case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_TEMPORARY_INVALID:
                     return eSetPhoneNumberFailReason.FAIL_BY_SERVICE_TEMPORARY_INVALID;
                 case eUserPhoneNumberSetResult.FAIL_BY_SERVICE_PHONE_NUMBER_INVALID:
@@ -51,6 +53,8 @@ namespace DesktopApp.Enums
         {
             switch (_result)
             {
+                case eUserCheckResult.FAIL_BY_USER_NOT_FOUND:
+                    return eUIRecipientCheckFailReason.UNKNOWN_INTERNAL_USER;
                 case eUserCheckResult.FAIL_BY_SERVICE_TEMPORARY_INVALID:
                     return eUIRecipientCheckFailReason.FAIL_BY_SERVICE_TEMPORARY_INVALID;
                 case eUserCheckResult.FAIL_BY_SERVICE_EMAIL_INVALID:
