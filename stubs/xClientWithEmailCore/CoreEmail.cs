@@ -212,7 +212,7 @@ namespace xClientWithEmail
                 string code = QueryValue(url, "code"), email = QueryValue(url, "email");
                 if (string.IsNullOrEmpty(code) || !CoreEmailAccounts.IsValidEmail(email))
                 {
-                    Fail(eEAAddAuthFailReason.AUTH_FAIL_BY_INVALID_CREDENTIALS, eEAAddExecutorState.WAIT_USER_AUTH_TOKEN);
+                    Fail(eEAAddAuthFailReason.AUTH_FAIL_BY_INVALID_CREDENTIALS, eEAAddExecutorState.WAIT_FOR_START_LOGIN_AFTER_FAIL);
                     return;
                 }
                 data.Email = email;
@@ -264,7 +264,7 @@ namespace xClientWithEmail
             if (!accounts.Store(data))
             {
                 Error = eEmailConnectionFailReason.FAIL_BY_UNIQUE_CHECK;
-                Fail(eEAAddAuthFailReason.AUTH_FAIL_BY_EMAIL_MISMATCH, eEAAddExecutorState.CANCELLED);
+                Fail(eEAAddAuthFailReason.AUTH_FAIL_BY_EMAIL_MISMATCH, eEAAddExecutorState.WAIT_FOR_START_LOGIN_AFTER_FAIL);
                 return;
             }
             Error = eEmailConnectionFailReason.FAIL_UNKNOWN;

@@ -104,7 +104,8 @@ namespace xClientWithEmail
             out CoreChangeSettingsExecutor executor)
         {
             executor = null;
-            if (receiver == null || sender == null) return eEASettingsSetupStartResult.FAIL_PARAMETERS;
+            // An Exchange (EWS) account has no IMAP/SMTP settings: it is given none and keeps its EWS URL.
+            if (Data.ServiceType != eEmailServiceType.EWS && (receiver == null || sender == null)) return eEASettingsSetupStartResult.FAIL_PARAMETERS;
             executor = new CoreChangeSettingsExecutor(client, this, password, receiver, sender);
             return eEASettingsSetupStartResult.SUCCESS;
         }
@@ -122,12 +123,20 @@ namespace xClientWithEmail
             Listeners = new Listeners<CoreStateChange<eEAChangeSettingsExecutorState, eEAChangeSettingsExecutorFailReason>>(client);
             client.Post(() =>
             {
-                SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_IMAP_START);
-                SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_IMAP_PROCESS);
-                if (!receiver.IsValid) { Fail(eEAChangeSettingsExecutorFailReason.FAIL_IMAP_SETTINGS_INVALID); return; }
-                SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_SMTP_START);
-                SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_SMTP_PROCESS);
-                if (!sender.IsValid) { Fail(eEAChangeSettingsExecutorFailReason.FAIL_SMTP_SETTINGS_INVALID); return; }
+                if (account.Data.ServiceType == eEmailServiceType.EWS)
+                {
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_EWS_URL_START);
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_EWS_URL_PROCESS);
+                }
+                else
+                {
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_IMAP_START);
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_IMAP_PROCESS);
+                    if (!receiver.IsValid) { Fail(eEAChangeSettingsExecutorFailReason.FAIL_IMAP_SETTINGS_INVALID); return; }
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_SMTP_START);
+                    SetState(eEAChangeSettingsExecutorState.CHECKING_CONNECTION_SETTINGS_SMTP_PROCESS);
+                    if (!sender.IsValid) { Fail(eEAChangeSettingsExecutorFailReason.FAIL_SMTP_SETTINGS_INVALID); return; }
+                }
                 if (string.IsNullOrEmpty(password)) { Fail(eEAChangeSettingsExecutorFailReason.FAIL_PASSWORD_INVALID); return; }
                 SetState(eEAChangeSettingsExecutorState.SETUP_SETTINGS_START);
                 SetState(eEAChangeSettingsExecutorState.SETUP_SETTINGS_PROCESS);

@@ -210,7 +210,7 @@ namespace DesktopApp.Views
         }
 
         /// <summary>
-        /// The button's own command has run; the answer is announced with the query's key.
+        /// Click comes before the button's own command runs, so the answer still carries the query's key.
         /// </summary>
         private void QueryButton_Click(object sender, RoutedEventArgs e)
         {

@@ -1,7 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Interop;
+using System.Windows.Markup;
 using System.Windows.Media;
 using xWinInterop;
 
@@ -12,10 +15,36 @@ namespace WpfUIHelpers.Windows
     /// WM_NCHITTEST HitTest tells which part of the window the mouse is on, so the content's top
     /// strip moves the window and its edges resize it. A subclass overrides HitTest to leave
     /// parts of that strip to its own controls. A minimize from the system (taskbar, system menu,
-    /// keyboard) goes through Minimize, which a subclass can override.
+    /// keyboard) goes through Minimize, which a subclass can override. Since Windows draws no
+    /// caption buttons either, the template lays minimize, maximize and close buttons over the
+    /// content's top-right corner.
     /// </summary>
     public class eFluentWindow : Window
     {
+        private const string CAPTION_BUTTONS = "PART_CaptionButtons";
+        private const string TEMPLATE =
+            "<ControlTemplate TargetType='Window' xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'>" +
+            "<Border Background='{TemplateBinding Background}' BorderBrush='{TemplateBinding BorderBrush}' BorderThickness='{TemplateBinding BorderThickness}'><AdornerDecorator><Grid>" +
+            "<ContentPresenter />" +
+            "<StackPanel x:Name='" + CAPTION_BUTTONS + "' Orientation='Horizontal' HorizontalAlignment='Right' VerticalAlignment='Top'>" +
+            "<Button Width='46' Height='{x:Static SystemParameters.WindowCaptionHeight}' Focusable='False' Content='&#x2013;' Command='{x:Static SystemCommands.MinimizeWindowCommand}' />" +
+            "<Button Width='46' Height='{x:Static SystemParameters.WindowCaptionHeight}' Focusable='False' Content='&#x25A1;' Command='{x:Static SystemCommands.MaximizeWindowCommand}' />" +
+            "<Button Width='46' Height='{x:Static SystemParameters.WindowCaptionHeight}' Focusable='False' Content='&#x2715;' Command='{x:Static SystemCommands.CloseWindowCommand}' />" +
+            "</StackPanel></Grid></AdornerDecorator></Border></ControlTemplate>";
+
+        public eFluentWindow()
+        {
+            Template = (ControlTemplate)XamlReader.Parse(TEMPLATE);
+            // Minimize and close go through WM_SYSCOMMAND like the system menu's, so Minimize and
+            // OnClosing see them.
+            CommandBindings.Add(new CommandBinding(SystemCommands.MinimizeWindowCommand, (s, e) => SystemCommands.MinimizeWindow(this), (s, e) => e.CanExecute = ResizeMode != ResizeMode.NoResize));
+            CommandBindings.Add(new CommandBinding(SystemCommands.MaximizeWindowCommand, (s, e) =>
+            {
+                if (WindowState == WindowState.Maximized) SystemCommands.RestoreWindow(this); else SystemCommands.MaximizeWindow(this);
+            }, (s, e) => e.CanExecute = ResizeMode == ResizeMode.CanResize || ResizeMode == ResizeMode.CanResizeWithGrip));
+            CommandBindings.Add(new CommandBinding(SystemCommands.CloseWindowCommand, (s, e) => SystemCommands.CloseWindow(this)));
+        }
+
         public IntPtr Handle => new WindowInteropHelper(this).Handle;
 
         protected override void OnSourceInitialized(EventArgs e)
@@ -67,6 +96,10 @@ namespace WpfUIHelpers.Windows
                 if (right)
                     return WinUser.HT.RIGHT;
             }
+
+            // The caption buttons take their own clicks.
+            if (GetTemplateChild(CAPTION_BUTTONS) is UIElement buttons && VisualTreeHelper.HitTest(buttons, TranslatePoint(_mouseToWindowPos, buttons)) != null)
+                return WinUser.HT.CLIENT;
 
             return _mouseToWindowPos.Y < SystemParameters.WindowCaptionHeight ? WinUser.HT.CAPTION : WinUser.HT.CLIENT;
         }

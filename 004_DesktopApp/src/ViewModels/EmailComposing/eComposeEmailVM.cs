@@ -628,6 +628,9 @@ namespace DesktopApp.ViewModels.EmailComposing
         {
             switch (CompleteFailReason)
             {
+                case eUIComposeCompleteFailReason.NONE:
+                    CompleteFailReasonText = null;
+                    break;
                 case eUIComposeCompleteFailReason.FAIL_BY_INVALID_ADDRESSEE:
                     CompleteFailReasonText = Resources.ComposeEmailUserCheckFail_EmailInvalid;
                     break;

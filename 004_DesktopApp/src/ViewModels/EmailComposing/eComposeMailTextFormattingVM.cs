@@ -3,7 +3,7 @@
  * (FormatCommand, with the editor command name as parameter), the font size, and adding an image
  * (AddImageCommand, with true when the editor had focus). The compose view model passes the
  * callbacks that run them in the editor, and sets SelectedTextFontSize from the editor as the
- * caret moves; only a different size chosen here is sent back to the editor.
+ * caret moves; only a size chosen in the panel (ChosenTextFontSize) is sent to the editor.
  */
 using DesktopApp.Commands;
 using DesktopApp.Enums;
@@ -48,11 +48,22 @@ namespace DesktopApp.ViewModels.EmailComposing
             get => selectedTextFontSize;
             set
             {
-                eComposeMailTextFormattingSizeVM old = selectedTextFontSize;
-                if (SetProperty(ref selectedTextFontSize, value) && value != null && old != null && old.Size != value.Size)
-                {
+                if (SetProperty(ref selectedTextFontSize, value))
+                    OnPropertyChanged(nameof(ChosenTextFontSize));
+            }
+        }
+
+        /// <summary>
+        /// The size the panel shows and the user picks.
+        /// </summary>
+        public eComposeMailTextFormattingSizeVM ChosenTextFontSize
+        {
+            get => selectedTextFontSize;
+            set
+            {
+                SelectedTextFontSize = value;
+                if (value != null)
                     onRequestChangeFontSize?.Invoke(value.Size.ToFontSize());
-                }
             }
         }
 

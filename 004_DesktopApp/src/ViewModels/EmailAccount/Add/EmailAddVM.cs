@@ -231,6 +231,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
             DisposeAddExecutor();
             DisposeBrowserBasedAuthorizer();
             Page.Error = Resources.Localization_AnErrorHasOccured;
+            Page.EnableUI();
         }
 
         private void OnAddExecutorStateConenctingOAuth(eEAAddExecutorState state)
