@@ -30,6 +30,28 @@ namespace ApiTests
         }
 
         [Fact]
+        public void Saved_settings_and_crash_report_settings_are_read_back_by_a_new_client()
+        {
+            string folder;
+            using (var host = new ApiHost())
+            {
+                folder = host.Folder;
+                host.Client.SetupSettings(host.Manager.CreateSettings(true, eDropAuthorizationTimeout.ON_30_MIN));
+                host.Client.SetupCrashReportSettings(new sCrashReportSettings { Enabled = true, SendAutomatically = true });
+            }
+            using (var again = new ApiHost(folder))
+            using (iSettings settings = again.Client.Settings)
+            using (iCrashReportSettings crash = again.Client.CrashReportSettings)
+            {
+                Assert.True(settings.UseExtraLock);
+                Assert.Equal(eDropAuthorizationTimeout.ON_30_MIN, settings.DropAuthorizationTimeout);
+                Assert.True(crash.Enabled);
+                Assert.True(crash.SendAutomatically);
+                Assert.False(crash.OnlyWithWifi);
+            }
+        }
+
+        [Fact]
         public void An_inaccessible_data_path_gives_its_failure_result()
         {
             string file = Path.GetTempFileName();
