@@ -108,6 +108,7 @@ namespace DesktopApp.ViewModels
         #endregion
 
         private readonly iRDAccount rdAccount;
+        private eAppLockedVM lockedVM;
 
         private readonly DesktopApp.Interfaces.IDisplayAffinity displayAffinityInteraction;
 
@@ -481,6 +482,12 @@ namespace DesktopApp.ViewModels
 
             DisposePreviewWindow();
 
+            // The lock page leaves with this view model, unless another page's lock page replaced it.
+            if (lockedVM?.IsDisposedOrDisposing == false)
+            {
+                MainStartWindow.Navigator.ShowAdornerPage(null, null);
+            }
+
             UpdateWindowDisplayAffinity();
 
             base.CleanUpManagedResources();
@@ -640,8 +647,8 @@ namespace DesktopApp.ViewModels
         {
             previewWindow?.Close();
 
-            eAppLockedVM vm = new eAppLockedVM(rdAccount);
-            MainStartWindow.Navigator.ShowAdornerPage(new AppLockedPage(), vm);
+            lockedVM = new eAppLockedVM(rdAccount);
+            MainStartWindow.Navigator.ShowAdornerPage(new AppLockedPage(), lockedVM);
         }
 
         private void RdAccount_ServiceModeChange(object sender, RDServiceModeChangeArgs _args)

@@ -125,15 +125,14 @@ namespace DesktopApp.Views
         }
 
         /// <summary>
-        /// Disposes the view model of a page that leaves; its adorner (owned by that view model)
-        /// leaves with it.
+        /// Disposes the view model of a page that leaves; an adorner stays until the view model that
+        /// put it up removes it (the new page's view model may have put one up before it was shown).
         /// </summary>
         private void ClearViewModel(FrameworkElement oldPage)
         {
             // A page shown without a view model may still carry the window's one (MainVM).
             if (oldPage.DataContext != DataContext && oldPage.DataContext is IDisposable disposable)
             {
-                ShowAdornerPage(null, null);
                 disposable.Dispose();
             }
         }

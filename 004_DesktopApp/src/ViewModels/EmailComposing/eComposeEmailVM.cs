@@ -1622,7 +1622,7 @@ namespace DesktopApp.ViewModels.EmailComposing
             }
             DisposeBrowserBasedAuthorizer();
             ClosePopOutWindow();
-            if(lockedVM is not null)
+            if(lockedVM?.IsDisposedOrDisposing == false)
             {
                 CloseLockedPage();
             }
