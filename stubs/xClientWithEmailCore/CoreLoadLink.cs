@@ -1,5 +1,6 @@
 // Stand-in for the native core (which can't be had): reading a stealth link, the address that a sent
-// secure mail gets from its service, of the form https://<service>/l/<id>.
+// secure mail gets from its service, of the form https://<id>.<service>: its whole identity
+// stands in the scheme and host, the part of a command line that the app keeps.
 using System;
 
 namespace xClientWithEmail
@@ -9,10 +10,10 @@ namespace xClientWithEmail
         /// <summary>The service of a stealth link's text, or null when the text is no such link.</summary>
         public static string ServiceOf(string text)
         {
-            if (!Uri.TryCreate(text?.Trim(), UriKind.Absolute, out Uri uri) || uri.Scheme != Uri.UriSchemeHttps)
+            if (!Uri.TryCreate(text?.Trim(), UriKind.Absolute, out Uri uri) || uri.Scheme != Uri.UriSchemeHttps || uri.AbsolutePath != "/")
                 return null;
-            string[] path = uri.AbsolutePath.Trim('/').Split('/');
-            return path.Length == 2 && path[0] == "l" && Guid.TryParse(path[1], out _) ? uri.Host : null;
+            int dot = uri.Host.IndexOf('.');
+            return dot > 0 && Guid.TryParse(uri.Host.Substring(0, dot), out _) ? uri.Host.Substring(dot + 1) : null;
         }
 
         /// <summary>Fills a native link structure from its text.</summary>

@@ -426,7 +426,7 @@ namespace xClientWithEmail
         /// <summary>The service keeps the content and attachments under a new link.</summary>
         private void Seal()
         {
-            Link = "https://" + account.Service + "/l/" + Guid.NewGuid().ToString("N");
+            Link = "https://" + Guid.NewGuid().ToString("N") + "." + account.Service;
             var resource = new ResourceData
             {
                 Link = Link, Service = account.Service, SenderEmail = account.Email, Subject = Subject, Html = Html,

@@ -102,6 +102,20 @@ namespace ApiTests
         }
 
         [Fact]
+        public void A_sent_link_cut_after_its_host_as_the_app_reads_a_command_line_still_opens()
+        {
+            using (var mail = new Mail())
+            {
+                // The app keeps a command line only up to the end of its host (ClientModelController.ParseCommand).
+                string commandLine = mail.Link.Value + "/?account=bob%40example.org";
+                string host = new Uri(commandLine).Host;
+                iStealthLink link = mail.Host.Manager.CreateLink(commandLine.Substring(0, commandLine.IndexOf(host) + host.Length));
+
+                Assert.Equal(eCLoadExecutorState.EXTRACTED, mail.Open(mail.Bob, link).State);
+            }
+        }
+
+        [Fact]
         public void An_account_that_is_no_recipient_cannot_open_the_mail()
         {
             using (var mail = new Mail())
@@ -125,7 +139,7 @@ namespace ApiTests
             using (var mail = new Mail())
             {
                 Assert.False(mail.Host.Manager.CreateLink("see you at noon").IsValid);
-                iStealthLink unknown = mail.Host.Manager.CreateLink("https://service.example/l/" + Guid.NewGuid());
+                iStealthLink unknown = mail.Host.Manager.CreateLink("https://" + Guid.NewGuid().ToString("N") + ".service.example");
                 eCheckEmailsAccessResult result = eCheckEmailsAccessResult.SUCCESS;
                 mail.Host.Client.CheckEmailsAccessByLinkComplete += (s, e) => result = e.Result;
                 mail.Host.Client.CheckEmailsAccessByLink(unknown);
