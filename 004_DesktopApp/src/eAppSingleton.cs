@@ -48,7 +48,10 @@ namespace DesktopApp
             }
             else
             {
-                SendLink(_e.Args.FirstOrDefault() ?? string.Empty);
+                // Only a link is handed on, never an option (options come after the link); an empty
+                // text brings the running window to the front.
+                string link = _e.Args.FirstOrDefault();
+                SendLink(Uri.TryCreate(link, UriKind.Absolute, out _) ? link : string.Empty);
 
                 // Nothing was set up here, so the process ends without the app's teardown.
                 app.Dispatcher.InvokeAsync(() => Environment.Exit((int)eProcessExitCode.SUCCESS));
