@@ -306,6 +306,12 @@ namespace DesktopApp.Windows
         {
             Logger.Info("Restore UI");
             SetHiddenMode(false);
+            // After a hidden start no page was shown: the start page comes, as after a normal start,
+            // and the navigator's first load leaves the command line alone.
+            if (pgNavigate.ActivePage == null)
+            {
+                ShowStartPage(this);
+            }
             BringToTop();
         }
 
