@@ -119,7 +119,12 @@ namespace DesktopApp
             {
                 if (string.IsNullOrEmpty(_link))
                 {
-                    App.TryGetService<IWindowService>()?.BringMainWindowToTop();
+                    var windows = App.TryGetService<IWindowService>();
+                    // In hidden mode (tray) the window is restored as the tray's Restore does.
+                    if (windows?.MainVM?.IsHiddenMode == true && (windows as Windows.eWindowManager)?.MainWindow is Windows.MainStartWindow main)
+                        main.Restore();
+                    else
+                        windows?.BringMainWindowToTop();
                     return;
                 }
 

@@ -302,7 +302,9 @@ namespace DesktopApp.Windows
             }
         }
 
-        private void NotifyIcon_DoubleClick(object sender, EventArgs e)
+        private void NotifyIcon_DoubleClick(object sender, EventArgs e) => Restore();
+
+        internal void Restore()
         {
             Logger.Info("Restore UI");
             SetHiddenMode(false);
