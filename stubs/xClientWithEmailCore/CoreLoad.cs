@@ -364,6 +364,8 @@ namespace xClientWithEmail
             if (IsExtracted && !IsOwner)
             {
                 Cancel();
+                // The recipient's attachments are withdrawn with the mail.
+                foreach (CoreLoadAttachment attachment in Attachments) SetAttachmentState(attachment, eAttachmentState.RECALLED_BY_OWNER);
                 SetState(eCLoadExecutorState.RECALLED_BY_OWNER);
             }
             RecalledListeners.Raise(date);

@@ -155,11 +155,30 @@ namespace ApiTests
 
                 Assert.Equal(eRDResourceRecallResult.SUCCESS, result);
                 Assert.True(told);
+                Assert.Equal(eAttachmentState.RECALLED_BY_OWNER, reading.Attachments.Single().State);
                 iCryptomailLoader again = mail.Open(mail.Bob);
                 Assert.NotSame(reading, again);
                 Assert.Equal(eCLoadExecutorState.FAIL, again.State);
                 Assert.Equal(eResourceDownloadStartResult.FAIL_BY_SERVICE_RESOURCE_RECALLED_BY_OWNER, again.FailReasonService);
                 Assert.True(again.IsRecalled);
+            }
+        }
+
+        [Fact]
+        public void The_owner_keeps_its_loader_after_its_own_recall()
+        {
+            using (var mail = new Mail())
+            {
+                iCryptomailLoader own = mail.Open(mail.Alice);
+                Assert.Equal(eClientCryptomailResourceRecallStartResult.SUCCESS, own.Recall(DateTime.MinValue));
+                mail.Host.Pump();
+
+                Assert.Same(own, mail.Host.Client.Cryptomail.GetLoader(mail.Link, mail.Alice));
+                Assert.Equal(eCLoadExecutorState.EXTRACTED, own.State);
+                Assert.True(own.IsRecalled);
+                Assert.Equal("report.bin", own.Attachments.Single().DisplayName);
+                Assert.Equal(eClientCryptomailLoadDeliveryInfosStartResult.SUCCESS, own.DeliveryInfosGet());
+                Assert.Equal(eClientCryptomailLoadDeliveryInfosStartResult.SUCCESS, own.AttachmentDeliveryInfosGet(own.Attachments.Single()));
             }
         }
     }

@@ -17,11 +17,15 @@ namespace xClientWithEmailAPI
             mspHandlerSetRead_ = new MspSetReadHandler(null);
         }
 
-        internal unsafe CoreLoadAttachment Core => Native.Get<CoreLoadAttachment>(attachment_);
+        /// <summary>The core's attachment, kept after the release: a dropped loader still lists it.</summary>
+        private CoreLoadAttachment released;
+
+        internal unsafe CoreLoadAttachment Core => released ?? Native.Get<CoreLoadAttachment>(attachment_);
 
         /// <summary>Drops the native attachment when its loader is released.</summary>
         internal unsafe void ReleaseCore()
         {
+            released = Core;
             Native.Release(attachment_);
             attachment_ = null;
         }

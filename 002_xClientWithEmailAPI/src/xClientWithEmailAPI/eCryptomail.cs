@@ -1,7 +1,8 @@
 /*
  * Keeps a map of load executors keyed by account login, service and link. GetLoader creates or
  * rebinds a loader and hooks the account's LogoutComplete, so a logout drops every loader for that
- * account. SetResourceRecalled does the same for a link. Both go through RemoveLoaders, which
+ * account. SetResourceRecalled does the same for the recipients' loaders of a link (the owner's
+ * stays). Both go through RemoveLoaders, which
  * filters keys with an IComparing test, then cancels and disposes each match. GetSender builds a
  * fresh send executor on every call without keeping it, and Dispose cancels and disposes all
  * remaining loaders.
@@ -107,7 +108,7 @@ namespace xClientWithEmailAPI
 
 		public void SetResourceRecalled(iStealthLink link)
 		{
-			RemoveLoaders(new LinkComparing(link));
+			RemoveLoaders(new RecipientComparing(link, loaders));
 		}
 
 		private void RdAccount_LogoutComplete(object sender, EventArgs args)

@@ -76,6 +76,8 @@ namespace xClientWithEmailAPI
 
         private void Dispose_unmanaged()
         {
+            releasedAttachments = Attachments.ToList();
+            releasedEmbedded = Embedded.ToList();
             foreach (eAttachment attachment in attachmentWrappers.Values)
             {
                 attachment.Dispose();
@@ -85,7 +87,11 @@ namespace xClientWithEmailAPI
         }
 
         // A loader that eCryptomail dropped (after a logout or a recall) has released its core: it
-        // reads as cancelled and empty, and its requests fail as stopped.
+        // reads as cancelled, lists the attachments it had, and its requests fail as stopped.
+        private List<iAttachment> releasedAttachments = new List<iAttachment>(), releasedEmbedded = new List<iAttachment>();
+
+        internal bool IsOwner => Core?.IsOwner == true;
+
         public virtual eCLoadExecutorState State => Core?.State ?? eCLoadExecutorState.CANCELLED;
 
         public virtual eCLoadExecutorFailReason FailReason => Core?.FailReason ?? eCLoadExecutorFailReason.UNKNOWN;
@@ -94,9 +100,9 @@ namespace xClientWithEmailAPI
 
         public virtual float DownloadRate => Core?.DownloadRate ?? 0;
 
-        public virtual IEnumerable<iAttachment> Attachments => Wrap(Core?.Attachments);
+        public virtual IEnumerable<iAttachment> Attachments => Core == null ? releasedAttachments : Wrap(Core.Attachments);
 
-        public virtual IEnumerable<iAttachment> Embedded => Wrap(Core?.Embedded);
+        public virtual IEnumerable<iAttachment> Embedded => Core == null ? releasedEmbedded : Wrap(Core.Embedded);
 
         public virtual iEmailHeader EmailHeader => Core?.Resource == null ? null : new eEmailHeader(Core.Resource, Core.IsOwner);
 
