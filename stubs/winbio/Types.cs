@@ -16,10 +16,24 @@ namespace winbio
             WINBIO_E_NO_MATCH = 0x80098005,
         }
 
+        /// <summary>
+        /// The app names a reject detail from WINBIO_REJECT_POOR_QUALITY to WINBIO_REJECT_VOICE_TOO_LOUD by
+        /// its text Err_{name}; the fingerprint's details, which have texts, stand between the two.
+        /// </summary>
         public enum WINBIO_REJECT_DETAIL : uint
         {
             WINBIO_NO_REJECT_DETAIL = 0,
             WINBIO_REJECT_POOR_QUALITY,
+            WINBIO_FP_TOO_HIGH,
+            WINBIO_FP_TOO_LOW,
+            WINBIO_FP_TOO_LEFT,
+            WINBIO_FP_TOO_RIGHT,
+            WINBIO_FP_TOO_FAST,
+            WINBIO_FP_TOO_SLOW,
+            WINBIO_FP_POOR_QUALITY,
+            WINBIO_FP_TOO_SKEWED,
+            WINBIO_FP_TOO_SHORT,
+            WINBIO_FP_MERGE_FAILURE,
             WINBIO_REJECT_VOICE_TOO_LOUD,
         }
     }
