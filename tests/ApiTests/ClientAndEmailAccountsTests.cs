@@ -160,19 +160,29 @@ namespace ApiTests
         }
 
         [Fact]
-        public void Remove_ends_with_its_completion_event()
+        public void Remove_ends_with_its_completion_event_and_the_account_s_services_are_read_until_then()
         {
             using (var host = new ApiHost())
             {
-                host.AddAccount("erin@example.org");
+                iEmailAccount account = host.AddAccount("erin@example.org");
+                host.AddAuthorizedRD(account);
                 string removed = null;
-                host.Client.EmailAccounts.RemoveComplete += (s, e) => removed = e.Email;
+                eRDState? stateAtCompletion = null;
+                host.Client.EmailAccounts.RemoveComplete += (s, e) =>
+                {
+                    removed = e.Email;
+                    stateAtCompletion = account.RDAccounts.Find("service.example")?.State;
+                };
 
                 Assert.Equal(eEARemoveStartResult.FAIL_ACCOUNT_SEARCH, host.Client.EmailAccounts.Remove("nobody@example.org"));
                 Assert.Equal(eEARemoveStartResult.SUCCESS, host.Client.EmailAccounts.Remove("erin@example.org"));
+                // The edit page still lists the services until RemoveComplete.
+                Assert.Equal(eRDState.AUTHORIZED, account.RDAccounts.Find("service.example").State);
+                Assert.Single(account.RDAccounts.Items);
                 host.Pump();
 
                 Assert.Equal("erin@example.org", removed);
+                Assert.Equal(eRDState.AUTHORIZED, stateAtCompletion);
                 Assert.Null(host.Client.EmailAccounts.Find("erin@example.org"));
                 Assert.Empty(host.Client.EmailAccounts.Items);
             }

@@ -1,6 +1,7 @@
 /*
  * The half of eEmailAccounts over the core's account list: the accounts, finding them, adding them
- * through an add executor (whose state changes are passed on as AddingStateChange) and removing them.
+ * through an add executor (whose state changes are passed on as AddingStateChange) and removing them
+ * (a removed account is released once its RemoveComplete has been raised).
  */
 using System;
 using System.Collections.Generic;
@@ -15,13 +16,20 @@ namespace xClientWithEmailAPI
 	{
 		private readonly eClient client;
 
+		/// <summary>Removed accounts, kept usable until their RemoveComplete has been raised.</summary>
+		private readonly List<eEmailAccount> removing = new List<eEmailAccount>();
+
 		public unsafe eEmailAccounts(eClient client)
 		{
 			this.client = client;
 			this.emailAccounts = (EmailAccounts*)Native.New(client.Core.EmailAccounts);
 			this.executors = new List<eEAAddExecutor>();
 			this.items = new Dictionary<string, eEmailAccount>(StringComparer.OrdinalIgnoreCase);
-			this.mspRemoveHandler = new RemoveHandle(Core.RemoveListeners.Add(RaiseEvent));
+			this.mspRemoveHandler = new RemoveHandle(Core.RemoveListeners.Add(e =>
+			{
+				RaiseEvent(e);
+				ReleaseRemoved(e.Email);
+			}));
 		}
 
 		private unsafe CoreEmailAccounts Core => Native.Get<CoreEmailAccounts>(emailAccounts);
@@ -84,9 +92,18 @@ namespace xClientWithEmailAPI
 			if (result == eEARemoveStartResult.SUCCESS && items.TryGetValue(email, out eEmailAccount item))
 			{
 				items.Remove(email);
-				item.Dispose();
+				removing.Add(item);
 			}
 			return result;
+		}
+
+		private void ReleaseRemoved(string email)
+		{
+			foreach (eEmailAccount item in removing.Where(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase)).ToList())
+			{
+				removing.Remove(item);
+				item.Dispose();
+			}
 		}
 
 		private unsafe void ReleaseAccounts()
@@ -101,11 +118,12 @@ namespace xClientWithEmailAPI
 				executor.Dispose();
 			}
 			executors.Clear();
-			foreach (eEmailAccount item in items.Values)
+			foreach (eEmailAccount item in items.Values.Concat(removing))
 			{
 				item.Dispose();
 			}
 			items.Clear();
+			removing.Clear();
 			Native.Release(emailAccounts);
 			emailAccounts = null;
 		}
