@@ -42,6 +42,7 @@ namespace xClientWithEmail
     {
         private const string StoreFile = "core.xml";
         private readonly Queue<Action> queue = new Queue<Action>();
+        private CoreSignIn signIn;
 
         public string WorkPath { get; }
         public StoreData Data { get; }
@@ -50,6 +51,9 @@ namespace xClientWithEmail
         public CoreEmailAccounts EmailAccounts { get; }
         public CoreCryptomail Cryptomail { get; }
         public DateTime LastUIActive { get; private set; } = DateTime.UtcNow;
+
+        /// <summary>The OAuth2 sign-in stand-in, started at the first OAuth2 add.</summary>
+        public CoreSignIn SignIn => signIn ?? (signIn = new CoreSignIn());
 
         private CoreClient(string workPath, StoreData data)
         {
@@ -171,6 +175,7 @@ namespace xClientWithEmail
 
         public void Dispose()
         {
+            signIn?.Dispose();
         }
     }
 

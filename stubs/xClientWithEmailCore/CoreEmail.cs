@@ -128,7 +128,8 @@ namespace xClientWithEmail
                 if (oauth)
                 {
                     SetState(eEAAddExecutorState.CONNECTING_OAUTH2_SERVICE);
-                    OAuthLoginURL = "https://oauth2.invalid/authorize?service=" + data.ServiceType + "&redirect_uri=http://localhost/oauth2/";
+                    OAuthLoginURL = client.SignIn.Address + "?service=" + data.ServiceType
+                        + "&redirect_uri=" + Uri.EscapeDataString(CoreSignIn.LoopbackAddress("oauth2"));
                     SetState(eEAAddExecutorState.WAIT_USER_AUTH_TOKEN);
                 }
                 else

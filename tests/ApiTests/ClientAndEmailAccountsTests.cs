@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
 using xClientInterfaces;
 using Xunit;
 
@@ -115,6 +117,31 @@ namespace ApiTests
 
                 Assert.Equal(eEAAddExecutorState.SUCCESS, executor.State);
                 Assert.Equal("carol@example.org", executor.Email);
+            }
+        }
+
+        [Fact]
+        public async Task An_OAuth2_add_ends_with_the_address_given_at_the_sign_in_page()
+        {
+            using (var host = new ApiHost())
+            {
+                var executor = (iEAAddExecutor)null;
+                host.Client.EmailAccounts.AddingStateChange += (s, e) => executor = e.Executor;
+                Assert.Equal(eEAAddStartResult.SUCCESS, host.Client.EmailAccounts.AccountAddOAuth2(eEmailServiceType.GSUITE));
+                host.Pump();
+                Assert.Equal(eEAAddExecutorState.WAIT_USER_AUTH_TOKEN, executor.State);
+
+                // The browser: the user gives the address, and the sign-in page leads to the redirect.
+                using (var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    HttpResponseMessage answer = await browser.GetAsync(executor.OAuthLoginURL + "&email=grace%40example.org");
+                    Assert.True(answer.Headers.Location.IsLoopback);
+                    Assert.Equal(eEAExecutorAddSetupStartResult.SUCCESS, executor.SetupLoginRedirectUrlWithToken(answer.Headers.Location.AbsoluteUri));
+                }
+                host.Pump();
+
+                Assert.Equal(eEAAddExecutorState.SUCCESS, executor.State);
+                Assert.NotNull(host.Client.EmailAccounts.Find("grace@example.org"));
             }
         }
 
