@@ -237,7 +237,9 @@ namespace xClientWithEmail
         private void CheckEwsUrl()
         {
             SetState(eEAAddExecutorState.CHECKING_EWS_URL);
-            if (Uri.TryCreate(data.EwsUrl, UriKind.Absolute, out Uri uri) && (uri.Scheme == "https" || uri.Scheme == "http"))
+            // The server is an absolute http(s) URL or a bare host.
+            if (Uri.TryCreate(data.EwsUrl, UriKind.Absolute, out Uri uri) && (uri.Scheme == "https" || uri.Scheme == "http")
+                || Uri.CheckHostName(data.EwsUrl) != UriHostNameType.Unknown)
             {
                 CheckNamePassword();
             }

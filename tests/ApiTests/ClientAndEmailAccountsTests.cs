@@ -146,6 +146,20 @@ namespace ApiTests
         }
 
         [Fact]
+        public void An_EWS_add_takes_the_server_as_the_EWS_page_gives_it_a_bare_host()
+        {
+            using (var host = new ApiHost())
+            {
+                var executor = (iEAAddExecutor)null;
+                host.Client.EmailAccounts.AddingStateChange += (s, e) => executor = e.Executor;
+                Assert.Equal(eEAAddStartResult.SUCCESS, host.Client.EmailAccounts.AddSimple(eEmailServiceType.EWS, "heidi@example.org", "heidi", "pw", false, "mail.example.org"));
+                host.Pump();
+
+                Assert.Equal(eEAAddExecutorState.SUCCESS, executor.State);
+            }
+        }
+
+        [Fact]
         public void An_invalid_email_or_a_duplicate_fails_with_the_API_result()
         {
             using (var host = new ApiHost())
