@@ -29,10 +29,21 @@ namespace SuperWebSocket
             server.AddWebSocketService<SessionBehavior>("/", behavior => behavior.Owner = this);
         }
 
-        public void Start()
+        /// <summary>
+        /// False when the listener can't start (the port is taken); the server is then not started.
+        /// </summary>
+        public bool Start()
         {
-            server.Start();
+            try
+            {
+                server.Start();
+            }
+            catch (InvalidOperationException)
+            {
+                return false;
+            }
             State = ServerState.Running;
+            return true;
         }
 
         /// <summary>
