@@ -152,12 +152,17 @@ namespace xClientWithEmail
             Save();
         }
 
-        /// <summary>Keeps the report under the data folder; sending it is a server's job.</summary>
+        /// <summary>
+        /// Takes the dump away from the dump folder into the reports under the data folder, its info
+        /// beside it; sending them on is a server's job.
+        /// </summary>
         public void ReportCrash(sCrashReportInfo info)
         {
             string folder = Path.Combine(WorkPath, "crash-reports");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, DateTime.UtcNow.Ticks + ".txt"), info.ToString());
+            string report = Path.Combine(folder, DateTime.UtcNow.Ticks + "-" + Path.GetFileName(info.PathToDump));
+            File.WriteAllText(report + ".txt", info.ToString());
+            if (File.Exists(info.PathToDump)) File.Move(info.PathToDump, report);
         }
 
         /// <summary>Starts closing: CLOSING_START, CLOSING_PROCESS, then CLOSED at the next Update().</summary>

@@ -54,6 +54,21 @@ namespace ApiTests
         }
 
         [Fact]
+        public void A_reported_dump_leaves_the_dump_folder_so_it_is_offered_once()
+        {
+            using (var host = new ApiHost())
+            {
+                string dump = Path.Combine(host.Folder, "data", "dump", "crash.dmp");
+                Directory.CreateDirectory(Path.GetDirectoryName(dump));
+                File.WriteAllText(dump, "dump");
+
+                host.Client.ReportCrash(new sCrashReportInfo { PathToDump = dump });
+
+                Assert.False(File.Exists(dump));
+            }
+        }
+
+        [Fact]
         public void An_inaccessible_data_path_gives_its_failure_result()
         {
             string file = Path.GetTempFileName();
