@@ -286,5 +286,9 @@ namespace xClientWithEmail
     {
         public List<ServiceUserData> ServiceUsers = new List<ServiceUserData>();
         public List<RDAccountData> RDAccounts = new List<RDAccountData>();
+
+        /// <summary>The app versions (such as "2.1") that the service names as recommended and required; none when empty.</summary>
+        public string AppVersionRecommended;
+        public string AppVersionRequired;
     }
 }

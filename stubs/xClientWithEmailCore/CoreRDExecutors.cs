@@ -29,10 +29,15 @@ namespace xClientWithEmail
         /// <summary>Where the approve code went: the stand-in sends it to the client's log.</summary>
         public string PhoneNumberHint => State == eRDAuthorizationState.WAIT_APPROVE_CODE ? "log" : string.Empty;
 
-        /// <summary>The stand-in service names no versions and makes no one wait before trying again.</summary>
-        public Version VersionRecommended => new Version(0, 0);
-        public Version VersionRequired => new Version(0, 0);
+        /// <summary>
+        /// The stand-in service names the app versions that its store holds (none by default) and makes
+        /// no one wait before trying again.
+        /// </summary>
+        public Version VersionRecommended => StoredVersion(Client.Data.AppVersionRecommended);
+        public Version VersionRequired => StoredVersion(Client.Data.AppVersionRequired);
         public TimeSpan NextTryAfter => TimeSpan.Zero;
+
+        private static Version StoredVersion(string text) => Version.TryParse(text, out Version version) ? version : null;
 
         public bool IsBusy => State > eRDAuthorizationState.START && State < eRDAuthorizationState.ENTERED;
 
