@@ -75,6 +75,8 @@ namespace ApiTests
                 Assert.Equal("Figures", loader.EmailHeader.Subject);
                 Assert.Equal("alice@example.org", loader.EmailHeader.From.Single().Address);
                 Assert.Equal("bob@example.org", loader.EmailHeader.To.Single().Addresses.Single().Address);
+                // The reading page shows the header date as it comes: in local time.
+                Assert.Equal(DateTimeKind.Local, loader.EmailHeader.Date.Kind);
                 iAttachment attachment = loader.Attachments.Single();
                 Assert.Equal("report.bin", attachment.DisplayName);
                 Assert.Equal(eCryptoAttachmentLoadStartResult.SUCCESS, loader.LoadAttachment(attachment));

@@ -17,7 +17,8 @@ namespace xClientWithEmailAPI
         public eEmailHeader(ResourceData resource, bool isOwner)
         {
             Subject = resource.Subject;
-            Date = resource.Sent;
+            // The header date is handed on in local time, as the reading page shows it.
+            Date = resource.Sent.ToLocalTime();
             From = new iEmailBox[] { new eEmailBox(string.Empty, resource.SenderEmail) };
             To = Groups(resource.To);
             Cc = Groups(resource.Cc);
