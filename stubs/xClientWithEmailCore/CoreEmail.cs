@@ -128,7 +128,8 @@ namespace xClientWithEmail
                 if (oauth)
                 {
                     SetState(eEAAddExecutorState.CONNECTING_OAUTH2_SERVICE);
-                    OAuthLoginURL = "https://oauth2.invalid/authorize?service=" + data.ServiceType + "&redirect_uri=http://localhost/oauth2/";
+                    OAuthLoginURL = client.SignIn.Address + "?service=" + data.ServiceType
+                        + "&redirect_uri=" + Uri.EscapeDataString(CoreSignIn.LoopbackAddress("oauth2"));
                     SetState(eEAAddExecutorState.WAIT_USER_AUTH_TOKEN);
                 }
                 else
@@ -236,7 +237,9 @@ namespace xClientWithEmail
         private void CheckEwsUrl()
         {
             SetState(eEAAddExecutorState.CHECKING_EWS_URL);
-            if (Uri.TryCreate(data.EwsUrl, UriKind.Absolute, out Uri uri) && (uri.Scheme == "https" || uri.Scheme == "http"))
+            // The server is an absolute http(s) URL or a bare host.
+            if (Uri.TryCreate(data.EwsUrl, UriKind.Absolute, out Uri uri) && (uri.Scheme == "https" || uri.Scheme == "http")
+                || Uri.CheckHostName(data.EwsUrl) != UriHostNameType.Unknown)
             {
                 CheckNamePassword();
             }

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
 using xClientInterfaces;
 using Xunit;
 
@@ -48,6 +50,21 @@ namespace ApiTests
                 Assert.True(crash.Enabled);
                 Assert.True(crash.SendAutomatically);
                 Assert.False(crash.OnlyWithWifi);
+            }
+        }
+
+        [Fact]
+        public void A_reported_dump_leaves_the_dump_folder_so_it_is_offered_once()
+        {
+            using (var host = new ApiHost())
+            {
+                string dump = Path.Combine(host.Folder, "data", "dump", "crash.dmp");
+                Directory.CreateDirectory(Path.GetDirectoryName(dump));
+                File.WriteAllText(dump, "dump");
+
+                host.Client.ReportCrash(new sCrashReportInfo { PathToDump = dump });
+
+                Assert.False(File.Exists(dump));
             }
         }
 
@@ -119,6 +136,45 @@ namespace ApiTests
         }
 
         [Fact]
+        public async Task An_OAuth2_add_ends_with_the_address_given_at_the_sign_in_page()
+        {
+            using (var host = new ApiHost())
+            {
+                var executor = (iEAAddExecutor)null;
+                host.Client.EmailAccounts.AddingStateChange += (s, e) => executor = e.Executor;
+                Assert.Equal(eEAAddStartResult.SUCCESS, host.Client.EmailAccounts.AccountAddOAuth2(eEmailServiceType.GSUITE));
+                host.Pump();
+                Assert.Equal(eEAAddExecutorState.WAIT_USER_AUTH_TOKEN, executor.State);
+
+                // The browser: the user gives the address, and the sign-in page leads to the redirect.
+                using (var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    HttpResponseMessage answer = await browser.GetAsync(executor.OAuthLoginURL + "&email=grace%40example.org");
+                    Assert.True(answer.Headers.Location.IsLoopback);
+                    Assert.Equal(eEAExecutorAddSetupStartResult.SUCCESS, executor.SetupLoginRedirectUrlWithToken(answer.Headers.Location.AbsoluteUri));
+                }
+                host.Pump();
+
+                Assert.Equal(eEAAddExecutorState.SUCCESS, executor.State);
+                Assert.NotNull(host.Client.EmailAccounts.Find("grace@example.org"));
+            }
+        }
+
+        [Fact]
+        public void An_EWS_add_takes_the_server_as_the_EWS_page_gives_it_a_bare_host()
+        {
+            using (var host = new ApiHost())
+            {
+                var executor = (iEAAddExecutor)null;
+                host.Client.EmailAccounts.AddingStateChange += (s, e) => executor = e.Executor;
+                Assert.Equal(eEAAddStartResult.SUCCESS, host.Client.EmailAccounts.AddSimple(eEmailServiceType.EWS, "heidi@example.org", "heidi", "pw", false, "mail.example.org"));
+                host.Pump();
+
+                Assert.Equal(eEAAddExecutorState.SUCCESS, executor.State);
+            }
+        }
+
+        [Fact]
         public void An_invalid_email_or_a_duplicate_fails_with_the_API_result()
         {
             using (var host = new ApiHost())
@@ -160,19 +216,29 @@ namespace ApiTests
         }
 
         [Fact]
-        public void Remove_ends_with_its_completion_event()
+        public void Remove_ends_with_its_completion_event_and_the_account_s_services_are_read_until_then()
         {
             using (var host = new ApiHost())
             {
-                host.AddAccount("erin@example.org");
+                iEmailAccount account = host.AddAccount("erin@example.org");
+                host.AddAuthorizedRD(account);
                 string removed = null;
-                host.Client.EmailAccounts.RemoveComplete += (s, e) => removed = e.Email;
+                eRDState? stateAtCompletion = null;
+                host.Client.EmailAccounts.RemoveComplete += (s, e) =>
+                {
+                    removed = e.Email;
+                    stateAtCompletion = account.RDAccounts.Find("service.example")?.State;
+                };
 
                 Assert.Equal(eEARemoveStartResult.FAIL_ACCOUNT_SEARCH, host.Client.EmailAccounts.Remove("nobody@example.org"));
                 Assert.Equal(eEARemoveStartResult.SUCCESS, host.Client.EmailAccounts.Remove("erin@example.org"));
+                // The edit page still lists the services until RemoveComplete.
+                Assert.Equal(eRDState.AUTHORIZED, account.RDAccounts.Find("service.example").State);
+                Assert.Single(account.RDAccounts.Items);
                 host.Pump();
 
                 Assert.Equal("erin@example.org", removed);
+                Assert.Equal(eRDState.AUTHORIZED, stateAtCompletion);
                 Assert.Null(host.Client.EmailAccounts.Find("erin@example.org"));
                 Assert.Empty(host.Client.EmailAccounts.Items);
             }
