@@ -117,6 +117,8 @@ namespace DesktopApp.Views
 
             adornerHost.Content = page;
             adornerHost.Visibility = page != null ? Visibility.Visible : Visibility.Collapsed;
+            // The page under the lock page takes no keys either.
+            pageHost.IsEnabled = page == null;
 
             if (oldPage != null && oldPage != page && oldPage.DataContext != viewModel && oldPage.DataContext != DataContext)
             {
