@@ -75,7 +75,7 @@ namespace ApiTests
                 Assert.Equal("Figures", loader.EmailHeader.Subject);
                 Assert.Equal("alice@example.org", loader.EmailHeader.From.Single().Address);
                 Assert.Equal("bob@example.org", loader.EmailHeader.To.Single().Addresses.Single().Address);
-                // The reading page shows the header date as it comes: in local time.
+                // The reading page shows the header date as it comes, and orders openings after it: local times.
                 Assert.Equal(DateTimeKind.Local, loader.EmailHeader.Date.Kind);
                 iAttachment attachment = loader.Attachments.Single();
                 Assert.Equal("report.bin", attachment.DisplayName);
@@ -94,6 +94,7 @@ namespace ApiTests
                 mail.Host.Pump();
                 iDeliveryInfo opening = own.DeliveryInfos.Single();
                 Assert.Equal(("bob@example.org", eResourceDeliveryStatus.DOWNLOADED), (opening.Addressee, opening.Status));
+                Assert.True(opening.Date >= loader.EmailHeader.Date);
                 Assert.Equal(2, own.Attachments.Single().DeliveryInfos.Count(d => d.Addressee == "bob@example.org"));
                 iDeliveryInfo seen = null;
                 own.OnDeliveryInfosChanged += (s, e) => seen = e.DeliveryInfo;
@@ -172,6 +173,7 @@ namespace ApiTests
                 Assert.Equal(eRDResourceRecallResult.SUCCESS, result);
                 Assert.True(told);
                 Assert.Equal(eAttachmentState.RECALLED_BY_OWNER, reading.Attachments.Single().State);
+                Assert.Equal("alice@example.org", reading.EmailHeader.From.Single().Address);
                 iCryptomailLoader again = mail.Open(mail.Bob);
                 Assert.NotSame(reading, again);
                 Assert.Equal(eCLoadExecutorState.FAIL, again.State);

@@ -17,7 +17,7 @@ namespace xClientWithEmailAPI
         public eEmailHeader(ResourceData resource, bool isOwner)
         {
             Subject = resource.Subject;
-            // The header date is handed on in local time, as the reading page shows it.
+            // The header date is handed on in local time, as the reading page shows it (delivery dates too).
             Date = resource.Sent.ToLocalTime();
             From = new iEmailBox[] { new eEmailBox(string.Empty, resource.SenderEmail) };
             To = Groups(resource.To);
@@ -56,7 +56,7 @@ namespace xClientWithEmailAPI
             => (items ?? new DeliveryData[0]).Select(d => (iDeliveryInfo)new eDeliveryInfo(d)).ToList();
 
         public string Addressee => data.Addressee;
-        public DateTime Date => data.Date;
+        public DateTime Date => data.Date.ToLocalTime();
         public string Location => data.Location;
         public string DeviceInfo => data.DeviceInfo;
         public eAppTypeClient AppTypeClient => data.AppType;

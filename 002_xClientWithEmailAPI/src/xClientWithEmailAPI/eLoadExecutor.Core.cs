@@ -78,6 +78,7 @@ namespace xClientWithEmailAPI
         {
             releasedAttachments = Attachments.ToList();
             releasedEmbedded = Embedded.ToList();
+            releasedHeader = EmailHeader;
             foreach (eAttachment attachment in attachmentWrappers.Values)
             {
                 attachment.Dispose();
@@ -87,8 +88,9 @@ namespace xClientWithEmailAPI
         }
 
         // A loader that eCryptomail dropped (after a logout or a recall) has released its core: it
-        // reads as cancelled, lists the attachments it had, and its requests fail as stopped.
+        // reads as cancelled, lists the attachments and header it had, and its requests fail as stopped.
         private List<iAttachment> releasedAttachments = new List<iAttachment>(), releasedEmbedded = new List<iAttachment>();
+        private iEmailHeader releasedHeader;
 
         internal bool IsOwner => Core?.IsOwner == true;
 
@@ -104,7 +106,7 @@ namespace xClientWithEmailAPI
 
         public virtual IEnumerable<iAttachment> Embedded => Core == null ? releasedEmbedded : Wrap(Core.Embedded);
 
-        public virtual iEmailHeader EmailHeader => Core?.Resource == null ? null : new eEmailHeader(Core.Resource, Core.IsOwner);
+        public virtual iEmailHeader EmailHeader => Core == null ? releasedHeader : Core.Resource == null ? null : new eEmailHeader(Core.Resource, Core.IsOwner);
 
         public virtual string HTMLBody => State == eCLoadExecutorState.EXTRACTED ? Core.Resource.Html : string.Empty;
 
