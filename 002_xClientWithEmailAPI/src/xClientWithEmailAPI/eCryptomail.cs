@@ -45,6 +45,11 @@ namespace xClientWithEmailAPI
 				do
 				{
 					eLoadExecutor current = enumerator.Current;
+					eRDAccount rDAccount = current.RDAccount as eRDAccount;
+					if (rDAccount != null)
+					{
+						rDAccount.LogoutComplete -= RdAccount_LogoutComplete;
+					}
 					current.Cancel();
 					if (current != null)
 					{
