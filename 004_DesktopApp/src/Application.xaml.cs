@@ -151,7 +151,7 @@ namespace DesktopApp
             eBiometricExecutor.Shutdown();
             eCefLifetime.Shutdown();
 
-            TryGetService<IWindowService>()?.Dispose();
+            ServiceProvider?.GetService<IWindowService>()?.Dispose();
             eAppAPIClientFlow.Shutdown();
 
             // Writes nothing when Initialize never ran, as in a later process.
