@@ -1,8 +1,8 @@
 /*
  * Replaces the Copy command on a TextBox. Instead of the default copy, the box's whole text is
  * passed through LinkSoftWrapConverter.ConvertBack and the result goes on the clipboard. The
- * handler is attached on Loaded. It is removed on Unloaded or on detach, together with the Loaded
- * and Unloaded subscriptions.
+ * handler is attached on Loaded. It is removed on Unloaded or on detach; the Loaded and Unloaded
+ * subscriptions are removed on detach.
  */
 using Microsoft.Xaml.Behaviors;
 using System.Windows;
@@ -35,11 +35,11 @@ namespace DesktopApp.Behaviours
 
         private void AssociatedObject_Unloaded(object sender, RoutedEventArgs e)
         {
-            RemoveCopyHandler();
+            CommandManager.RemovePreviewExecutedHandler(AssociatedObject, LinkCommandPreviewExecuted);
         }
 
         /// <summary>
-        /// Can run from both Unloaded and OnDetaching. Removing handlers that are already gone does
+        /// Runs from OnDetaching, possibly after Unloaded. Removing handlers that are already gone does
         /// nothing.
         /// </summary>
         private void RemoveCopyHandler()
