@@ -334,9 +334,14 @@ namespace CefSharp.JavascriptBinding
 
 namespace CefSharp.Internals
 {
-    public class CefDragDataWrapper
+    public class CefDragDataWrapper : IDisposable
     {
         public string FragmentHtml { get; set; }
+        public string FragmentText { get; set; }
+
+        public void Dispose()
+        {
+        }
     }
 }
 

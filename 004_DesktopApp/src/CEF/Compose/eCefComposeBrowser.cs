@@ -70,7 +70,7 @@ namespace DesktopApp.CEF.Compose
             else if (IsInitialized && e.Data.GetDataPresent(DataFormats.UnicodeText))
             {
                 CefDragDataWrapper dragData = e.GetDragDataWrapper();
-                dragData.FragmentHtml = (string)e.Data.GetData(DataFormats.UnicodeText);
+                dragData.FragmentText = (string)e.Data.GetData(DataFormats.UnicodeText);
                 this.DoDragEnterInternal(e, dragData);
             }
             else if (e.Data.GetFormats().Any(i => i == DataFormats.FileDrop))
@@ -216,6 +216,7 @@ namespace DesktopApp.CEF.Compose
             DragOperationsMask dragOperationsMask = GetDragOperationsMask(e.AllowedEffects);
             this.GetHost().DragTargetDragEnter(data, mouseEvent, dragOperationsMask);
             this.GetHost().DragTargetDragOver(mouseEvent, dragOperationsMask);
+            data.Dispose();
         }
         private IBrowserHost GetHost() => this.GetBrowser().GetHost();
 
