@@ -147,6 +147,7 @@ namespace DesktopApp.CEF.Compose
 
       // The timer starts before the script is sent, so a reply that never arrives still ends in a
       // TIMEOUT event.
+      getInputedTimeoutTimer.Stop();
       getInputedTimeoutTimer.Start();
       browser.ExecuteScriptAsync(JS_FUNCTION_GET_INPUTED, getInputedRequestId, embedded);
     }
