@@ -102,6 +102,7 @@ namespace CefSharp
 
     public enum FilterStatus
     {
+        NeedMoreData,
         Done
     }
 

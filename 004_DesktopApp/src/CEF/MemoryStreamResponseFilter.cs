@@ -14,6 +14,7 @@ namespace DesktopApp.CEF
 		private string url;
 		private ResourceType type;
 		private string mimeType;
+		private MemoryStream imageData = new MemoryStream();
 		public MemoryStreamResponseFilter(ResourceType _type, string _mimeType, Action<string, string, string> _stream, string _url)
 		{
 			this.action = _stream;
@@ -32,24 +33,30 @@ namespace DesktopApp.CEF
 				dataInRead = 0;
 				dataOutWritten = 0;
 
+				if (this.type == ResourceType.Image)
+				{
+					var base64Image = Convert.ToBase64String(this.imageData.ToArray());
+					this.action?.Invoke(this.url, this.mimeType, base64Image);
+				}
+
 				return FilterStatus.Done;
 			}
 
-			// Reports all input as read but writes at most what dataOut can hold, so bytes beyond
-			// the buffer size are lost. Returning Done ends the filter after a single call.
-			dataInRead = dataIn.Length;
-			dataOutWritten = Math.Min(dataInRead, dataOut.Length);
-			var data = new byte[dataOutWritten];
+			// Reads only as much input as dataOut can hold; unread input is passed again on the
+			// next call. Returning NeedMoreData keeps the filter running until the input ends.
+			long toRead = Math.Min(dataIn.Length, dataOut.Length);
+			var data = new byte[toRead];
 
-			int readLen = dataIn.Read(data, 0, (int)dataOutWritten);
+			int readLen = dataIn.Read(data, 0, (int)toRead);
+			dataInRead = readLen;
+			dataOutWritten = readLen;
 			if (this.type == ResourceType.Image) 
 			{
-				var base64Image = Convert.ToBase64String(data);
-				this.action?.Invoke(this.url, this.mimeType, base64Image);
+				this.imageData.Write(data, 0, readLen);
 			}
 			dataOut.Write(data, 0, readLen);
 
-			return FilterStatus.Done;
+			return FilterStatus.NeedMoreData;
 		}
 
 		public bool InitFilter()
