@@ -75,8 +75,7 @@ namespace DesktopApp.CEF
 			if (this.IsInitialized && _args.Data.GetDataPresent(System.Windows.DataFormats.UnicodeText))
 			{
 				var dragData = _args.GetDragDataWrapper();
-				// Plain text is passed on as the HTML fragment without escaping.
-				dragData.FragmentHtml = ((string)_args.Data.GetData(System.Windows.DataFormats.UnicodeText));
+				dragData.FragmentText = ((string)_args.Data.GetData(System.Windows.DataFormats.UnicodeText));
 
 				this.DoDragEnterInternal(_args, dragData);
 				return;
@@ -242,6 +241,7 @@ namespace DesktopApp.CEF
 			var dragOperationsMask = GetDragOperationsMask(e.AllowedEffects);
 			this.GetHost().DragTargetDragEnter(_data, mouseEvent, dragOperationsMask);
 			this.GetHost().DragTargetDragOver(mouseEvent, dragOperationsMask);
+			_data.Dispose();
 		}
 		private IBrowserHost GetHost()
 		{
