@@ -230,8 +230,9 @@ namespace CefSharp
         void Clear();
     }
 
-    public interface IRunContextMenuCallback : ICallback
+    public interface IRunContextMenuCallback : ICallback, IDisposable
     {
+        void Cancel();
     }
 
     public interface IDownloadHandler

@@ -37,6 +37,9 @@ namespace DesktopApp.CEF {
 
 				onRunContextMenu?.Invoke(parameters.EditStateFlags, parameters.MisspelledWord, parameters.DictionarySuggestions);
 			}
+
+			callback.Cancel();
+			callback.Dispose();
 			
 			return true;
 		}
