@@ -10,7 +10,16 @@ namespace DesktopApp.CEF
 	internal class eCEFPDFViewer : eCefReadingBrowser
 	{
 		#region Members
-		internal bool IsReadOnly { get; set; }
+		private bool isReadOnly;
+		internal bool IsReadOnly
+		{
+			get { return this.isReadOnly; }
+			set
+			{
+				this.isReadOnly = value;
+				this.DownloadHandler = new eCEF_PDFDownloadHandler(!value);
+			}
+		}
 
 		/// <summary>
 		/// Allowing a download and cancelling one are separate steps: OnBeforeDownload continues
@@ -42,8 +51,7 @@ namespace DesktopApp.CEF
 		#endregion
 		public eCEFPDFViewer() : base()
 		{
-			// IsReadOnly is read during construction, before any initializer can set it, so this
-			// always passes its default, false, and downloads stay allowed.
+			// Downloads start allowed; setting IsReadOnly replaces this handler to match.
 			this.DownloadHandler = new eCEF_PDFDownloadHandler(!this.IsReadOnly);
 		}
 		protected override void OnPreviewKeyDown(System.Windows.Input.KeyEventArgs _args)
