@@ -191,6 +191,7 @@ namespace DesktopApp.CEF
 			{
 				this.AddEmbeddedImage(task.Item1, task.Item2);
 			}
+			this.embeddedImagesTasks.Clear();
 		}
 
 		private void Browser_IsBrowserInitializedChanged(object sender, DependencyPropertyChangedEventArgs e)
