@@ -62,6 +62,11 @@ namespace DesktopApp.Controls
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
+            foreach (var i in radioButtons)
+            {
+                i.Item1.Checked -= Item1_Checked;
+            }
+            radioButtons.Clear();
             radioButtons.Add(new Tuple<RadioButton, SmtpAuthMethod>(GetTemplateChild("PART_TypeAnonymous") as RadioButton, SmtpAuthMethod.ANONYMOUS));
             radioButtons.Add(new Tuple<RadioButton, SmtpAuthMethod>(GetTemplateChild("PART_TypeUseImap") as RadioButton, SmtpAuthMethod.USE_IMAP_DATA));
 
