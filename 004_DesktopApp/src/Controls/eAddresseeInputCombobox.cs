@@ -95,6 +95,9 @@ namespace DesktopApp.Controls
 
             hasSelectedResolvedRecipients = _value;
 
+            if (!_value)
+                ReleaseMouseCapture();
+
             foreach (eComposeMailPropertyAddresseItemVMBase item in vm.RecipientsItems)
             {
                 var resolvedItem = item as eComposeMailPropertyResolvedAddresseItemVM;
@@ -109,6 +112,15 @@ namespace DesktopApp.Controls
             textbox.RemoveHandler(CommandManager.ExecutedEvent, new RoutedEventHandler(PasteExecuted));
             textbox.RemoveHandler(CommandManager.PreviewExecutedEvent, new RoutedEventHandler(BeforePasteExecuted));
             textbox.Unloaded -= TextBox_Unloaded;
+            textbox.Loaded += TextBox_Loaded;
+        }
+
+        private void TextBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            textbox.Loaded -= TextBox_Loaded;
+            textbox.AddHandler(CommandManager.ExecutedEvent, new RoutedEventHandler(PasteExecuted), true);
+            textbox.AddHandler(CommandManager.PreviewExecutedEvent, new RoutedEventHandler(BeforePasteExecuted), true);
+            textbox.Unloaded += TextBox_Unloaded;
         }
 
         private void OnKeyDownTab()
