@@ -64,12 +64,13 @@ namespace DesktopApp.Controls
             {
                 stream = _data.CreateStream();
 
-                packageUri = new Uri("memorystream://myXps.xps");
+                var packageUriString = "memorystream://" + Guid.NewGuid().ToString("N") + ".xps";
+                packageUri = new Uri(packageUriString);
                 var package = Package.Open(stream);
                 PackageStore.AddPackage(packageUri, package);
 
-                var xpsDocument = new XpsDocument(package,
-                    CompressionOption.Normal, "memorystream://myXps.xps");
+                xpsDocument = new XpsDocument(package,
+                    CompressionOption.Normal, packageUriString);
                 
                 Document = xpsDocument.GetFixedDocumentSequence();
 
