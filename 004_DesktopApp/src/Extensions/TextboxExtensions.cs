@@ -18,8 +18,6 @@ namespace DesktopApp.Extensions
             if (domain == null || domain.Length < 4) return false;
             var dotInd = domain.IndexOf('.');
             if (dotInd < 0) return false;
-            var dotInd2 = domain.IndexOf('.', dotInd + 1);
-            if (dotInd2 < 0) return false;
             return true;
         }
 
