@@ -24,7 +24,7 @@ namespace DesktopApp.Model
 				{
 					var baseCommand = new Uri(commandLine);
 
-					var index = commandLine.IndexOf(baseCommand.Host);
+					var index = commandLine.IndexOf(baseCommand.Host, StringComparison.OrdinalIgnoreCase);
 					if (index > 0)
 					{
 						linkText = commandLine.Substring(0, index + baseCommand.Host.Length);
@@ -32,7 +32,11 @@ namespace DesktopApp.Model
 						var queryString = baseCommand.Query;
 						if (!string.IsNullOrEmpty(queryString))
 						{
-							var parameters = queryString.Substring(1).Split('&');
+							var parameters = queryString.Substring(1).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+								.Where(p => p.IndexOf('=') >= 0)
+								.GroupBy(p => p.Substring(0, p.IndexOf('=')))
+								.Select(g => g.Last())
+								.ToArray();
 
 							if (parameters != null && parameters.Any())
 								args = parameters.ToDictionary(k => k.Substring(0, k.IndexOf('=')), v =>
