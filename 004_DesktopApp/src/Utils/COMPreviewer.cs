@@ -88,7 +88,7 @@ namespace DesktopApp.Utils
 
                 if (bInit_IInitializeWithStream != null)
                 {
-                    stream = new StreamWrapper(memoryStorage);
+                    stream = new StreamWrapper(_memoryStorage);
                     bInit_IInitializeWithStream.Initialize(stream, 0);
                 }
                 else if (bInit_IInitializeWithFile != null)
