@@ -182,6 +182,7 @@ namespace DesktopApp.Utils
             }
             catch (Exception)
             {
+                return null;
             }
 
             return filePath;
