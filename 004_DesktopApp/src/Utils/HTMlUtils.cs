@@ -72,7 +72,7 @@ namespace DesktopApp.Utils
 
         static string CreateBackTickedHtmlString(string _content)
         {
-            var res = _content.Replace("\\", "\\\\").Replace('`'.ToString(), "\\`").Replace("${", "\\${");
+            var res = _content.Replace("\\", "\\\\").Replace('`'.ToString(), "\\`").Replace("${", "\\${").Replace("</", "<\\/");
             return '`' + res + '`';
         }
 
@@ -89,8 +89,8 @@ namespace DesktopApp.Utils
                 parent_settings = "{" +
                                string.Format("SentDate:{0},", eTimeUtils.ConvertToUnixTimestamp(_parentInfo.Date)) +
                                "Body:" + CreateBackTickedHtmlString(_parentInfo.Body) + "," +
-                               "Sender:'" + _parentInfo.Sender +
-                               "'}";
+                               "Sender:" + CreateBackTickedHtmlString(_parentInfo.Sender ?? string.Empty) +
+                               "}";
             }
             else
             {
