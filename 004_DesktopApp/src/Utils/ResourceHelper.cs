@@ -77,7 +77,10 @@ namespace DesktopApp.Utils
                 {
                     return null;
                 }
-                return new Bitmap(resourceStream);
+                using (Bitmap source = new Bitmap(resourceStream))
+                {
+                    return new Bitmap(source);
+                }
             }
         }
     }
