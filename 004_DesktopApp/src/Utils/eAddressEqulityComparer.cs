@@ -12,7 +12,7 @@ namespace DesktopApp.Utils
 
         public int GetHashCode(string _address)
         {
-            return _address.ToLower().GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(_address);
         }
     }
 }
