@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using System.IO;
+using System.Text;
 
 namespace DesktopApp.Utils
 {
@@ -26,7 +27,8 @@ namespace DesktopApp.Utils
             }
 
             startHTML = int.Parse(_data.Substring(startHTML + "StartHTML:".Length, "0123456789".Length));
-            if ((startHTML < 0) || (startHTML > _data.Length))
+            var bytes = Encoding.UTF8.GetBytes(_data);
+            if ((startHTML < 0) || (startHTML > bytes.Length))
             {
                 return null;
             }
@@ -38,12 +40,12 @@ namespace DesktopApp.Utils
             }
 
             endHTML = int.Parse(_data.Substring(endHTML + "EndHTML:".Length, "0123456789".Length));
-            if (endHTML > _data.Length)
+            if (endHTML > bytes.Length)
             {
-                endHTML = _data.Length;
+                endHTML = bytes.Length;
             }
 
-            return _data.Substring(startHTML, endHTML - startHTML);
+            return Encoding.UTF8.GetString(bytes, startHTML, endHTML - startHTML);
         }
     }
 
