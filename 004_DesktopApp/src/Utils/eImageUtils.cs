@@ -48,17 +48,18 @@ namespace DesktopApp.Utils
         {
             using (var ms = new MemoryStream(_data))
             {
-                var image = System.Drawing.Image.FromStream(ms);
-
-                var frameDimension = new FrameDimension(image.FrameDimensionsList[0]);
-                image.SelectActiveFrame(frameDimension, 0);
-
-                using (Bitmap b = new Bitmap(image))
+                using (var image = System.Drawing.Image.FromStream(ms))
                 {
-                    using (MemoryStream _stream = new MemoryStream())
+                    var frameDimension = new FrameDimension(image.FrameDimensionsList[0]);
+                    image.SelectActiveFrame(frameDimension, 0);
+
+                    using (Bitmap b = new Bitmap(image))
                     {
-                        b.Save(_stream, ImageFormat.Png);
-                        return _stream.ToArray();
+                        using (MemoryStream _stream = new MemoryStream())
+                        {
+                            b.Save(_stream, ImageFormat.Png);
+                            return _stream.ToArray();
+                        }
                     }
                 }
             }
