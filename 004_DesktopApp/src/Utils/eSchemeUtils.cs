@@ -43,20 +43,20 @@ namespace DesktopApp.Utils
                 {
                     string query = _url.Substring(queryPos + 1);
                     NameValueCollection queryCollection = HttpUtility.ParseQueryString(query);
-                    item.Recipients.CC = ParseRecipients(DecodeUrl(queryCollection["cc"]));
-                    item.Recipients.BCC = ParseRecipients(DecodeUrl(queryCollection["bcc"]));
+                    item.Recipients.CC = ParseRecipients(queryCollection["cc"]);
+                    item.Recipients.BCC = ParseRecipients(queryCollection["bcc"]);
                     // Addresses from a "to" query key are merged into the path addresses, and the
                     // set drops exact duplicates.
-                    item.Recipients.To.UnionWith(ParseRecipients(DecodeUrl(queryCollection["to"])));
-                    item.Body = DecodeUrl(queryCollection["body"]);
-                    item.Subject = DecodeUrl(queryCollection["subject"]);
+                    item.Recipients.To.UnionWith(ParseRecipients(queryCollection["to"]));
+                    item.Body = queryCollection["body"];
+                    item.Subject = queryCollection["subject"];
                 }
             }
             return item;
         }
         private static string DecodeUrl(string _url)
         {
-            return HttpUtility.UrlDecode(_url);
+            return Uri.UnescapeDataString(_url);
         }
         private static HashSet<string> ParseRecipients(string _recipientsSerialized)
         {
