@@ -370,8 +370,8 @@ namespace DesktopApp.ViewModels
 						var mailDomain = ParseDomain(Email);
 						if (mailDomain != null)
 						{
-							ImapServer = string.Empty;
-							ImapPort = 0;
+							ImapServer = "imap." + mailDomain;
+							ImapPort = 143;
 							ImapProtection = eIMAP_SMTP_Protection.NONE;
 						}
 
@@ -394,8 +394,8 @@ namespace DesktopApp.ViewModels
 						var mailDomain = ParseDomain(Email);
 						if (mailDomain != null)
 						{
-							SMTPServer = string.Empty;
-							SMTPPort = 0;
+							SMTPServer = "smtp." + mailDomain;
+							SMTPPort = 25;
 							SmtpProtection = eIMAP_SMTP_Protection.NONE;
 						}
 
@@ -414,6 +414,7 @@ namespace DesktopApp.ViewModels
 
 				case eEAAddExecutorState.EASFailedSMTPConnectionNotAvailable:	// The final state
 					IsWaiting = true;
+					ErrorText = e.CurrState.GetResource();
 					navigator.EndProcess();
 					break;
 
