@@ -176,7 +176,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
             OnExecutorWaitState(e);
 
             string _url = addExecutor.OAuthLoginURL;
-            if (predefinedEmail)
+            if (predefinedEmail && !string.IsNullOrEmpty(_url))
             {
                 int _index = _url.IndexOf("&prompt=select_account");
                 if(_index >= 0)
@@ -185,7 +185,7 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
                 }
 
 
-                string _hint = "&login_hint=" + Email;
+                string _hint = "&login_hint=" + Uri.EscapeDataString(Email);
                 _index = _url.IndexOf(_hint);
                 if (_index < 0)
                 {
@@ -410,6 +410,10 @@ namespace DesktopApp.ViewModels.EmailAccount.Add
             }
 
             eEAAddStartResult _result = accounts.AccountAddOAuth2(emailServiceType);
+            if (_result != eEAAddStartResult.SUCCESS)
+            {
+                Page.Error = Resources.Localization_AnErrorHasOccured;
+            }
             return _result == eEAAddStartResult.SUCCESS;
         }
 
