@@ -508,6 +508,8 @@ namespace DesktopApp.ViewModels.EmailComposing
                 }
                 catch (Exception)
                 {
+                    CompleteFailReason = eUIComposeCompleteFailReason.FAIL_SRC_FILE_INACCESSIBLE;
+                    break;
                 }
             }
         }
@@ -869,6 +871,13 @@ namespace DesktopApp.ViewModels.EmailComposing
             }
             if (attached != null && attached.Any())
             {
+                if (State != eComposeVMState.EDIT && State != eComposeVMState.COMPLETING_FAIL)
+                    return;
+                if (RestrictionsPage.IsCopyDeny)
+                {
+                    CompleteFailReason = eUIComposeCompleteFailReason.FAIL_ADD_ATTACH_WITHOUT_COPY_RESTRICTION;
+                    return;
+                }
                 OnRequestAddAttachments(attached);
             }
         }
