@@ -30,6 +30,11 @@ namespace DesktopApp.ViewModels.EmailReading.EmailOptionsTabs
             IsSummaryVisible = false;
         }
 
+        eReadingEmailTrackingItemVM(eResourceDeliveryInfo _deliveryInfo, int _id) : this(_deliveryInfo)
+        {
+            Id = _id;
+        }
+
         internal int Id { get; }
         public string DeviceInfo { get => deviceInfo; set => SetProperty(ref deviceInfo, value); }
         public eDeliveryInfoLoadState LoadState { get => loadState; set => SetProperty(ref loadState, value); }
@@ -60,11 +65,13 @@ namespace DesktopApp.ViewModels.EmailReading.EmailOptionsTabs
 
         public object Clone()
         {
-            return new eReadingEmailTrackingItemVM(new eResourceDeliveryInfo(Type, Status, Date))
+            return new eReadingEmailTrackingItemVM(new eResourceDeliveryInfo(Type, Status, Date), Id)
             {
                 Location = Location,
                 DeviceInfo = DeviceInfo,
-                Filename = Filename
+                Filename = Filename,
+                LoadState = LoadState,
+                IsSummaryVisible = IsSummaryVisible
             };
         }
     }
