@@ -445,8 +445,8 @@ namespace DesktopApp.ViewModels
                 return;
             }
 
-            this.CurrentAccount.CurrentFolder.EmailsView.Filter = new Predicate<object>(f => ((eEmailVM)f).Subject.IndexOf(this.MailSearchFilter, StringComparison.InvariantCultureIgnoreCase) != -1 ||
-                                                                                             ((eEmailVM)f).Sender.IndexOf(this.MailSearchFilter, StringComparison.InvariantCultureIgnoreCase) != -1);
+            this.CurrentAccount.CurrentFolder.EmailsView.Filter = new Predicate<object>(f => ((eEmailVM)f).Subject.IndexOf(this.MailSearchFilter ?? string.Empty, StringComparison.InvariantCultureIgnoreCase) != -1 ||
+                                                                                             ((eEmailVM)f).Sender.IndexOf(this.MailSearchFilter ?? string.Empty, StringComparison.InvariantCultureIgnoreCase) != -1);
 
             this.CurrentAccount.SelectMail(this.CurrentAccount.CurrentFolder.Emails.FirstOrDefault());
         }
