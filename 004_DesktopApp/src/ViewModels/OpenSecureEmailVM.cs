@@ -44,6 +44,7 @@ namespace DesktopApp.ViewModels
         iEmailAccount emailAccount;
         iRDAccount rdAccount;
         iEAAddExecutor eaAddExecutor;
+        iRDAAddExecutor rdAddExecutor;
         readonly bool isEmailDefined;
 
         IDisposable oauthAuthScope;
@@ -174,6 +175,7 @@ namespace DesktopApp.ViewModels
 
             ReleaseEmailAccount();
             ReleaseRdAccount();
+            ReleaseRdAddExecutor();
 
             if (eaAddExecutor != null)
             {
@@ -263,6 +265,14 @@ namespace DesktopApp.ViewModels
         void ReleaseRdAccount()
         {
             rdAccount = null;
+        }
+
+        void ReleaseRdAddExecutor()
+        {
+            if (rdAddExecutor == null) return;
+            rdAddExecutor.AddingStateChange -= RD_AddingStateChange;
+            (rdAddExecutor as IDisposable)?.Dispose();
+            rdAddExecutor = null;
         }
 
         void ProceedAction()
@@ -636,7 +646,9 @@ namespace DesktopApp.ViewModels
         {
             InitEmailAccount(email);
 
+            ReleaseRdAddExecutor();
             var ae = emailAccount.RDAccounts.GetAddExecutor(Service);
+            rdAddExecutor = ae;
             ae.AddingStateChange += RD_AddingStateChange;
             var result = ae.Start();
             if (ae.State != eRDAAddExecutorState.FAIL)
@@ -644,6 +656,7 @@ namespace DesktopApp.ViewModels
                 navigator.StartProcess(eProcesses.RD_ADDING);
                 return;
             }
+            ae.AddingStateChange -= RD_AddingStateChange;
             IsWaiting = true;
             ErrorText = ae.Result.GetResource();
         }
@@ -662,6 +675,12 @@ namespace DesktopApp.ViewModels
                 {
                     currentState = OpenStates.RD_Authorize;
                     ProceedAction();
+                }
+                else if (ae.IsComplete)
+                {
+                    navigator.EndProcess();
+                    IsWaiting = true;
+                    ErrorText = ae.Result.GetResource();
                 }
             }
         }
