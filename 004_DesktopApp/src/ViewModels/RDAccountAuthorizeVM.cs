@@ -339,6 +339,7 @@ namespace DesktopApp.ViewModels {
                 return executor;
             }
             else {
+                executor.StateChange -= RdAccount_AuthorizationStateChange;
                 IsWaiting = true;
                 ErrorText = result.GetResource();
                 return null;
