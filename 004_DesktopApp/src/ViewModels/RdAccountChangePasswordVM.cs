@@ -125,7 +125,10 @@ namespace DesktopApp.ViewModels
 				if (executor.State == eRDChangingPasswordState.WAIT_CURRENT_PASSWORD)
 					CheckCurrentPassword();
 				else
+				{
+					DisposeExecutor();
 					CreateExecutorAndStart();
+				}
 			}
 		}
 
@@ -219,6 +222,7 @@ namespace DesktopApp.ViewModels
 			}
 			else
 			{
+				IsWaiting = true;
 				ErrorText = eProcesses.RD_CHANGE_FAILED.GetResource();
 			}
 		}
