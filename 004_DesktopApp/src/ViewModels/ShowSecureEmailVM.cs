@@ -1056,7 +1056,7 @@ namespace DesktopApp.ViewModels
                         {
                             System.IO.File.WriteAllBytes(sfd.FileName, loaderAttachment.Cryptocontent.MemoryStorage.CreateByteArray());
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { eMessageBoxes.Service.Show(Properties.Resources.Localization_AnErrorHasOccured, ex.Message, null, Properties.Resources.Localization_OK); }
                     }
                     else
                     {
@@ -1496,7 +1496,7 @@ namespace DesktopApp.ViewModels
 
         bool IsLoadingDeliveryInfoForAttachments()
         {
-            bool res = attachsDeliveryInfoReqStates.All(i => i.IsDownloading);
+            bool res = attachsDeliveryInfoReqStates.Any() && attachsDeliveryInfoReqStates.All(i => i.IsDownloading);
             return res;
         }
 
