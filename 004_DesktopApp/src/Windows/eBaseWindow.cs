@@ -70,6 +70,7 @@ namespace DesktopApp.Windows
         internal eBaseWindow()
         {
             _window = this;
+            this.Loaded += EBaseWindow_Loaded;
             this.Unloaded += EBaseWindow_Unloaded;
         }
 
@@ -582,7 +583,7 @@ namespace DesktopApp.Windows
                     resultHeight = Math.Abs(workCoord.bottom - workCoord.top) + 2 * BORDER_THICKNESS;
                 }
 
-                WinAPI.SetWindowPos(_hwnd, IntPtr.Zero, Math.Abs(workCoord.left - physicalSize.left) - BORDER_THICKNESS, Math.Abs(workCoord.top - physicalSize.top) - BORDER_THICKNESS,
+                WinAPI.SetWindowPos(_hwnd, IntPtr.Zero, workCoord.left - BORDER_THICKNESS, workCoord.top - BORDER_THICKNESS,
                                                         Math.Abs(workCoord.right - workCoord.left) + 2 * BORDER_THICKNESS, (int)resultHeight, SWP_NOZORDER);
             }
         }
@@ -598,7 +599,7 @@ namespace DesktopApp.Windows
             WinAPI.RECT workCoord = _info.rcWork;
             WinAPI.RECT physicalSize = _info.rcMonitor;
 
-            WinAPI.SetWindowPos(_hwnd, IntPtr.Zero, Math.Abs(workCoord.left - physicalSize.left) - BORDER_THICKNESS, Math.Abs(workCoord.top - physicalSize.top) - BORDER_THICKNESS,
+            WinAPI.SetWindowPos(_hwnd, IntPtr.Zero, workCoord.left - BORDER_THICKNESS, workCoord.top - BORDER_THICKNESS,
                                                             Math.Abs(workCoord.right - workCoord.left) + 2 * BORDER_THICKNESS, Math.Abs(workCoord.bottom - workCoord.top) + 2 * BORDER_THICKNESS, SWP_NOZORDER);
         }
 
