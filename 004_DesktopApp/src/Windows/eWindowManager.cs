@@ -117,7 +117,7 @@ namespace DesktopApp.Windows
 
         public void BringMainWindowToTop(Bounds bounds)
         {
-            if (!bounds.IsEmpty)
+            if (!bounds.IsEmpty && MainWindow != null)
             {
                 var main = MainWindow;
                 main.Left = bounds.Left;
