@@ -164,12 +164,16 @@ namespace WpfUIHelpers.Controls
 		{
 			this.KeyUp -= ExtendedTextBox_KeyUp;
 			this.LostFocus -= ExtendedTextBox_LostFocus;
-			this.Loaded -= ExtendedTextBox_Loaded;
-			this.Unloaded -= ExtendedTextBox_Unloaded;
+			DataObject.RemovePastingHandler(this, Textbox_Paste);
 		}
 
 		private void ExtendedTextBox_Loaded(object sender, RoutedEventArgs e)
 		{
+			this.KeyUp -= ExtendedTextBox_KeyUp;
+			this.KeyUp += ExtendedTextBox_KeyUp;
+			this.LostFocus -= ExtendedTextBox_LostFocus;
+			this.LostFocus += ExtendedTextBox_LostFocus;
+			DataObject.RemovePastingHandler(this, Textbox_Paste);
 			DataObject.AddPastingHandler(this, Textbox_Paste);
 			
 			if (IsFocused)
@@ -195,7 +199,7 @@ namespace WpfUIHelpers.Controls
 			{
 				if (!Clipboard.ContainsText())
 				{
-					e.Handled = true;
+					e.CancelCommand();
 					return;
 				}
 
@@ -203,14 +207,15 @@ namespace WpfUIHelpers.Controls
 
 				if (string.IsNullOrWhiteSpace(text))
 				{
+					e.CancelCommand();
 					return;
 				}
 
-				var regex = new Regex(@"^\d+");
+				var regex = new Regex(@"^\d+$");
 
 				if (!regex.IsMatch(text))
 				{
-					e.Handled = true;
+					e.CancelCommand();
 				}
 			}
 		}
