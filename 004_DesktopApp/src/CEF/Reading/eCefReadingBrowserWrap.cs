@@ -197,6 +197,7 @@ namespace DesktopApp.CEF.Reading
             {
                 this.AddEmbeddedImage(task.Item1, task.Item2);
             }
+            this.embeddedImagesTasks.Clear();
         }
         private void Browser_IsBrowserInitializedChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
