@@ -145,6 +145,7 @@ namespace DesktopApp.Controls
                     }
 
                     hasSelectedResolvedRecipients = false;
+                    ReleaseMouseCapture();
                 }
                 else
                     vm.RecipientsItems.RemoveAt(vm.RecipientsItems.Count - 2);
