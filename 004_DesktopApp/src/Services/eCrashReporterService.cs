@@ -15,6 +15,7 @@ using MVVM;
 
 using DesktopApp.Model;
 using DesktopApp.Utils;
+using DesktopApp.Constants;
 
 namespace DesktopApp.Services
 {
@@ -27,7 +28,7 @@ namespace DesktopApp.Services
 		public eCrashReporterService()
 		{
 			// Delay of 3000 ms between Start and the single collection pass.
-			startDelayTimer.Interval = 3000;
+			startDelayTimer.Interval = eConstants.CRASH_REPORTER_START_INTERVAL_MS;
 			startDelayTimer.Tick += Timer_Tick;
 		}
 

@@ -224,7 +224,7 @@ namespace DesktopApp.ViewModels {
                         if (string.IsNullOrEmpty(code)) {
                             return resx.Err_CodeEmpty;
                         }
-                        if (code.Length < 6) {
+                        if (code.Length < eConstants.APPROVE_CODE_LENGTH_MIN) {
                             return resx.Process_APRC_CHECK;
                         }
                     }

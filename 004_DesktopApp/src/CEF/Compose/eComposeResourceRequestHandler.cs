@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using CefSharp;
 using CefSharp.Handler;
 using DesktopApp.Utils;
+using DesktopApp.Constants;
 
 namespace DesktopApp.CEF.Compose
 {
@@ -51,7 +52,7 @@ namespace DesktopApp.CEF.Compose
             // 1,572,864 is 1.5 × 1024 × 1024 bytes, so a 1,600,000-byte load is recorded and one
             // of exactly 1,572,864 is not. Any resource type counts, and a URL loaded twice is
             // added twice.
-            if (receivedContentLength > 1572864L) { invalidEmbeddedLinks.Add(request.Url); }
+            if (receivedContentLength > eConstants.CRYPTO_SENDER_IMAGE_MAX_SIZE) { invalidEmbeddedLinks.Add(request.Url); }
             base.OnResourceLoadComplete(browserControl, browser, frame, request, response, status, receivedContentLength);
         }
     }

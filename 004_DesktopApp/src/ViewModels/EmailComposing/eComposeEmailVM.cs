@@ -25,6 +25,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using xClientInterfaces;
+using DesktopApp.Constants;
 namespace DesktopApp.ViewModels.EmailComposing
 {
     internal class eComposeEmailVM : eSecureMailVMBase, IMail, IDisposable, IComposeDraggable, IEmailSender, IProcess
@@ -78,7 +79,7 @@ namespace DesktopApp.ViewModels.EmailComposing
         }
         private bool IsUIDataContainerBodyAllowSizeLimit()
         {
-            return controlUIDataContainer.HTMLBody.Length <= 2097152;
+            return controlUIDataContainer.HTMLBody.Length <= eConstants.CRYPTO_SENDER_HTML_LIMIT_MAX;
         }
         private void ClearUIFails()
         {
@@ -493,7 +494,7 @@ namespace DesktopApp.ViewModels.EmailComposing
                         CompleteFailReason = eUIComposeCompleteFailReason.FAIL_UNSUPPORTED_IMAGE_FORMAT;
                         break;
                     }
-                    if (fileInfo.Length > 1.5 * 1024 * 1024)
+                    if (fileInfo.Length > eConstants.CRYPTO_SENDER_IMAGE_MAX_SIZE)
                     {
                         CompleteFailReason = eUIComposeCompleteFailReason.FAIL_TOO_BIG_IMAGE;
                         break;

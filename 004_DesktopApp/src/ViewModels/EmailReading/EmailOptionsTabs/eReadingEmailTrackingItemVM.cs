@@ -4,6 +4,7 @@ using DesktopApp.Structs;
 using MVVM;
 using System;
 using System.Windows.Input;
+using DesktopApp.Constants;
 
 namespace DesktopApp.ViewModels.EmailReading.EmailOptionsTabs
 {
@@ -51,7 +52,7 @@ namespace DesktopApp.ViewModels.EmailReading.EmailOptionsTabs
         {
             DeviceInfo = _deliveryInfo.DeviceInfo;
             Date = _deliveryInfo.DateTime;
-            DateTime = Date.ToLocalTime().ToString("yyyy MMMM dd HH:mm");
+            DateTime = Date.ToLocalTime().ToString(eConstants.DATETIME_FORMAT_EMAIL_TRACKING);
             Status = _deliveryInfo.Status;
             Location = _deliveryInfo.Location;
             Type = _deliveryInfo.Type;
