@@ -29,12 +29,12 @@ namespace DesktopApp.Utils
             {
                 if (brokenResourceImageGifBase64 == null)
                 {
-                    var data_stream = ResourceHelper.GetResourceImage("broken_resource.png");
-                    if(data_stream == null)
+                    var image = ResourceHelper.GetResourceImage("broken_resource.png");
+                    if(image == null)
                       return string.Empty;
 
                     ImageConverter converter = new ImageConverter();
-                    brokenResourceImageGifBase64 = Convert.ToBase64String((byte[])converter.ConvertTo(data_stream, typeof(byte[])));
+                    brokenResourceImageGifBase64 = Convert.ToBase64String((byte[])converter.ConvertTo(image, typeof(byte[])));
                 }
                 return brokenResourceImageGifBase64;
             }
@@ -44,12 +44,12 @@ namespace DesktopApp.Utils
 
         private static string RemoveLineBreaksInBase64(string _base64)
         {
-            const string odata_cntlfeed = @"&#10;";
-            const string peendcd_cntlfeed = @"%0A";
-            if(_base64.IndexOf(odata_cntlfeed) != -1)
-                _base64 = _base64.Replace(odata_cntlfeed, string.Empty);
-            else if (_base64.IndexOf(peendcd_cntlfeed) != -1)
-                _base64 = _base64.Replace(peendcd_cntlfeed, string.Empty);
+            const string entityLineFeed = @"&#10;";
+            const string percentEncodedLineFeed = @"%0A";
+            if(_base64.IndexOf(entityLineFeed) != -1)
+                _base64 = _base64.Replace(entityLineFeed, string.Empty);
+            else if (_base64.IndexOf(percentEncodedLineFeed) != -1)
+                _base64 = _base64.Replace(percentEncodedLineFeed, string.Empty);
             return _base64;
         }
 
@@ -116,8 +116,7 @@ namespace DesktopApp.Utils
         internal static string GetFileName(string cid)
         {
             int idx = cid.IndexOf('@');
-            var postfix = idx >= 0 ? cid.Substring(0, idx) : cid.Substring(4);
-            return postfix;
+            return idx >= 0 ? cid.Substring(0, idx) : cid.Substring(4);
         }
 
         internal static string RemoveNewLinesInImages(this string _body)
@@ -184,8 +183,7 @@ namespace DesktopApp.Utils
 
             var scripts = GetViewerScripts(_content, _isCopyPrintAllow);
             var viewerTemplate = GetResourceHtml(FILENAME_VIEWER_TEMPLATE);
-            var content = string.Format(viewerTemplate, scripts);
-            return content;
+            return string.Format(viewerTemplate, scripts);
         }
 
         internal static string ToComposeHTML(this string _content, eMailItemInfo _parentInfo)
