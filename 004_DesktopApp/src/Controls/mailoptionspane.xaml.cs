@@ -50,7 +50,7 @@ namespace DesktopApp.Controls
 					break;
 				}
 
-				if (current != null && (string)current.GetType().Name == "PopupRoot")
+				if (current != null && current.GetType().Name == "PopupRoot")
 				{
 					Popup p = (current as FrameworkElement).Parent as Popup;
 

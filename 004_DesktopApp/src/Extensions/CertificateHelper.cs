@@ -26,18 +26,17 @@ namespace DesktopApp.Extensions
         /// </summary>
         public static void GenerateCert(string fileName, string password)
         {
-            var x500Name = (string)null;
+            string x500Name = null;
             var startTime = DateTime.Now;
-            var endtTime = DateTime.Now.AddYears(1);
+            var endTime = DateTime.Now.AddYears(1);
 
-            var cert = CreateSelfSignCertificatePfx(x500Name, startTime, endtTime, password);
+            var cert = CreateSelfSignCertificatePfx(x500Name, startTime, endTime, password);
             File.WriteAllBytes(fileName, cert);
         }
 
         public static byte[] CreateSelfSignCertificatePfx(string x500, DateTime startTime, DateTime endTime)
         {
-            var pfx = CreateSelfSignCertificatePfx(x500, startTime, endTime, (SecureString)null);
-            return pfx;
+            return CreateSelfSignCertificatePfx(x500, startTime, endTime, (SecureString)null);
         }
 
         public static byte[] CreateSelfSignCertificatePfx(string x500, DateTime startTime, DateTime endTime, string insecurePassword)

@@ -62,8 +62,7 @@ namespace DesktopApp.ViewModels
         {
             CultureInfo culture = App.GetService<ILocalizationService>().CurrentCulture;
             ValidationRule rule = new T();
-            ValidationResult validationResult = rule.Validate(value, culture);
-            return validationResult;
+            return rule.Validate(value, culture);
         }
 
         protected virtual bool CanGoBackExecute(object parameter)

@@ -901,8 +901,7 @@ namespace DesktopApp.ViewModels
                 addrs.Add(From);
             }
 
-            var res = addrs.Distinct(new eAddressEqulityComparer()).ToList();
-            return res;
+            return addrs.Distinct(new eAddressEqulityComparer()).ToList();
         }
 
         void OnLoaderStateExtracted()
@@ -1479,8 +1478,7 @@ namespace DesktopApp.ViewModels
 
         bool NeedHandleDeliveryInfo(string _address)
         {
-            var isHaddled = ToDistinctRecipients(loader.EmailHeader).FirstOrDefault(i => new eAddressEqulityComparer().Equals(i, _address)) != null;
-            return isHaddled;
+            return ToDistinctRecipients(loader.EmailHeader).FirstOrDefault(i => new eAddressEqulityComparer().Equals(i, _address)) != null;
         }
 
 
