@@ -72,8 +72,8 @@ namespace DesktopApp.Extensions
         {
             if (x500 == null)
                 x500 = "";
-            var systemTime1 = ToSystemTime(startTime);
-            var systemTime2 = ToSystemTime(endTime);
+            var startSystemTime = ToSystemTime(startTime);
+            var endSystemTime = ToSystemTime(endTime);
             // A new GUID per call keeps each call's key container apart from every other call's.
             var containerName = Guid.NewGuid().ToString();
             var gcHandle = new GCHandle();
@@ -98,15 +98,12 @@ namespace DesktopApp.Extensions
                 // becomes the exception message.
                 if (!Crypt32.CertStrToNameW(65537, gcHandle.AddrOfPinnedObject(), 3, IntPtr.Zero, null, ref pcbEncoded, ref errorString))
                 {
-                    var stringUni = Marshal.PtrToStringUni(errorString);
-                    throw new ArgumentException(stringUni);
+                    throw new ArgumentException(Marshal.PtrToStringUni(errorString));
                 }
-                var numArray = new byte[pcbEncoded];
-                byte[] encoded;
-                if (!Crypt32.CertStrToNameW(65537, gcHandle.AddrOfPinnedObject(), 3, IntPtr.Zero, encoded = numArray, ref pcbEncoded, ref errorString))
+                var encoded = new byte[pcbEncoded];
+                if (!Crypt32.CertStrToNameW(65537, gcHandle.AddrOfPinnedObject(), 3, IntPtr.Zero, encoded, ref pcbEncoded, ref errorString))
                 {
-                    var stringUni = Marshal.PtrToStringUni(errorString);
-                    throw new ArgumentException(stringUni);
+                    throw new ArgumentException(Marshal.PtrToStringUni(errorString));
                 }
                 // The name string is unpinned before the handle is reused to pin the encoded name;
                 // if an exception cuts this short, the finally frees whatever handle is still
@@ -120,7 +117,7 @@ namespace DesktopApp.Extensions
                     ProviderType = 1U,
                     KeySpec = 1U
                 };
-                certContext = Crypt32.CertCreateSelfSignCertificate(hCryptProv, ref pNameBlob, 0, ref keyProvInfo, IntPtr.Zero, ref systemTime1, ref systemTime2, IntPtr.Zero);
+                certContext = Crypt32.CertCreateSelfSignCertificate(hCryptProv, ref pNameBlob, 0, ref keyProvInfo, IntPtr.Zero, ref startSystemTime, ref endSystemTime, IntPtr.Zero);
                 Check(certContext != IntPtr.Zero);
                 gcHandle.Free();
                 store = Crypt32.CertOpenStore("Memory", 0, IntPtr.Zero, 8192, IntPtr.Zero);
@@ -137,13 +134,12 @@ namespace DesktopApp.Extensions
                 // Same size-then-fill pattern: with Data unset the first export only sets
                 // DataLength, then a pinned array of that length receives the PFX bytes.
                 Check(Crypt32.PFXExportCertStoreEx(store, ref dataBlob, sourcePassword, IntPtr.Zero, 7));
-                var numArray1 = new byte[dataBlob.DataLength];
-                byte[] numArray2;
-                gcHandle = GCHandle.Alloc(numArray2 = numArray1, GCHandleType.Pinned);
+                var pfxBytes = new byte[dataBlob.DataLength];
+                gcHandle = GCHandle.Alloc(pfxBytes, GCHandleType.Pinned);
                 dataBlob.Data = gcHandle.AddrOfPinnedObject();
                 Check(Crypt32.PFXExportCertStoreEx(store, ref dataBlob, sourcePassword, IntPtr.Zero, 7));
                 gcHandle.Free();
-                return numArray2;
+                return pfxBytes;
             }
             finally
             {
