@@ -895,16 +895,16 @@ namespace DesktopApp.Windows
             string account = p.Email;
             iEmailAccount ea = eClientManager.Instance().Client.EmailAccounts.Find(account);
 
-            string n;
+            string service;
             iRDAccount rd = null;
-            if (args.TryGetValue(ARG_SERVICE, out n))
+            if (args.TryGetValue(ARG_SERVICE, out service))
             {
-                rd = ea.RDAccounts.Find(n);
+                rd = ea.RDAccounts.Find(service);
                 if (rd == null)
                 {
-                    if (args.TryGetValue(ARG_SESSION, out Guid sesion))
+                    if (args.TryGetValue(ARG_SESSION, out Guid session))
                     {
-                        TrySendLoginResult(sender, sesion, null);
+                        TrySendLoginResult(sender, session, null);
                     }
                     return;
                 }

@@ -30,7 +30,7 @@ namespace DesktopApp.ViewModels.EmailComposing
 {
     internal class eComposeEmailVM : eSecureMailVMBase, IMail, IDisposable, IComposeDraggable, IEmailSender, IProcess
     {
-        #region private Propert/Service/x1.,Field
+        #region private Properties/Services/Fields
         public ObservableCollection<eComposeEmailErrorVM> CompleteErrors { get; } = new ObservableCollection<eComposeEmailErrorVM>();
         private eMailItem controlUIDataContainer = new eMailItem();
         private ILocalizationService localizator;
