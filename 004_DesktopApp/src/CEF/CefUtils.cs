@@ -45,13 +45,12 @@ namespace DesktopApp.CEF
 
 			if (factory != null)
 			{
-				bool openForEditing = true;
+				bool disableDefaultHandling = true;
 				var handler = factory.GetResourceRequestHandler(chromiumWebBrowser, browser, frame, request,
-					isNavigation: true, isDownload: true, requestInitiator: null, disableDefaultHandling: ref openForEditing);
+					isNavigation: true, isDownload: true, requestInitiator: null, disableDefaultHandling: ref disableDefaultHandling);
 				if (handler != null)
 				{
-					var result = handler.GetResourceHandler(chromiumWebBrowser, browser, frame, request);
-					return result;
+					return handler.GetResourceHandler(chromiumWebBrowser, browser, frame, request);
 				}
 			}
 			return null;

@@ -40,7 +40,7 @@ namespace DesktopApp.CEF
 			this.activeImageRequests = new List<string>();
 			this.InvalidEmbeddedLinks = new List<string>();
 
-			// The handler shares the InvalidEmbeddedLists list instance, so its additions show up
+			// The handler shares the InvalidEmbeddedLinks list instance, so its additions show up
 			// here directly.
 			this.RequestHandler = new eComposeRequestHandler(this.OnImageRequest, this.OnImageLoadComplete, this.InvalidEmbeddedLinks);
 			this.BrowserSettings = new BrowserSettings()
