@@ -36,8 +36,7 @@ namespace DesktopApp.Services
 			if (sessions.TryGetValue(sessionId, out var session))
 			{
 				Logger.Debug($"Send([{sessionId}] : '{message}')");
-				var message_t = JsonConvert.SerializeObject(message);
-				session.Send(message_t);
+				session.Send(JsonConvert.SerializeObject(message));
 				return true;
 			}
 			Logger.Debug($"Send([{sessionId}], message<{message.Type}>) > session not exist");

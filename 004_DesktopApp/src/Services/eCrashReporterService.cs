@@ -70,13 +70,13 @@ namespace DesktopApp.Services
 			var current_settings = client.CrashReportSettings;
 			// Enabled and OnlyWithWifi are copied from the current settings so only
 			// SendAutomatically changes.
-			var t = new sCrashReportSettings
+			var newSettings = new sCrashReportSettings
 			{
 				Enabled = current_settings.Enabled,
 				OnlyWithWifi = current_settings.OnlyWithWifi,
 				SendAutomatically = true
 			};
-			client.SetupCrashReportSettings(t);
+			client.SetupCrashReportSettings(newSettings);
 		}
 
 		bool NeedCollectCrashInfo()
@@ -90,8 +90,7 @@ namespace DesktopApp.Services
 		{
 			foreach (var path in _files)
 			{
-				var t = new sCrashReportInfo { PathToDump = path };
-				client.ReportCrash(t);
+				client.ReportCrash(new sCrashReportInfo { PathToDump = path });
 			}
 		}
 		static string[] GetReportCrashes()
