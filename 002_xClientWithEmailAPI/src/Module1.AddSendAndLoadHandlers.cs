@@ -236,19 +236,19 @@ internal partial class Module1
     {
         return (xRD.eResourceDeliveryStatus)(*(int*)((IntPtr)self + 96));
     }
-    internal unsafe static void exj(xClientWithEmailAPI.eEAAddHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.EAAddStateChangeEventArgs> _listener)
+    internal unsafe static void InitAddHandler(xClientWithEmailAPI.eEAAddHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.EAAddStateChangeEventArgs> _listener)
     {
         Module1.ezk((msclr.alv*)((IntPtr)self + 4), _listener);
         return;
     }
-    internal unsafe static void exk(xClientWithEmailAPI.eEAAddHandler* self)
+    internal unsafe static void ReleaseAddHandler(xClientWithEmailAPI.eEAAddHandler* self)
     {
         msclr.alv* root = (msclr.alv*)((IntPtr)self + 4);
         Module1.eym((alz*)root);
         Module1.eyn((alz*)root, null);
         return;
     }
-    internal unsafe static void exl(xClientWithEmailAPI.eEAAddHandler* self, xClientWithEmail.iEAExecutor_Add.eState stateCurrent, xClientWithEmail.iEAExecutor_Add.eState statePrev, xClientWithEmail.eEmailConnectionFailReason error, std.hq* email)
+    internal unsafe static void OnAddStateChanged(xClientWithEmailAPI.eEAAddHandler* self, xClientWithEmail.iEAExecutor_Add.eState stateCurrent, xClientWithEmail.iEAExecutor_Add.eState statePrev, xClientWithEmail.eEmailConnectionFailReason error, std.hq* email)
     {
         int hasListener;
         if (Module1.eym((alz*)((IntPtr)self + 8)) == null)
@@ -779,30 +779,30 @@ internal partial class Module1
     {
         return;
     }
-    internal unsafe static void fap(xClientWithEmailAPI.eLoadHandler* self, xClientWithEmailAPI.iListener<EventArgs> _listener)
+    internal unsafe static void InitLoadHandler(xClientWithEmailAPI.eLoadHandler* self, xClientWithEmailAPI.iListener<EventArgs> _listener)
     {
         Module1.ffz((msclr.amt*)((IntPtr)self + 4), _listener as xClientWithEmailAPI.iLoadEventsListener);
     }
-    internal unsafe static void faq(xClientWithEmailAPI.eLoadHandler* self)
+    internal unsafe static void ReleaseLoadHandler(xClientWithEmailAPI.eLoadHandler* self)
     {
         msclr.amt* root = (msclr.amt*)((IntPtr)self + 4);
         Module1.fet((anf*)root);
         Module1.feu((anf*)root, null);
         return;
     }
-    internal unsafe static void fbc(xClientWithEmailAPI.eRecallHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoRecallEventArgs> _listener)
+    internal unsafe static void InitRecallHandler(xClientWithEmailAPI.eRecallHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoRecallEventArgs> _listener)
     {
         Module1.ffy((msclr.ams*)((IntPtr)self + 4), _listener);
         return;
     }
-    internal unsafe static void fbd(xClientWithEmailAPI.eRecallHandler* self)
+    internal unsafe static void ReleaseRecallHandler(xClientWithEmailAPI.eRecallHandler* self)
     {
         msclr.ams* root = (msclr.ams*)((IntPtr)self + 4);
         Module1.fel((ane*)root);
         Module1.fem((ane*)root, null);
         return;
     }
-    internal unsafe static void fbe(xClientWithEmailAPI.eRecallHandler* self, xRD.eLink* _link, ulong _recalledDT, xRD.eResourceRecallResult _result)
+    internal unsafe static void OnResourceRecalled(xClientWithEmailAPI.eRecallHandler* self, xRD.eLink* _link, ulong _recalledDT, xRD.eResourceRecallResult _result)
     {
         xClientWithEmailAPI.eRecallHandler* handler = (xClientWithEmailAPI.eRecallHandler*)((IntPtr)self + 8);
         int hasListener;
@@ -825,19 +825,19 @@ internal partial class Module1
         Module1.fel((ane*)handler).RaiseEvent(args);
         return;
     }
-    internal unsafe static void fbk(xClientWithEmailAPI.eDeliveryInfosHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoDeliveryInfosGetEventArgs> _listener)
+    internal unsafe static void InitDeliveryInfosHandler(xClientWithEmailAPI.eDeliveryInfosHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoDeliveryInfosGetEventArgs> _listener)
     {
         Module1.ffx((msclr.amr*)((IntPtr)self + 4), _listener);
         return;
     }
-    internal unsafe static void fbl(xClientWithEmailAPI.eDeliveryInfosHandler* self)
+    internal unsafe static void ReleaseDeliveryInfosHandler(xClientWithEmailAPI.eDeliveryInfosHandler* self)
     {
         msclr.amr* root = (msclr.amr*)((IntPtr)self + 4);
         Module1.fef((anc*)root);
         Module1.feg((anc*)root, null);
         return;
     }
-    internal unsafe static void fbm(xClientWithEmailAPI.eDeliveryInfosHandler* self, xRD.eLink* _link, xRD.eResourceInfosGetResult _result)
+    internal unsafe static void OnDeliveryInfosGot(xClientWithEmailAPI.eDeliveryInfosHandler* self, xRD.eLink* _link, xRD.eResourceInfosGetResult _result)
     {
         xClientWithEmailAPI.eDeliveryInfosHandler* handler = (xClientWithEmailAPI.eDeliveryInfosHandler*)((IntPtr)self + 8);
         int hasListener;
@@ -859,19 +859,19 @@ internal partial class Module1
         fef((anc*)handler).RaiseEvent(args);
         return;
     }
-    internal unsafe static void fbs(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoAttachmentDeliveryInfosGetEventArgs> _listener)
+    internal unsafe static void InitDeliveryInfosAttachHandler(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xClientWithEmailAPI.iListener<xClientInterfaces.CCryptoAttachmentDeliveryInfosGetEventArgs> _listener)
     {
         Module1.ffw((msclr.amq*)((IntPtr)self + 4), _listener as xClientWithEmailAPI.eLoadExecutor);
         return;
     }
-    internal unsafe static void fbt(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self)
+    internal unsafe static void ReleaseDeliveryInfosAttachHandler(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self)
     {
         msclr.amq* root = (msclr.amq*)((IntPtr)self + 4);
         Module1.fdz((anb*)root);
         Module1.fea((anb*)root, null);
         return;
     }
-    internal unsafe static void fbu(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xRD.eLink* _link, xRD.eResourceInfosGetResult _result)
+    internal unsafe static void OnAttachmentDeliveryInfosGot(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xRD.eLink* _link, xRD.eResourceInfosGetResult _result)
     {
         xClientWithEmailAPI.eDeliveryInfosAttachHandler* handler = (xClientWithEmailAPI.eDeliveryInfosAttachHandler*)((IntPtr)self + 8);
         int hasListener;
@@ -887,7 +887,7 @@ internal partial class Module1
         {
             return;
         }
-        int attachmentId = fbv(self, _link);
+        int attachmentId = FindAttachmentIdByLink(self, _link);
         if (attachmentId == -1)
         {
             return;
@@ -898,7 +898,7 @@ internal partial class Module1
         fdz((anb*)handler).RaiseEvent(args);
         return;
     }
-    internal unsafe static int fbv(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xRD.eLink* _link)
+    internal unsafe static int FindAttachmentIdByLink(xClientWithEmailAPI.eDeliveryInfosAttachHandler* self, xRD.eLink* _link)
     {
         System.Collections.Generic.IEnumerator<xClientInterfaces.iAttachment> enumerator = fdz((anb*)((IntPtr)self + 8)).Attachments.GetEnumerator();
         xClientInterfaces.iAttachment attachment;
