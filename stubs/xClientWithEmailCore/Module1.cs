@@ -20,11 +20,11 @@ public static unsafe class Module1
 
     public static void ReleaseReference(IntPtr control) => Native.Release((void*)control);
 
-    public static void gfz(RdAccountNative* block) => Detach(block);
-    public static void gfv(StateHandlerNative* block) => Detach(block);
-    public static void gfs(LogoutHandlerNative* block) => Detach(block);
-    public static void ezb(ExecutorAddNative* block) => Detach(block);
-    public static void eyy(AddHandlerNative* block) => Detach(block);
+    public static void DetachTarget(RdAccountNative* block) => Detach(block);
+    public static void DetachTarget(StateHandlerNative* block) => Detach(block);
+    public static void DetachTarget(LogoutHandlerNative* block) => Detach(block);
+    public static void DetachTarget(ExecutorAddNative* block) => Detach(block);
+    public static void DetachTarget(AddHandlerNative* block) => Detach(block);
     public static void DetachTarget(std.NativeBlockHeader* block) => Detach(block);
 
     /// <summary>A handle about to drop its target first detaches it: a listener stops listening.</summary>

@@ -1,7 +1,7 @@
 /*
  * Manages a two-word native block for an add handler, read through op_MemberSelection as an
  * eEAAddHandler pointer. Release, on Dispose or finalization, hands a nonzero second word to
- * Module1.ebc, deletes the block and nulls ptr. reset passes a set block to Module1.eyy and swaps
+ * Module1.ebc, deletes the block and nulls ptr. reset passes a set block to Module1.DetachTarget and swaps
  * in a zeroed one.
  */
 using System;
@@ -64,7 +64,7 @@ namespace xClientWithEmailAPI
 			// in a row does nothing.
 			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
-				Module1.eyy(intPtr);
+				Module1.DetachTarget(intPtr);
 				AddHandlerNative* current = ptr;
 				if (current != null)
 				{

@@ -74,11 +74,11 @@ namespace xClientWithEmailAPI
 		public unsafe void reset()
 		{
 			ExecutorAddNative* intPtr = ptr;
-			// Reset runs only if an executor pointer is set: Module1.ezb receives the block, the
+			// Reset runs only if an executor pointer is set: Module1.DetachTarget receives the block, the
 			// block is freed, and a zeroed replacement is installed so the handle stays usable.
 			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
-				Module1.ezb(intPtr);
+				Module1.DetachTarget(intPtr);
 				ExecutorAddNative* current = ptr;
 				if (current != null)
 				{

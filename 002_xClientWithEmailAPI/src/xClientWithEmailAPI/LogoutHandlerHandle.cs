@@ -98,11 +98,11 @@ namespace xClientWithEmailAPI
 		public unsafe void reset()
 		{
 			LogoutHandlerNative* intPtr = ptr;
-			// With no handler set, reset keeps the current block; otherwise Module1.gfs gets the
+			// With no handler set, reset keeps the current block; otherwise Module1.DetachTarget gets the
 			// block before it is freed and replaced by a zeroed one.
 			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
-				Module1.gfs(intPtr);
+				Module1.DetachTarget(intPtr);
 				LogoutHandlerNative* current = ptr;
 				if (current != null)
 				{

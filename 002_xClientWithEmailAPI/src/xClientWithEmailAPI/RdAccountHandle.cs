@@ -91,7 +91,7 @@ namespace xClientWithEmailAPI
 			// block, is left untouched.
 			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
-				Module1.gfz(intPtr);
+				Module1.DetachTarget(intPtr);
 				RdAccountNative* current = ptr;
 				if (current != null)
 				{

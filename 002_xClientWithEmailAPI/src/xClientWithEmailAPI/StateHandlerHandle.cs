@@ -96,11 +96,11 @@ namespace xClientWithEmailAPI
 		public unsafe void reset()
 		{
 			StateHandlerNative* intPtr = ptr;
-			// reset acts only when a handler pointer is set: it passes the block to Module1.gfv,
+			// reset acts only when a handler pointer is set: it passes the block to Module1.DetachTarget,
 			// frees it and installs a new zeroed block, so afterwards op_Implicit is false.
 			if (intPtr != null && *(IntPtr*)intPtr != IntPtr.Zero)
 			{
-				Module1.gfv(intPtr);
+				Module1.DetachTarget(intPtr);
 				StateHandlerNative* current = ptr;
 				if (current != null)
 				{
