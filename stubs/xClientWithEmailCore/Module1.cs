@@ -6,7 +6,7 @@ using xClientWithEmail;
 
 public static unsafe class Module1
 {
-    public static int cjx;
+    public static int RdAccountLoggerCounter;
     public static int loggerInstanceCounter;
     public static int ExecutorLoggerCounter;
     public static int RdAccountsLoggerCounter;
@@ -35,7 +35,7 @@ public static unsafe class Module1
 
     public static string ToManagedString(NativeString* s) => NativeString.Read(s);
 
-    public static xClientInterfaces.eDropAuthorizationTimeout dfd(eDropAuthorizationTimeout value)
+    public static xClientInterfaces.eDropAuthorizationTimeout ToManagedDropAuthorizationTimeout(eDropAuthorizationTimeout value)
         => (xClientInterfaces.eDropAuthorizationTimeout)(int)value;
 }
 

@@ -18,7 +18,7 @@ namespace xClientWithEmailAPI
             var dat = *(xClientWithEmail.eDropAuthorizationTimeout*)((long)settings + 4);
 
             UseExtraLock = ues;
-            dropAuthorizationTimeout = Module1.dfd(dat);
+            dropAuthorizationTimeout = Module1.ToManagedDropAuthorizationTimeout(dat);
         }
 
         public override string ToString()

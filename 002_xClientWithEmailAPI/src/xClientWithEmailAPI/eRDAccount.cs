@@ -244,8 +244,8 @@ namespace xClientWithEmailAPI
 				{
 					iLogManager logManager = eClientManager.GetLogManager();
 					// Post-increment gives this logger the current counter value and advances
-					// Module1.cjx, so each account that creates a logger gets its own number.
-					int num = Module1.cjx++;
+					// Module1.RdAccountLoggerCounter, so each account that creates a logger gets its own number.
+					int num = Module1.RdAccountLoggerCounter++;
 					logger = logManager.GetLogger(eLogTypes.eLogRdAccount, num);
 				}
 				return logger;
