@@ -308,7 +308,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -317,7 +317,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -326,7 +326,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -335,7 +335,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -348,7 +348,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -361,7 +361,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -374,7 +374,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -393,7 +393,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -406,7 +406,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
         if ((flags & 1) != 0)
         {
@@ -429,7 +429,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -496,7 +496,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -505,7 +505,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -514,7 +514,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -523,7 +523,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -532,7 +532,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -561,7 +561,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -584,7 +584,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -605,7 +605,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -614,7 +614,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -623,7 +623,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -632,7 +632,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }
@@ -641,7 +641,7 @@ internal partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            ebc(refCount);
+            ReleaseReference(refCount);
             return;
         }
     }

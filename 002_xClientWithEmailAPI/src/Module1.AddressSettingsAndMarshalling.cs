@@ -69,7 +69,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 
@@ -84,7 +84,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -98,7 +98,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -141,7 +141,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 
@@ -211,7 +211,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 
@@ -220,7 +220,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 
@@ -258,7 +258,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 
@@ -267,7 +267,7 @@ internal partial class Module1
 		uint value = (uint)(*(int*)((byte*)self + 4));
 		if (value != 0u)
 		{
-			Module1.ebc(value);
+			Module1.ReleaseReference(value);
 		}
 	}
 

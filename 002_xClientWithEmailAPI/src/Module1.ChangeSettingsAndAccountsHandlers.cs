@@ -296,7 +296,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -305,7 +305,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -321,7 +321,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
         if ((flags & 1u) != 0u)
         {
@@ -335,7 +335,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
         if ((flags & 1u) != 0u)
         {
@@ -354,7 +354,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -444,7 +444,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -468,7 +468,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -491,7 +491,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -832,7 +832,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 
@@ -841,7 +841,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
         if ((flags & 1u) != 0u)
         {
@@ -881,7 +881,7 @@ internal partial class Module1
         uint counter = (uint)(*(int*)((nint)self + 4));
         if (counter != 0u)
         {
-            ebc(counter);
+            ReleaseReference(counter);
         }
     }
 

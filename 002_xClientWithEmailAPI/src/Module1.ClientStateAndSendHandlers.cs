@@ -78,7 +78,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -93,7 +93,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -113,7 +113,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -133,7 +133,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -141,7 +141,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -256,7 +256,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -277,7 +277,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -483,7 +483,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -491,7 +491,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -504,7 +504,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -517,7 +517,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -530,7 +530,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -543,7 +543,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -563,7 +563,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -571,7 +571,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -579,7 +579,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -587,7 +587,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -595,7 +595,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -603,7 +603,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -611,7 +611,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -619,7 +619,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -627,7 +627,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -635,7 +635,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -643,7 +643,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -663,7 +663,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -774,7 +774,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -812,7 +812,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -895,7 +895,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 
@@ -908,7 +908,7 @@ internal partial class Module1
 	{
 		if (*(int*)((byte*)self + 4) != 0u)
 		{
-			ebc((uint)*(int*)((byte*)self + 4));
+			ReleaseReference((uint)*(int*)((byte*)self + 4));
 		}
 	}
 

@@ -107,7 +107,7 @@ internal partial class Module1 {
     internal static unsafe void ReleaseReference(std.aoj* pointer) {
         var refCount = (((System.UInt32)((*((System.Int32*)((byte*)pointer + 4))))));
         if ((refCount != 0)) {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
     }
     internal static unsafe bool HasPointer(std.alr* pointer) {
@@ -179,7 +179,7 @@ internal partial class Module1 {
     internal static unsafe void ReleaseReference(std.aox* pointer) {
         var refCount = (((System.UInt32)((*((System.Int32*)((byte*)pointer + 4))))));
         if ((refCount != 0)) {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
     }
     internal static unsafe void ResetRoot(msclr.aoq* root, xClientWithEmailAPI.iListener<xClientWithEmailAPI.RDAccountsRefreshedEventArgs> newListener) {
@@ -501,7 +501,7 @@ internal partial class Module1 {
     internal static unsafe void ReleaseReference(std.aij* pointer) {
         var refCount = (((System.UInt32)((*((System.Int32*)((byte*)pointer + 4))))));
         if ((refCount != 0)) {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
     }
     internal static unsafe std.apl* InitEmpty(std.apl* pointer) {
@@ -585,7 +585,7 @@ internal partial class Module1 {
     internal static unsafe void ReleaseReference(std.apl* pointer) {
         var refCount = (((System.UInt32)((*((System.Int32*)((byte*)pointer + 4))))));
         if ((refCount != 0)) {
-            ebc(refCount);
+            ReleaseReference(refCount);
         }
     }
     internal static unsafe std.aiv* InitEmpty(std.aiv* pointer) {

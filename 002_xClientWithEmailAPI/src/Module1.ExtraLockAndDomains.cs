@@ -346,7 +346,7 @@ internal partial class Module1
       uint refCount = (uint)(*(int*)((System.IntPtr)ptr + 4));
       if (refCount != 0u)
       {
-         ebc(refCount);
+         ReleaseReference(refCount);
       }
    }
 
@@ -365,7 +365,7 @@ internal partial class Module1
       uint refCount = (uint)(*(int*)((System.IntPtr)ptr + 4));
       if (refCount != 0u)
       {
-         ebc(refCount);
+         ReleaseReference(refCount);
       }
       if ((flags & 1u) != 0u)
       {
@@ -380,7 +380,7 @@ internal partial class Module1
       uint refCount = (uint)(*(int*)((System.IntPtr)ptr + 4));
       if (refCount != 0u)
       {
-         ebc(refCount);
+         ReleaseReference(refCount);
       }
    }
 
@@ -704,7 +704,7 @@ internal partial class Module1
             uint refCount = (uint)(*(int*)((System.IntPtr)item + 4));
             if (refCount != 0u)
             {
-               ebc(refCount);
+               ReleaseReference(refCount);
             }
             item = (std.qg*)((System.IntPtr)item + 8);
          } while ((System.IntPtr)item != (System.IntPtr)_Last);
@@ -895,7 +895,7 @@ internal partial class Module1
             uint refCount = (uint)(*(int*)((System.IntPtr)item + 4));
             if (refCount != 0u)
             {
-               ebc(refCount);
+               ReleaseReference(refCount);
             }
             item = (std.qg*)((System.IntPtr)item + 8);
          } while ((System.IntPtr)item != (System.IntPtr)_Last);
@@ -1012,7 +1012,7 @@ internal partial class Module1
       uint refCount = (uint)(*(int*)((System.IntPtr)_Ptr + 4));
       if (refCount != 0u)
       {
-         ebc(refCount);
+         ReleaseReference(refCount);
       }
    }
 
@@ -1029,7 +1029,7 @@ internal partial class Module1
       uint refCount = (uint)(*(int*)((System.IntPtr)domain + 4));
       if (refCount != 0u)
       {
-         ebc(refCount);
+         ReleaseReference(refCount);
       }
       if ((flags & 1u) != 0u)
       {

@@ -65,7 +65,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -101,7 +101,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         if ((A_0 & 1) != 0)
         {
@@ -125,7 +125,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         if ((A_0 & 1) != 0)
         {
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         if ((A_0 & 1) != 0)
         {
@@ -153,7 +153,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         if ((A_0 & 1) != 0)
         {
@@ -201,7 +201,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -325,7 +325,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -335,7 +335,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -345,7 +345,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -401,7 +401,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -438,7 +438,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -448,7 +448,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -458,7 +458,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }
@@ -468,7 +468,7 @@ internal unsafe partial class Module1
         var t1 = (uint) *(int*) ((sbyte*) a + 4);
         if (t1 != 0)
         {
-            ebc(t1);
+            ReleaseReference(t1);
         }
         return;
     }

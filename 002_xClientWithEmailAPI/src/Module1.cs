@@ -395,7 +395,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -405,7 +405,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -425,7 +425,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -443,7 +443,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -479,7 +479,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -497,7 +497,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -536,7 +536,7 @@ internal unsafe partial class Module1
         var _Condition_0 = _Size_0 > 0;
         if (_Condition_0)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
         uint _Flags = (uint)(A_0 & 1);
         var _Condition_1 = _Flags != 0;
@@ -561,7 +561,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -581,7 +581,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -591,7 +591,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -601,7 +601,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -611,7 +611,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -823,7 +823,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -880,7 +880,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -914,7 +914,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -924,7 +924,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -934,7 +934,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -949,7 +949,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -959,7 +959,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 
@@ -1228,7 +1228,7 @@ internal unsafe partial class Module1
         var _Condition = _Size_0 > 0;
         if (_Condition)
         {
-            ebc(_Size_0);
+            ReleaseReference(_Size_0);
         }
     }
 

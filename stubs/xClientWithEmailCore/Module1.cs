@@ -16,8 +16,6 @@ public static unsafe class Module1
     public static void delete(void* block, uint size) => Native.Free(block);
 
     /// <summary>Drops the reference that a handle block's control pointer holds.</summary>
-    public static void ebc(IntPtr control) => Native.Release((void*)control);
-
     public static void ReleaseReference(IntPtr control) => Native.Release((void*)control);
 
     public static void DetachTarget(RdAccountNative* block) => Detach(block);

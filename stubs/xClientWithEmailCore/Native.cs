@@ -1,7 +1,7 @@
 // Stand-in for the native mail, crypto and secure-delivery core under the wrapper (which can't be had):
 // its memory model. A native object is a block {GCHandle of the managed core object, reference count};
 // a handle block (the wrapper's 2-word shared-pointer image) holds {object pointer, control pointer},
-// and the control pointer is the object block itself, whose count ebc drops.
+// and the control pointer is the object block itself, whose count ReleaseReference drops.
 using System;
 using System.Runtime.InteropServices;
 

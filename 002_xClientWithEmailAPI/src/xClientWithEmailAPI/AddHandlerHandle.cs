@@ -1,7 +1,7 @@
 /*
  * Manages a two-word native block for an add handler, read through op_MemberSelection as an
  * eEAAddHandler pointer. Release, on Dispose or finalization, hands a nonzero second word to
- * Module1.ebc, deletes the block and nulls ptr. reset passes a set block to Module1.DetachTarget and swaps
+ * Module1.ReleaseReference, deletes the block and nulls ptr. reset passes a set block to Module1.DetachTarget and swaps
  * in a zeroed one.
  */
 using System;
@@ -29,7 +29,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -44,7 +44,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -71,7 +71,7 @@ namespace xClientWithEmailAPI
 					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
 					if (num != IntPtr.Zero)
 					{
-						Module1.ebc(num);
+						Module1.ReleaseReference(num);
 					}
 					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}

@@ -1,7 +1,7 @@
 /*
  * Holds a two-word native block for a cryptomail address, whose first word op_MemberSelection
  * returns as the address pointer. Dispose and the finalizer both pass a nonzero second word to
- * Module1.ebc, delete the block and null ptr, so a later release does nothing.
+ * Module1.ReleaseReference, delete the block and null ptr, so a later release does nothing.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -24,7 +24,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -39,7 +39,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;

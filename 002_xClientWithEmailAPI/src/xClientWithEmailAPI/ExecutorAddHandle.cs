@@ -1,7 +1,7 @@
 /*
  * Owns a two-word native block for an add executor. The constructor allocates it with both words
  * zeroed, and the first word is read as the executor pointer. On Dispose or finalization a nonzero
- * second word goes to Module1.ebc before the block is deleted and ptr is cleared.
+ * second word goes to Module1.ReleaseReference before the block is deleted and ptr is cleared.
  */
 using System;
 using System.Runtime.CompilerServices;
@@ -43,7 +43,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -58,7 +58,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -85,7 +85,7 @@ namespace xClientWithEmailAPI
 					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
 					if (num != IntPtr.Zero)
 					{
-						Module1.ebc(num);
+						Module1.ReleaseReference(num);
 					}
 					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}

@@ -1,7 +1,7 @@
 /*
  * Wraps a two-word native block for a logout handler. The constructor allocates it with both words
  * zeroed; op_MemberSelection reads the first word as the handler pointer and op_Implicit checks
- * it. Release, on Dispose or on finalization, passes a nonzero second word to Module1.ebc, deletes
+ * it. Release, on Dispose or on finalization, passes a nonzero second word to Module1.ReleaseReference, deletes
  * the block and clears ptr.
  */
 using System;
@@ -26,7 +26,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -41,7 +41,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -109,7 +109,7 @@ namespace xClientWithEmailAPI
 					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
 					if (num != IntPtr.Zero)
 					{
-						Module1.ebc(num);
+						Module1.ReleaseReference(num);
 					}
 					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}

@@ -1,7 +1,7 @@
 /*
  * Owns one two-word native block for an account: op_MemberSelection returns the interface pointer
  * held in its first word, op_Implicit tests that word, and the second word is passed to
- * Module1.ebc when the block is freed. Dispose or the finalizer frees the block and nulls ptr, and
+ * Module1.ReleaseReference when the block is freed. Dispose or the finalizer frees the block and nulls ptr, and
  * reset swaps in a fresh zeroed block.
  */
 using System;
@@ -27,12 +27,12 @@ namespace xClientWithEmailAPI
 			RdAccountNative* intPtr = ptr;
 			if (intPtr != null)
 			{
-				// A zero second word means there is nothing to hand to Module1.ebc, so only the
+				// A zero second word means there is nothing to hand to Module1.ReleaseReference, so only the
 				// block itself is deleted.
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -47,7 +47,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -98,7 +98,7 @@ namespace xClientWithEmailAPI
 					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
 					if (num != IntPtr.Zero)
 					{
-						Module1.ebc(num);
+						Module1.ReleaseReference(num);
 					}
 					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}

@@ -1,6 +1,6 @@
 /*
  * Owns one two-word native block for a state handler, which the constructor creates with both words
- * zeroed. The first word is read as the handler pointer, and the second is passed to Module1.ebc
+ * zeroed. The first word is read as the handler pointer, and the second is passed to Module1.ReleaseReference
  * on release. Dispose and the finalizer run the same release and null ptr, so a second call does
  * nothing.
  */
@@ -24,7 +24,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -39,7 +39,7 @@ namespace xClientWithEmailAPI
 				IntPtr num = *(IntPtr*)((byte*)intPtr + IntPtr.Size);
 				if (num != IntPtr.Zero)
 				{
-					Module1.ebc(num);
+					Module1.ReleaseReference(num);
 				}
 				Module1.delete(intPtr, (uint)(2 * IntPtr.Size));
 				ptr = null;
@@ -107,7 +107,7 @@ namespace xClientWithEmailAPI
 					IntPtr num = *(IntPtr*)((byte*)current + IntPtr.Size);
 					if (num != IntPtr.Zero)
 					{
-						Module1.ebc(num);
+						Module1.ReleaseReference(num);
 					}
 					Module1.delete(current, (uint)(2 * IntPtr.Size));
 				}
