@@ -16,18 +16,17 @@ namespace xClientWithEmailAPI {
       private unsafe std.NativeBlockHeader* ptr;
       
       public unsafe eExtraLockChangeHandler* Target() {
-         eExtraLockChangeHandler* tmp = *((eExtraLockChangeHandler**)(this.ptr));
-         return tmp;
+         return *((eExtraLockChangeHandler**)(this.ptr));
       }
       
       private unsafe void ReleaseOnFinalize() {
          std.NativeBlockHeader* block = this.ptr;
          if ((block != null)) {
-            // The word at offset 4 is the reference number; zero means none is held, so
+            // The second word is the reference number; zero means none is held, so
             // ReleaseReference is skipped.
-            IntPtr tmp1 = *((IntPtr*)((byte*)block + IntPtr.Size));
-            if ((tmp1 != IntPtr.Zero)) {
-               Module1.ReleaseReference(tmp1);
+            IntPtr reference = *((IntPtr*)((byte*)block + IntPtr.Size));
+            if ((reference != IntPtr.Zero)) {
+               Module1.ReleaseReference(reference);
             }
             Module1.delete(((void*)(block)), (uint)(2 * IntPtr.Size));
             // Clearing ptr makes a second release do nothing.
@@ -38,9 +37,9 @@ namespace xClientWithEmailAPI {
       private unsafe void ReleaseOnDispose() {
          std.NativeBlockHeader* block = this.ptr;
          if ((block != null)) {
-            IntPtr tmp1 = *((IntPtr*)((byte*)block + IntPtr.Size));
-            if ((tmp1 != IntPtr.Zero)) {
-               Module1.ReleaseReference(tmp1);
+            IntPtr reference = *((IntPtr*)((byte*)block + IntPtr.Size));
+            if ((reference != IntPtr.Zero)) {
+               Module1.ReleaseReference(reference);
             }
             Module1.delete(((void*)(block)), (uint)(2 * IntPtr.Size));
             this.ptr = null;
@@ -48,32 +47,31 @@ namespace xClientWithEmailAPI {
       }
       
       public unsafe eExtraLockChangeHandler* op_MemberSelection() {
-         eExtraLockChangeHandler* tmp = *((eExtraLockChangeHandler**)(this.ptr));
-         return tmp;
+         return *((eExtraLockChangeHandler**)(this.ptr));
       }
       
       public unsafe void reset() {
-         std.NativeBlockHeader* tmp0 = this.ptr;
+         std.NativeBlockHeader* block = this.ptr;
          // Nothing happens when there is no block or its target word is zero; otherwise the target
          // is detached before the old block is freed.
-         if (((tmp0 != null) && (*((IntPtr*)(tmp0)) != IntPtr.Zero))) {
-            Module1.DetachTarget(tmp0);
-            std.NativeBlockHeader* tmp3 = this.ptr;
-            if ((tmp3 != null)) {
-               IntPtr tmp6 = *((IntPtr*)((byte*)tmp3 + IntPtr.Size));
-               if ((tmp6 != IntPtr.Zero)) {
-                  Module1.ReleaseReference(tmp6);
+         if (((block != null) && (*((IntPtr*)(block)) != IntPtr.Zero))) {
+            Module1.DetachTarget(block);
+            std.NativeBlockHeader* current = this.ptr;
+            if ((current != null)) {
+               IntPtr reference = *((IntPtr*)((byte*)current + IntPtr.Size));
+               if ((reference != IntPtr.Zero)) {
+                  Module1.ReleaseReference(reference);
                }
-               Module1.delete(((void*)(tmp3)), (uint)(2 * IntPtr.Size));
+               Module1.delete(((void*)(current)), (uint)(2 * IntPtr.Size));
             }
             // After reset, ptr holds a fresh block with both words zero, so Target returns null
             // until a new target is stored.
-            std.NativeBlockHeader* tmp7 = ((std.NativeBlockHeader*)(Module1.@new((uint)(2 * IntPtr.Size))));
-            if ((tmp7 != null)) {
-               *((IntPtr*)(tmp7)) = IntPtr.Zero;
-               *((IntPtr*)((byte*)tmp7 + IntPtr.Size)) = IntPtr.Zero;
+            std.NativeBlockHeader* created = ((std.NativeBlockHeader*)(Module1.@new((uint)(2 * IntPtr.Size))));
+            if ((created != null)) {
+               *((IntPtr*)(created)) = IntPtr.Zero;
+               *((IntPtr*)((byte*)created + IntPtr.Size)) = IntPtr.Zero;
             }
-            this.ptr = tmp7;
+            this.ptr = created;
          }
       }
       

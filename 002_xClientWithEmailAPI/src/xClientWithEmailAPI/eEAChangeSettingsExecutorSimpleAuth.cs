@@ -47,15 +47,9 @@ namespace xClientWithEmailAPI {
       }
       
       public virtual void RaiseEvent(global::xClientInterfaces.EA_ChangeSettingsStateChangeEventHandlerArgs args) {
-         xClientInterfaces.iLogger tmpVar = this.Logger;
-         object[] tmpVar1 = new object[2];
-         object tmp0 = args.CurrState;
-         tmpVar1[0] = tmp0;
-         object tmp1 = args.PrevState;
-         tmpVar1[1] = tmp1;
          // The {0,-14} and {1,-14} formats pad each state left-aligned to 14 characters so
          // consecutive log lines line up; a 5-character state name is followed by 9 spaces.
-         tmpVar.Info(" + RaiseStateChange(curr:{0,-14}, prev:{1,-14})", tmpVar1);
+         this.Logger.Info(" + RaiseStateChange(curr:{0,-14}, prev:{1,-14})", args.CurrState, args.PrevState);
          // The delegate is read once into a local, so an unsubscribe on another thread after the
          // check cannot make the call hit null.
          System.EventHandler<xClientInterfaces.EA_ChangeSettingsStateChangeEventHandlerArgs> evt = this.stateChange;
@@ -78,19 +72,14 @@ namespace xClientWithEmailAPI {
       
       private xClientInterfaces.iLogger Logger {
          get {
-            xClientInterfaces.iLogger tmp0 = this.logger;
-            if ((tmp0 == null)) {
+            if ((this.logger == null)) {
                xClientInterfaces.iLogManager logManager = eClientManager.GetLogManager();
-               int tmp1 = Module1.ExecutorLoggerCounter;
                // Each executor that creates its logger takes the counter's current value as its
                // number and advances the shared counter, which is separate from the one used for
                // account lists.
-               Module1.ExecutorLoggerCounter = (Module1.ExecutorLoggerCounter + 1);
-               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogEAChangeSettingsExecutor, tmp1);
-               this.logger = tmp2;
+               this.logger = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogEAChangeSettingsExecutor, Module1.ExecutorLoggerCounter++);
             }
-            xClientInterfaces.iLogger result = this.logger;
-            return result;
+            return this.logger;
          }
       }
       

@@ -27,10 +27,7 @@ namespace xClientWithEmailAPI {
          else {
             fmt = "{0} <{1}>";
          }
-         string tmp0 = this.Address;
-         string tmp1 = this.Name;
-         string result = string.Format(fmt, tmp1, tmp0);
-         return result;
+         return string.Format(fmt, this.Name, this.Address);
       }
       
       public virtual string Name {

@@ -49,10 +49,8 @@ namespace xClientWithEmailAPI {
       }
       
       public virtual void RaiseEvent(global::xClientInterfaces.RDExtraLockChangeEventArgs args) {
-         xClientInterfaces.iLogger tmpVar = this.account.Logger;
          // The message has no placeholders, so an empty argument array is passed.
-         object[] tmpVar1 = new object[0];
-         tmpVar.Info(" + IsLockedChange()", tmpVar1);
+         this.account.Logger.Info(" + IsLockedChange()", new object[0]);
          this.raise_IsLockedChange(this, args);
       }
       

@@ -56,10 +56,7 @@ namespace xClientWithEmailAPI {
       }
       
       public virtual global::xClientInterfaces.iRDAAddExecutor GetAddExecutor(string service) {
-         xClientInterfaces.iLogger tmpVar = this.Logger;
-         object[] tmpVar1 = new object[1];
-         tmpVar1[0] = service;
-         tmpVar.Info("> GetAddExecutor({0})", tmpVar1);
+         this.Logger.Info("> GetAddExecutor({0})", service);
          return new eRDAddExecutor(service, this);
       }
       
@@ -71,18 +68,13 @@ namespace xClientWithEmailAPI {
       }
       
       public virtual void RaiseEvent(RDRemoveCompleteEventArgs args) {
-         xClientInterfaces.iLogger tmpVar = this.Logger;
-         object[] tmpVar1 = new object[1];
-         string tmp0 = args.Service;
-         tmpVar1[0] = tmp0;
-         tmpVar.Info(" + RemoveComplete(service:{0})", tmpVar1);
+         this.Logger.Info(" + RemoveComplete(service:{0})", args.Service);
          // Subscribers run before the cached account is removed, so during the callback it is
          // still in items and not yet disposed.
          this.raise_RemoveComplete(this, args);
-         System.Collections.Generic.List<eRDAccount> tmp1 = this.items;
          // The search is skipped when the list was never filled or is empty; Find returns only the
          // first match, so at most one account is removed per notice.
-         if (((tmp1 != null) && (tmp1.Count > 0))) {
+         if (((this.items != null) && (this.items.Count > 0))) {
             FindRdAccountPredicate by = new FindRdAccountPredicate(args.Service);
             eRDAccount account = this.items.Find(new System.Predicate<eRDAccount>(by.IsMatch));
             if ((account != null)) {
@@ -98,18 +90,13 @@ namespace xClientWithEmailAPI {
       
       private xClientInterfaces.iLogger Logger {
          get {
-            xClientInterfaces.iLogger tmp0 = this.logger;
-            if (tmp0 == null) {
+            if (this.logger == null) {
                xClientInterfaces.iLogManager logManager = eClientManager.GetLogManager();
-               int tmp1 = Module1.RdAccountsLoggerCounter;
                // The counter value read before the increment numbers this logger, so successive
                // instances that create a logger get 0, then 1, and so on.
-               Module1.RdAccountsLoggerCounter = (Module1.RdAccountsLoggerCounter + 1);
-               xClientInterfaces.iLogger tmp2 = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogRdAccounts, tmp1);
-               this.logger = tmp2;
+               this.logger = logManager.GetLogger(xClientInterfaces.eLogTypes.eLogRdAccounts, Module1.RdAccountsLoggerCounter++);
             }
-            xClientInterfaces.iLogger result = this.logger;
-            return result;
+            return this.logger;
          }
       }
       
