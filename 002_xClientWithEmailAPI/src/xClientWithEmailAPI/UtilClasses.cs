@@ -14,11 +14,8 @@ namespace xClientWithEmailAPI
 
         public unsafe eSettings(xClientWithEmail.eSettings* settings)
         {
-            var ues = *(byte*)settings != 0;
-            var dat = *(xClientWithEmail.eDropAuthorizationTimeout*)((long)settings + 4);
-
-            UseExtraLock = ues;
-            dropAuthorizationTimeout = Module1.ToManagedDropAuthorizationTimeout(dat);
+            UseExtraLock = settings->UseExtraLock != 0;
+            dropAuthorizationTimeout = Module1.ToManagedDropAuthorizationTimeout(settings->DropAuthorizationTimeout);
         }
 
         public override string ToString()
