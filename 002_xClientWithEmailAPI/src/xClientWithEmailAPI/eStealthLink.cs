@@ -16,9 +16,7 @@ namespace xClientWithEmailAPI
     {
         public override string ToString()
         {
-            var str = Value;
-
-            return string.Format("{0}", str);
+            return string.Format("{0}", Value);
         }
 
         internal unsafe eLink* Link => link_;
@@ -39,10 +37,9 @@ namespace xClientWithEmailAPI
             if (cmp == null)
                 return false;
 
-            var str = cmp.Value;
             // Compares only the text, using ordinal string equality, so links with equal text are
             // equal even when their native objects differ.
-            return linkText_ == str;
+            return linkText_ == cmp.Value;
         }
 
         [HandleProcessCorruptedStateExceptions]
