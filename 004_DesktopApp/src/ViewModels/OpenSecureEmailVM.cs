@@ -271,7 +271,7 @@ namespace DesktopApp.ViewModels
         {
             if (rdAddExecutor == null) return;
             rdAddExecutor.AddingStateChange -= RD_AddingStateChange;
-            (rdAddExecutor as IDisposable)?.Dispose();
+            rdAddExecutor.Dispose();
             rdAddExecutor = null;
         }
 
