@@ -201,15 +201,25 @@ namespace DesktopApp.ViewModels.EmailComposing
 
         #region Attach handling
 
-        private void OnRequestAttachFile()
+        /// <summary>
+        /// Attachments are added only while editing or after a failed send, and never while the
+        /// copy restriction is set, which is reported as the fail reason.
+        /// </summary>
+        private bool CanAddAttachments()
         {
             if (State != eComposeVMState.EDIT && State != eComposeVMState.COMPLETING_FAIL)
-                return;
+                return false;
             if (RestrictionsPage.IsCopyDeny)
             {
                 CompleteFailReason = eUIComposeCompleteFailReason.FAIL_ADD_ATTACH_WITHOUT_COPY_RESTRICTION;
-                return;
+                return false;
             }
+            return true;
+        }
+        private void OnRequestAttachFile()
+        {
+            if (!CanAddAttachments())
+                return;
             var openFileDialog = new System.Windows.Forms.OpenFileDialog()
             {
                 Multiselect = true
@@ -872,13 +882,8 @@ namespace DesktopApp.ViewModels.EmailComposing
             }
             if (attached != null && attached.Any())
             {
-                if (State != eComposeVMState.EDIT && State != eComposeVMState.COMPLETING_FAIL)
+                if (!CanAddAttachments())
                     return;
-                if (RestrictionsPage.IsCopyDeny)
-                {
-                    CompleteFailReason = eUIComposeCompleteFailReason.FAIL_ADD_ATTACH_WITHOUT_COPY_RESTRICTION;
-                    return;
-                }
                 OnRequestAddAttachments(attached);
             }
         }
