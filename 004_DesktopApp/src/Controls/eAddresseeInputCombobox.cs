@@ -28,9 +28,7 @@ namespace DesktopApp.Controls
             if (textbox != null)
             {
                 vm = textbox.DataContext as eComposeMailPropertyAddresseVM;
-                textbox.AddHandler(CommandManager.ExecutedEvent, new RoutedEventHandler(PasteExecuted), true);
-                textbox.AddHandler(CommandManager.PreviewExecutedEvent, new RoutedEventHandler(BeforePasteExecuted), true);
-                textbox.Unloaded += TextBox_Unloaded;
+                AddPasteHandlers();
                 textbox.TextChanged += TextBox_TextChanged;
             }
         }
@@ -118,6 +116,15 @@ namespace DesktopApp.Controls
         private void TextBox_Loaded(object sender, RoutedEventArgs e)
         {
             textbox.Loaded -= TextBox_Loaded;
+            AddPasteHandlers();
+        }
+
+        /// <summary>
+        /// The paste handlers resolve addresses pasted into the middle of the text; Unloaded removes them
+        /// and Loaded adds them again.
+        /// </summary>
+        private void AddPasteHandlers()
+        {
             textbox.AddHandler(CommandManager.ExecutedEvent, new RoutedEventHandler(PasteExecuted), true);
             textbox.AddHandler(CommandManager.PreviewExecutedEvent, new RoutedEventHandler(BeforePasteExecuted), true);
             textbox.Unloaded += TextBox_Unloaded;
