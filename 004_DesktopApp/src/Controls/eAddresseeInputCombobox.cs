@@ -75,7 +75,6 @@ namespace DesktopApp.Controls
             if (hasSelectedResolvedRecipients)
             {
                 ChangeResolvedItems_IsSelected(false);
-                ReleaseMouseCapture();
             }
         }
 
