@@ -22,7 +22,9 @@ namespace xClientWithEmailTyp {
   }
 
  public class EAAddStateChangeEventArgs : EAAddExecutorStateEventArgs {
-    public EAAddStateChangeEventArgs(eEAAddExecutorState _currState, eEAAddExecutorState _prevState) : base(_currState, _prevState) {
+    public EAAddStateChangeEventArgs(eEAAddExecutorState _currState, eEAAddExecutorState _prevState, iEAAddExecutor _executor, eEmailConnectionFailReason _error) : base(_currState, _prevState) {
+      this.executor = _executor;
+      this.error = _error;
     }
 
     private iEAAddExecutor executor;
