@@ -69,6 +69,7 @@ namespace DesktopApp.Controls
             radioButtons.Clear();
             radioButtons.Add(new Tuple<RadioButton, SmtpAuthMethod>(GetTemplateChild("PART_TypeAnonymous") as RadioButton, SmtpAuthMethod.ANONYMOUS));
             radioButtons.Add(new Tuple<RadioButton, SmtpAuthMethod>(GetTemplateChild("PART_TypeUseImap") as RadioButton, SmtpAuthMethod.USE_IMAP_DATA));
+            radioButtons.Add(new Tuple<RadioButton, SmtpAuthMethod>(GetTemplateChild("PART_TypeUseDomainName") as RadioButton, SmtpAuthMethod.USE_DOMAIN));
 
             // The matching button is checked here, before the Checked handlers are attached, so
             // this first sync does not feed back into SelectedType.
