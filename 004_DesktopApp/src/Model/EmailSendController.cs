@@ -229,11 +229,17 @@ namespace DesktopApp.Model
         /// <summary>
         /// Subscribes before SenderLogin is called so the resulting state change reaches the
         /// handler. Returning true lets StartSend go on at once; returning false leaves the rest to
-        /// the handler.
+        /// the handler, or, when no account matches, follows a run already completed as AccountFailed.
         /// </summary>
         bool CheckSmtpState()
         {
             emailAccount = eClientManager.Instance().Client.EmailAccounts.Find(this.emailAdress);
+            if (emailAccount == null)
+            {
+                SendState = SendStateEnum.AccountFailed;
+                Complete();
+                return false;
+            }
             emailAccount.SmtpConnectionStateChange += new EventHandler<EAConnectionStateChangeEventArgs>(emailAccount_SmtpConnectionStateChange);
 
             if (emailAccount?.SenderState == eEmailConnectionState.CONNECTED)
@@ -294,9 +300,19 @@ namespace DesktopApp.Model
         {
             isSetuping = true;
             var recipients = new HashSet<string>();
-            AddUniqueRecipients(eCryptomailAddressType.TO, toRecipients, ref recipients);
-            AddUniqueRecipients(eCryptomailAddressType.CC, ccRecipients, ref recipients);
-            AddUniqueRecipients(eCryptomailAddressType.BCC, bccRecipients, ref recipients);
+            try
+            {
+                AddUniqueRecipients(eCryptomailAddressType.TO, toRecipients, ref recipients);
+                AddUniqueRecipients(eCryptomailAddressType.CC, ccRecipients, ref recipients);
+                AddUniqueRecipients(eCryptomailAddressType.BCC, bccRecipients, ref recipients);
+            }
+            catch (Exception e)
+            {
+                // A rejected address ends the run like a sender failure, with SendState still InProcess.
+                Logger.Warn(e.Message);
+                Complete();
+                return;
+            }
 
             mailSender.SetupSubject(this.Subject);
             mailSender.SetupContent(this.body);
