@@ -242,7 +242,7 @@ namespace DesktopApp.Model
             }
             emailAccount.SmtpConnectionStateChange += new EventHandler<EAConnectionStateChangeEventArgs>(emailAccount_SmtpConnectionStateChange);
 
-            if (emailAccount?.SenderState == eEmailConnectionState.CONNECTED)
+            if (emailAccount.SenderState == eEmailConnectionState.CONNECTED)
                 return true;
 
             isSmtpConnecting = true;
